@@ -1,0 +1,30 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// The code reads its data files beside the running program (Application.ExecutablePath). Under
+    /// dotnet test that program is the test host, so the Sys folder of the build is linked there.
+    /// </summary>
+    public static class ProgramFolder
+    {
+        public static readonly string Build = System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+
+        static ProgramFolder()
+        {
+            var host = Path.GetDirectoryName(Application.ExecutablePath);
+            foreach (var name in new[] { "Sys", "plugins" })
+            {
+                var target = Path.Combine(host, name);
+                var source = Path.Combine(Build, name);
+                if (host != Build && Directory.Exists(source))
+                {
+                    System.Diagnostics.Process.Start("ln", $"-sfn \"{source}\" \"{target}\"").WaitForExit();
+                }
+            }
+        }
+
+        public static void Ensure() { }
+    }
+}
