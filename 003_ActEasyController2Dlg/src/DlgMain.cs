@@ -17,6 +17,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static ActController2.Serial.Protocol.SerialProtocol;
+using JXCController.Calveto;
 
 namespace ActEasyController2.Dlg
 {
@@ -1787,15 +1788,15 @@ namespace ActEasyController2.Dlg
             {
                 // Taken from cached EEPROM. Each value is one word, except move amount and move
                 // maximum, which are two-word values.
-                origTimioutSec = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0075, 1));
-                speed = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0030, 1));
-                jogAccel = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0031, 1));
-                jogDecel = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0032, 1));
-                jogTorque = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0033, 1));
-                moveValue = (int)Mac.ByteAccess.MakeDWord(controller.ReadEeprom(0x0034, 2));
-                moveMax = (int)Mac.ByteAccess.MakeDWord(controller.ReadEeprom(0x0084, 2));
-                speedMin = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x004E, 1));
-                speedMax = (int)Mac.ByteAccess.MakeWord(controller.ReadEeprom(0x0050, 1));
+                origTimioutSec = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0075, 1));
+                speed = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0030, 1));
+                jogAccel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0031, 1));
+                jogDecel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0032, 1));
+                jogTorque = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0033, 1));
+                moveValue = (int)JXCController.Calveto.Required.MakeDWord(controller.ReadEeprom(0x0034, 2));
+                moveMax = (int)JXCController.Calveto.Required.MakeDWord(controller.ReadEeprom(0x0084, 2));
+                speedMin = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x004E, 1));
+                speedMax = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0050, 1));
                 // A reversed speed range is swapped so SetTrackValue gets min not above max, e.g.
                 // 500 and 10 become 10 and 500.
                 if (speedMin > speedMax)
@@ -2507,22 +2508,22 @@ namespace ActEasyController2.Dlg
             // values go high word first, e.g. position -125 becomes FF FF FF 83. Reordering the
             // parameters changes which word each caller's value lands in.
             return new List<byte>(32) {
-                ByteAccess.HiByte(cmd), ByteAccess.LoByte(cmd),
-                ByteAccess.HiByte(vec), ByteAccess.LoByte(vec),
-                ByteAccess.HiByte(ByteAccess.HiWord(tgPos)), ByteAccess.LoByte(ByteAccess.HiWord(tgPos)),
-                ByteAccess.HiByte(ByteAccess.LoWord(tgPos)), ByteAccess.LoByte(ByteAccess.LoWord(tgPos)),
-                ByteAccess.HiByte(accel), ByteAccess.LoByte(accel),
-                ByteAccess.HiByte(decel), ByteAccess.LoByte(decel),
-                ByteAccess.HiByte(pushTrq), ByteAccess.LoByte(pushTrq),
-                ByteAccess.HiByte(hold), ByteAccess.LoByte(hold),
-                ByteAccess.HiByte(pushVec), ByteAccess.LoByte(pushVec),
-                ByteAccess.HiByte(pos_trq), ByteAccess.LoByte(pos_trq),
-                ByteAccess.HiByte(ByteAccess.HiWord(area1)), ByteAccess.LoByte(ByteAccess.HiWord(area1)),
-                ByteAccess.HiByte(ByteAccess.LoWord(area1)), ByteAccess.LoByte(ByteAccess.LoWord(area1)),
-                ByteAccess.HiByte(ByteAccess.HiWord(area2)), ByteAccess.LoByte(ByteAccess.HiWord(area2)),
-                ByteAccess.HiByte(ByteAccess.LoWord(area2)), ByteAccess.LoByte(ByteAccess.LoWord(area2)),
-                ByteAccess.HiByte(ByteAccess.HiWord(inpos)), ByteAccess.LoByte(ByteAccess.HiWord(inpos)),
-                ByteAccess.HiByte(ByteAccess.LoWord(inpos)), ByteAccess.LoByte(ByteAccess.LoWord(inpos))
+                Required.HiByte(cmd), Required.LoByte(cmd),
+                Required.HiByte(vec), Required.LoByte(vec),
+                Required.HiByte(Required.HiWord(tgPos)), Required.LoByte(Required.HiWord(tgPos)),
+                Required.HiByte(Required.LoWord(tgPos)), Required.LoByte(Required.LoWord(tgPos)),
+                Required.HiByte(accel), Required.LoByte(accel),
+                Required.HiByte(decel), Required.LoByte(decel),
+                Required.HiByte(pushTrq), Required.LoByte(pushTrq),
+                Required.HiByte(hold), Required.LoByte(hold),
+                Required.HiByte(pushVec), Required.LoByte(pushVec),
+                Required.HiByte(pos_trq), Required.LoByte(pos_trq),
+                Required.HiByte(Required.HiWord(area1)), Required.LoByte(Required.HiWord(area1)),
+                Required.HiByte(Required.LoWord(area1)), Required.LoByte(Required.LoWord(area1)),
+                Required.HiByte(Required.HiWord(area2)), Required.LoByte(Required.HiWord(area2)),
+                Required.HiByte(Required.LoWord(area2)), Required.LoByte(Required.LoWord(area2)),
+                Required.HiByte(Required.HiWord(inpos)), Required.LoByte(Required.HiWord(inpos)),
+                Required.HiByte(Required.LoWord(inpos)), Required.LoByte(Required.LoWord(inpos))
             };
         }
 

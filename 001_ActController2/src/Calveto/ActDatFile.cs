@@ -30,6 +30,18 @@ namespace ActController2.Calveto
 
             // バッファーへの書き込み
             if (controller != null) ReadStepData(Read(filePath, controller, true, false), controller);
+
+            // A step editing buffer takes the steps into its reference buffer, as JxcBackupFile
+            // does, through a controller image that only holds them.
+            if (editBuffer is StepDataDefine stepData)
+            {
+                var image = new JXCController.JxcController();
+                if (ReadStepData(Read(filePath, image, true, false), image) == stepMax)
+                {
+                    stepData.LimitRefBuffer.Write(1024, 1024, image.ReadBufferData(1024, 1024));
+                    stepData.StepList.ForEach(step => step.EditComment = image.GetStepComment((uint)step.StepNo));
+                }
+            }
         }
 
         /// <summary>ステップデータを読み込む</summary>

@@ -6,6 +6,7 @@ using System.Text;
 using ActController2.Properties;
 using JXCController;
 using Mac;
+using JXCController.Calveto;
 
 namespace ActController2.Calveto
 {
@@ -609,8 +610,8 @@ namespace ActController2.Calveto
         {
             return new List<byte>
             {
-                ByteAccess.HiByte((short)value),
-                ByteAccess.LoByte((short)value)
+                Required.HiByte((short)value),
+                Required.LoByte((short)value)
             };
         }
         /// <summary>

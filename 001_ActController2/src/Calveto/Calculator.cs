@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using JXCController;
 using JXCController.Datas;
 using Mac;
+using JXCController.Calveto;
 
 namespace ActController2.Calveto {
   /// <summary>計算クラス</summary>

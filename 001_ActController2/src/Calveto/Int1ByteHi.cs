@@ -16,14 +16,14 @@ namespace ActController2.Calveto
 			if (Edit > 255)
 				sendDatas.Add((byte)0xff);
 			else
-				sendDatas.Add((byte)((Edit & 0xff) << 8));
+				sendDatas.Add((byte)(Edit & 0xff));
 			return sendDatas;
 		}
 
 		public override int ToStrCtrl(List<byte> data, uint offset)
 		{
-			// The byte is shifted right by 8, which always gives 0 for a byte.
-			int value = (int)(data[(int)offset] >> 8);
+			// Reads one unsigned byte, range 0 to 255.
+			int value = (int)(data[(int)offset] & 0xff);
 			//表示桁数調整
 			StrCtrl = string.Format(GetDoubleFmt(Shift), value * Shift);
 			//インチ変換がある場合は、インチ用文字列を作成
@@ -37,7 +37,7 @@ namespace ActController2.Calveto
 
 		public override int ToStrEdit(List<byte> data, uint offset)
 		{
-			int value = (int)(data[(int)offset] >> 8);
+			int value = (int)(data[(int)offset] & 0xff);
 			//表示桁数調整
 			StrEdit = string.Format(GetDoubleFmt(Shift), value * Shift);
 			return Bit;

@@ -9,6 +9,7 @@ using System.Text;
 
 using JXCController;
 using Mac;
+using JXCController.Calveto;
 
 namespace ActController2.Calveto
 {
@@ -538,7 +539,7 @@ namespace ActController2.Calveto
             { // 最終行の場合
                 int.TryParse(fileDatas[rowIndex][(int)BackupFileColumn.Value], out int highValue);
 
-                values = new List<byte>() { ByteAccess.HiByte((short)highValue), ByteAccess.LoByte((short)highValue) };
+                values = new List<byte>() { Required.HiByte((short)highValue), Required.LoByte((short)highValue) };
             }
             else if (fileDatas[rowIndex + 1][(int)BackupFileColumn.Value].Contains("----"))
             {
@@ -567,7 +568,7 @@ namespace ActController2.Calveto
                 // A failed TryParse leaves 0. The short cast keeps the low 16 bits, so both signed
                 // (-1) and unsigned (65535) text give FFFF.
                 int.TryParse(fileDatas[rowIndex][(int)BackupFileColumn.Value], out int highValue);
-                values = new List<byte>() { ByteAccess.HiByte((short)highValue), ByteAccess.LoByte((short)highValue) };
+                values = new List<byte>() { Required.HiByte((short)highValue), Required.LoByte((short)highValue) };
             }
 
             return retRowIndex;
@@ -1058,13 +1059,13 @@ namespace ActController2.Calveto
 
                 if (wLength <= 1)
                 {
-                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, ByteAccess.MakeWord(controller.ReadEeprom(index, wLength)))).ToList());
+                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList());
                 }
                 else
                 {
                     // The DWORD is cast to int, so it is written as a signed decimal that the
                     // reader's int.TryParse accepts.
-                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, (int)ByteAccess.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList());
+                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList());
                 }
 
                 return stream;
@@ -1072,11 +1073,11 @@ namespace ActController2.Calveto
 
             if (wLength <= 1)
             {
-                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, ByteAccess.MakeWord(controller.ReadEeprom(index, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList();
             }
             else
             {
-                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, (int)ByteAccess.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList();
             }
         }
 
@@ -1120,13 +1121,13 @@ namespace ActController2.Calveto
         {
             if (wLength <= 1)
             {
-                return Encoding.ASCII.GetBytes(string.Format("D{0:x4},{1},{2}\r\n", wAddress, title, ByteAccess.MakeWord(controller.ReadEeprom(wAddress, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("D{0:x4},{1},{2}\r\n", wAddress, title, Required.MakeWord(controller.ReadEeprom(wAddress, wLength)))).ToList();
             }
             else
             {
                 // The value is cast to int so that 32-bit values with the top bit set are written
                 // as negative decimals and parse back into the same bits.
-                return Encoding.ASCII.GetBytes(string.Format("D{0:x4},{1},{2}\r\n", wAddress, title, (int)ByteAccess.MakeDWord(controller.ReadEeprom(wAddress, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("D{0:x4},{1},{2}\r\n", wAddress, title, (int)Required.MakeDWord(controller.ReadEeprom(wAddress, wLength)))).ToList();
             }
         }
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.Globalization;
 using JXCController;
 using Mac;
+using JXCController.Calveto;
 
 namespace ActController2.Calveto
 {
@@ -555,19 +556,19 @@ namespace ActController2.Calveto
                 Move.StrEdit = Move.StrDefault;
                 // Each value is the raw EEPROM word times Shift, formatted with the item's own
                 // format; for example, a raw 100 with Shift 0.1 gives 10.0.
-                Speed.StrEdit = string.Format(Speed.GetDoubleFmt(Speed.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(89, 1)) * Speed.Shift));
+                Speed.StrEdit = string.Format(Speed.GetDoubleFmt(Speed.Shift), (Required.MakeWord(controller.ReadEeprom(89, 1)) * Speed.Shift));
                 Position.StrEdit = Position.StrDefault;
-                Accel.StrEdit = string.Format(Accel.GetDoubleFmt(Accel.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(90, 1)) * Accel.Shift));
-                Decel.StrEdit = string.Format(Decel.GetDoubleFmt(Decel.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(91, 1)) * Decel.Shift));
-                Thrust.StrEdit = string.Format(Thrust.GetDoubleFmt(Thrust.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(92, 1)) * Thrust.Shift));
-                Threshold.StrEdit = string.Format(Threshold.GetDoubleFmt(Threshold.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(93, 1)) * Threshold.Shift));
-                PushSpeed.StrEdit = string.Format(PushSpeed.GetDoubleFmt(PushSpeed.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(94, 1)) * PushSpeed.Shift));
-                PosThrust.StrEdit = string.Format(PosThrust.GetDoubleFmt(PosThrust.Shift), (ByteAccess.MakeWord(controller.ReadEeprom(95, 1)) * PosThrust.Shift));
+                Accel.StrEdit = string.Format(Accel.GetDoubleFmt(Accel.Shift), (Required.MakeWord(controller.ReadEeprom(90, 1)) * Accel.Shift));
+                Decel.StrEdit = string.Format(Decel.GetDoubleFmt(Decel.Shift), (Required.MakeWord(controller.ReadEeprom(91, 1)) * Decel.Shift));
+                Thrust.StrEdit = string.Format(Thrust.GetDoubleFmt(Thrust.Shift), (Required.MakeWord(controller.ReadEeprom(92, 1)) * Thrust.Shift));
+                Threshold.StrEdit = string.Format(Threshold.GetDoubleFmt(Threshold.Shift), (Required.MakeWord(controller.ReadEeprom(93, 1)) * Threshold.Shift));
+                PushSpeed.StrEdit = string.Format(PushSpeed.GetDoubleFmt(PushSpeed.Shift), (Required.MakeWord(controller.ReadEeprom(94, 1)) * PushSpeed.Shift));
+                PosThrust.StrEdit = string.Format(PosThrust.GetDoubleFmt(PosThrust.Shift), (Required.MakeWord(controller.ReadEeprom(95, 1)) * PosThrust.Shift));
                 // Areas and width span two words each, so their addresses step by 2 (96, 98, 100)
                 // and use MakeDWord.
-                Area1.StrEdit = string.Format(Area1.GetDoubleFmt(Area1.Shift), (ByteAccess.MakeDWord(controller.ReadEeprom(96, 2)) * Area1.Shift));
-                Area2.StrEdit = string.Format(Area1.GetDoubleFmt(Area2.Shift), (ByteAccess.MakeDWord(controller.ReadEeprom(98, 2)) * Area2.Shift));
-                PosWidth.StrEdit = string.Format(PosWidth.GetDoubleFmt(PosWidth.Shift), (ByteAccess.MakeDWord(controller.ReadEeprom(100, 2)) * PosWidth.Shift));
+                Area1.StrEdit = string.Format(Area1.GetDoubleFmt(Area1.Shift), (Required.MakeDWord(controller.ReadEeprom(96, 2)) * Area1.Shift));
+                Area2.StrEdit = string.Format(Area1.GetDoubleFmt(Area2.Shift), (Required.MakeDWord(controller.ReadEeprom(98, 2)) * Area2.Shift));
+                PosWidth.StrEdit = string.Format(PosWidth.GetDoubleFmt(PosWidth.Shift), (Required.MakeDWord(controller.ReadEeprom(100, 2)) * PosWidth.Shift));
             }
             ClearComment();
         }

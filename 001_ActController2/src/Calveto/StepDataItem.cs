@@ -138,50 +138,6 @@ namespace ActController2.Calveto
         }
     }
     /// <summary>
-    /// 編集状態
-    /// </summary>
-    public enum EditStatus
-    {
-        /// <summary>
-        /// 値の変更なし
-        /// </summary>
-        NotChanged,
-        /// <summary>
-        /// 値の変更あり
-        /// </summary>
-        Update,
-        /// <summary>
-        /// 上限異常
-        /// </summary>
-        UpperLimitError,
-        /// <summary>
-        /// 下限異常
-        /// </summary>
-        LowerLimitError,
-        /// <summary>
-        /// 数値異常
-        /// </summary>
-        NotNumericError
-    }
-    /// <summary>
-    /// 必須
-    /// </summary>
-    internal enum Requireds
-    {
-        /// <summary>
-        /// 必須でかならず表示
-        /// </summary>
-        Required,
-        /// <summary>
-        /// 必須では無いが、かならず表示
-        /// </summary>
-        AlwaysShow,
-        /// <summary>
-        /// 必須では無く、表示タイミングがえある
-        /// </summary>
-        NotRequired
-    }
-    /// <summary>
     /// ステップデータ内パラメータ
     /// </summary>
     public class StepDataItem

@@ -66,11 +66,11 @@ namespace ActController2.Calveto
         private void OpenDataBase()
         {
             // The connection is opened read-only, so nothing in this class can write back to the
-            // database file.
+            // database file. The shipped database is a plain one, opened without a password; the
+            // path goes to native code, so its separators are the platform's.
             var sqliteConnection = new SQLiteConnectionStringBuilder()
             {
-                DataSource = DataBaseFilePath,
-                Password = "DATABASE_PASSWORD",
+                DataSource = DataBaseFilePath.Replace('\\', System.IO.Path.DirectorySeparatorChar),
                 Version = 3,
                 ReadOnly = true,
             };
@@ -258,9 +258,13 @@ namespace ActController2.Calveto
 
                         foreach (var parameter in parameterList)
                         {
-                            // Only Text is cleared here; Info and Unit keep growing if this runs
-                            // again for the same items.
-                            parameter.Text.Clear();
+                            // Text is cleared before the first language only, so it holds one
+                            // entry per language; Info and Unit keep growing if this runs again
+                            // for the same items.
+                            if (langTableName == langTableNames[0])
+                            {
+                                parameter.Text.Clear();
+                            }
                             DataRow[] dataRows = table
                                                  .AsEnumerable()
                                                  .Where(row => row.Field<long>("ID") == parameter.ID)

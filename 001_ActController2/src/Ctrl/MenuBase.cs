@@ -526,8 +526,8 @@ namespace ActController2.Ctrl
         private void SetSpecialMenu(Protect.UserType user)
         {
             // The user argument is not read; visibility depends only on Protect.User, so the log
-            // entry and its separator are shown for any access level except None.
-            bool visible = (Protect.User != Protect.UserType.None);
+            // entry and its separator are shown for every access level above User.
+            bool visible = (Protect.User != Protect.UserType.User);
             this.MenuViewCommLog.Visible = visible;
             this.MenuViewCommLogBar.Visible = visible;
         }

@@ -276,8 +276,8 @@ namespace ActController2.Ctrl
                         if (GetSlaveStatus(slaveId) == SlaveInfo.SlaveStatus.Connected)
                         {
                             // The row is shown as disconnected only when the disconnect callback
-                            // reports NoError.
-                            if (OnClickDisConnect.Invoke(slaveId) == SerialProtocol.SerialErrorCode.NoError)
+                            // reports Success.
+                            if (OnClickDisConnect.Invoke(slaveId) == SerialProtocol.SerialErrorCode.Success)
                             {
                                 SetSlaveDisconnect(slaveId);
                             }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using ActController2.Calveto.Protect;
+using static ActController2.Calveto.Protect;
 using ActController2.Properties;
 using Forms = System.Windows.Forms;
 using Drawing = System.Drawing;

@@ -216,7 +216,7 @@ namespace CommsTest.Calveto
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] + 7 >> 3) ?? 0;
 
         // Formattedデータ長
-        public override string FormattedLength => $"{Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0)}{Properties.Resources.ModbusTextNumFc01}"; // Bit
+        public override string FormattedLength => $"{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0)}{Properties.Resources.ModbusTextNumFc01}"; // Bit
 
         // Formattedアドレス
         public override string FormattedAddress
@@ -225,7 +225,7 @@ namespace CommsTest.Calveto
             {
                 // Only the low count byte is used for the range end.
                 var num = SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0;
-                int start = Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
+                int start = JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
                 // The range is inclusive. For example, start 0x10 with count 4 shows "Y10 - Y13",
                 // and a count of 0 or 1 shows the start only.
                 return (num > 1) ? $"Y{start:X2} - Y{start + num - 1:X2}" : $"Y{start:X2}";
@@ -276,7 +276,7 @@ namespace CommsTest.Calveto
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] + 7 >> 3) ?? 0;
 
         // Formattedデータ長
-        public override string FormattedLength => $"{Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0)}{Properties.Resources.ModbusTextNumFc02}"; // Bit
+        public override string FormattedLength => $"{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0)}{Properties.Resources.ModbusTextNumFc02}"; // Bit
 
         // Formattedアドレス
         public override string FormattedAddress
@@ -284,7 +284,7 @@ namespace CommsTest.Calveto
             get
             {
                 var num = SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0;
-                int start = Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
+                int start = JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
                 // The range is inclusive, like FC01, but uses the X prefix for inputs.
                 return (num > 1) ? $"X{start:X2} - X{start + num - 1:X2}" : $"X{start:X2}";
             }
@@ -334,7 +334,7 @@ namespace CommsTest.Calveto
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] << 1) ?? 0;
 
         // Formattedデータ長
-        public override string FormattedLength => $"{Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0) << 1}byte";// Byte
+        public override string FormattedLength => $"{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0) << 1}byte";// Byte
 
         // Formattedアドレス
         public override string FormattedAddress
@@ -342,7 +342,7 @@ namespace CommsTest.Calveto
             get
             {
                 var num = SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0;
-                int start = Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
+                int start = JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
                 // The addresses are formatted as four hex digits. For example, start 0x0100 with
                 // count 2 shows "D0100 - D0101".
                 return (num > 1) ? $"D{start:X4} - D{start + num - 1:X4}" : $"D{start:X4}";
@@ -386,7 +386,7 @@ namespace CommsTest.Calveto
         public override FunctionCode FunctionCode => (FunctionCode)5;
 
         // Formattedアドレス
-        public override string FormattedAddress => $"Y{Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0):X2}";
+        public override string FormattedAddress => $"Y{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0):X2}";
 
         // Formatted最初&最後
         public override string FormattedData
@@ -440,7 +440,7 @@ namespace CommsTest.Calveto
     public class TestCommandDiagnostics : TestCommand
     {
         // Formatted最初&最後
-        public override string FormattedData => $"{Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0):X2}";
+        public override string FormattedData => $"{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data1Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0):X2}";
 
         // コマンド名
         public override string CommandName { get => "Diagnostics"; }
@@ -501,7 +501,7 @@ namespace CommsTest.Calveto
             get
             {
                 var num = SendFrame.GetInitDatas(TestFrames.DataType.Data1Lo)?[0] ?? 0;
-                int start = Mac.ByteAccess.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
+                int start = JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0);
                 return (num > 1) ? $"Y{start:X2} - Y{start + num - 1:X2}" : $"Y{start:X2}";
             }
         }

@@ -2,6 +2,7 @@ using ActController2.Serial.Protocol;
 using Mac;
 using System.Collections.Generic;
 using static CommsTest.Calveto.TestFrames;
+using JXCController.Calveto;
 
 namespace CommsTest.Calveto
 {
@@ -39,7 +40,7 @@ namespace CommsTest.Calveto
                 int length = SendFrame.GetInitDatas(DataType.Data1Lo)?[0] ?? 0;
                 int hi = SendFrame.GetInitDatas(DataType.Data0Hi)?[0] ?? 0;
                 int lo = SendFrame.GetInitDatas(DataType.Data0Lo)?[0] ?? 0;
-                int writeAddress = ByteAccess.MakeWord((byte)hi, (byte)lo);
+                int writeAddress = Required.MakeWord((byte)hi, (byte)lo);
                 // The end address is start + count - 1, because the range includes both ends.
                 return length > 1 ? $"D{writeAddress.ToString("X4")} - D{(writeAddress + length - 1).ToString("X4")}" : $"D{writeAddress.ToString("X4")}";
             }

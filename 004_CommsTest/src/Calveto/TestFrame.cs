@@ -408,8 +408,8 @@ namespace CommsTest.Calveto
         {
             // The word is split into bytes and written to two adjacent rows, so startPos + 1 must
             // exist.
-            byte hi = Mac.ByteAccess.HiByte(value);
-            byte lo = Mac.ByteAccess.LoByte(value);
+            byte hi = JXCController.Calveto.Required.HiByte(value);
+            byte lo = JXCController.Calveto.Required.LoByte(value);
 
             //Word Hiの位置ならHi値から化ければそのまま、Lo値は1つ下へ
             if (baseFrames[startPos].DataType == DataType.Data0Hi ||

@@ -105,14 +105,14 @@ namespace DataLogViewer.Ctrl
                     }
                     // Record layout: bytes 0-3 run time, 4 alarm number, 5 torque, 6-7 input, 8-9
                     // and 10-11 currents, 12-13 supply, 14-15 temperature.
-                    operatingTime = Mac.ByteAccess.MakeDWord(datas.GetRange(i * blockSize, 4));
+                    operatingTime = JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize, 4));
                     no14 = datas.GetRange(i * blockSize + 4, 1)[0];
                     power = datas.GetRange(i * blockSize + 5, 1)[0];
-                    temp = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 6, 2));
-                    i1 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 8, 2));
-                    i2 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 10, 2));
-                    i3 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 12, 2));
-                    i4 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 14, 2));
+                    temp = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 6, 2));
+                    i1 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 8, 2));
+                    i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 10, 2));
+                    i3 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                    i4 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 14, 2));
                 }
                 lists.Add(new MainteData() {
                     PowerType = powerType,
@@ -164,16 +164,16 @@ namespace DataLogViewer.Ctrl
                     }
                     // LogRead layout: bytes 0-3 run time, 4 alarm, 5 torque, 6 input, 8-11
                     // position, 12-13 speed, 14 supply, 15 temperature; byte 7 is not read.
-                    operatingTime = Mac.ByteAccess.MakeDWord(datas.GetRange(i * blockSize, 4));
+                    operatingTime = JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize, 4));
                     no14 = datas.GetRange(i * blockSize + 4, 1)[0];
                     power = datas.GetRange(i * blockSize + 5, 1)[0];
                     temp = datas.GetRange(i * blockSize + 6, 1)[0];
                     // The 32-bit value goes through a string round trip and is masked, so the cast
                     // to int turns values of 0x80000000 and above into negatives. For example,
                     // 0xFFFFFF9C gives -100.
-                    string posStr = long.Parse(Mac.ByteAccess.MakeDWord(datas.GetRange(i * blockSize + 8, 4)).ToString()).ToString();
+                    string posStr = long.Parse(JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize + 8, 4)).ToString()).ToString();
                     pos = (int)(long.Parse(posStr) & 0xFFFFFFFF);
-                    i2 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                    i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
                     i3 = datas.GetRange(i * blockSize + 14, 1)[0];
                     i4 = datas.GetRange(i * blockSize + 15, 1)[0];
                 }

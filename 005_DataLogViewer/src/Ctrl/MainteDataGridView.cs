@@ -93,13 +93,13 @@ namespace DataLogViewer.Ctrl
                         }
                         // Only a 2-byte run time is read here, unlike the 4-byte run time in the
                         // alarm log. It is shown raw, in FormattedOperatingHour.
-                        operatingTime = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize, 2));
-                        power = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 2, 2));
-                        temp = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 4, 2));
-                        regen = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 6, 2));
-                        i1 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 8, 2));
-                        i2 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 10, 2));
-                        overLoad = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                        operatingTime = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize, 2));
+                        power = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 2, 2));
+                        temp = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 4, 2));
+                        regen = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 6, 2));
+                        i1 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 8, 2));
+                        i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 10, 2));
+                        overLoad = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
                         overCurrent = datas.GetRange(i * blockSize + 14, 1)[0];
                         posTorque = datas.GetRange(i * blockSize + 15, 1)[0];
                     }
@@ -157,13 +157,13 @@ namespace DataLogViewer.Ctrl
                         {
                             no = GetCurrentNo(startIndex, i, dataCount);
                         }
-                        operatingTime = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize, 2));
-                        power = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 2, 2));
-                        temp = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 4, 2));
-                        regen = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 6, 2));
-                        i1 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 8, 2));
-                        i2 = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 10, 2));
-                        overLoad = Mac.ByteAccess.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                        operatingTime = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize, 2));
+                        power = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 2, 2));
+                        temp = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 4, 2));
+                        regen = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 6, 2));
+                        i1 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 8, 2));
+                        i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 10, 2));
+                        overLoad = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
                         // In the LogRead layout byte 14 is not read, so OverCurrent stays 0. Its
                         // column is bound to "Reserved" instead.
                         posTorque = datas.GetRange(i * blockSize + 15, 1)[0];

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using JXCController.Calveto;
 
 namespace DataLogViewer.Dlg
 {
@@ -57,7 +58,7 @@ namespace DataLogViewer.Dlg
         private LogDataGridView.PowerTypes JudgePowerType()
         {
             // パラメータ[238]番を見て通常タイプか、ハイタクトタイプかを判断する
-            int code = ByteAccess.MakeWord(currentSlave.ReadEeprom(238, 1));
+            int code = Required.MakeWord(currentSlave.ReadEeprom(238, 1));
             // If parameter 238 holds either of these codes the power type is high-tact; any other
             // value is standard.
             foreach (var item in hiTaktCode)
@@ -276,8 +277,8 @@ namespace DataLogViewer.Dlg
             // The CRC covers the slave id and the fixed command bytes. It must be taken before its
             // own two bytes are appended, low byte first.
             ushort crc = GetCrc16(logCommand.GetRange(0, logCommand.Count));
-            logCommand.Add(ByteAccess.LoByte(crc));
-            logCommand.Add(ByteAccess.HiByte(crc));
+            logCommand.Add(Required.LoByte(crc));
+            logCommand.Add(Required.HiByte(crc));
 
             var gatheringCommand = new List<byte>(8)
             {
@@ -358,13 +359,13 @@ namespace DataLogViewer.Dlg
             // v0.3 header: bytes 0-1 maintenance next address, 2-3 maintenance count, 4-5 alarm
             // next address, 6-7 alarm count, 8-11 and 12-15 the two totals shown in TextInfo0 and
             // TextInfo1.
-            MainteNextAddress = ByteAccess.MakeWord(datas.GetRange(0, 2));
-            MainteCount = ByteAccess.MakeWord(datas.GetRange(2, 2));
-            AlarmNextAddress = ByteAccess.MakeWord(datas.GetRange(4, 2));
-            AlarmCount = ByteAccess.MakeWord(datas.GetRange(6, 2));
+            MainteNextAddress = Required.MakeWord(datas.GetRange(0, 2));
+            MainteCount = Required.MakeWord(datas.GetRange(2, 2));
+            AlarmNextAddress = Required.MakeWord(datas.GetRange(4, 2));
+            AlarmCount = Required.MakeWord(datas.GetRange(6, 2));
             TextMainteDataCount.Text = MainteCount.ToString();
-            TextInfo0.Text = ByteAccess.MakeDWord(datas.GetRange(8, 4)).ToString();
-            TextInfo1.Text = ByteAccess.MakeDWord(datas.GetRange(12, 4)).ToString();
+            TextInfo0.Text = Required.MakeDWord(datas.GetRange(8, 4)).ToString();
+            TextInfo1.Text = Required.MakeDWord(datas.GetRange(12, 4)).ToString();
             TextAlarmDataCount.Text = AlarmCount.ToString();
         }
 
@@ -376,21 +377,21 @@ namespace DataLogViewer.Dlg
             // v0.4 header: bytes 0-1 maintenance next address, 2-4 maintenance count, 5-6 alarm
             // next address, 7-8 alarm count, 9-11 the first total, 12-15 the second. Only the
             // first 16 of the 32 header bytes are read.
-            MainteNextAddress = ByteAccess.MakeWord(datas.GetRange(0, 2));
+            MainteNextAddress = Required.MakeWord(datas.GetRange(0, 2));
 
             List<byte> b = new(4) { 0 };
             b.AddRange(datas.GetRange(2, 3));
             // The count takes three bytes, so a zero is put in front to give MakeDWord the four
             // bytes it reads.
-            MainteCount = (int)ByteAccess.MakeDWord(b);
+            MainteCount = (int)Required.MakeDWord(b);
 
-            AlarmNextAddress = ByteAccess.MakeWord(datas.GetRange(5, 2));
-            AlarmCount = (int)ByteAccess.MakeWord(datas.GetRange(7, 2));
+            AlarmNextAddress = Required.MakeWord(datas.GetRange(5, 2));
+            AlarmCount = (int)Required.MakeWord(datas.GetRange(7, 2));
             TextMainteDataCount.Text = MainteCount.ToString();
             b = new(4) { 0 };
             b.AddRange(datas.GetRange(9, 3));
-            TextInfo0.Text = ByteAccess.MakeDWord(b).ToString();
-            TextInfo1.Text = ByteAccess.MakeDWord(datas.GetRange(12, 4)).ToString();
+            TextInfo0.Text = Required.MakeDWord(b).ToString();
+            TextInfo1.Text = Required.MakeDWord(datas.GetRange(12, 4)).ToString();
             TextAlarmDataCount.Text = AlarmCount.ToString();
         }
 

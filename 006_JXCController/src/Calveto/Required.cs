@@ -731,7 +731,7 @@ namespace JXCController.Calveto
         /// <summary>
         /// The first byte is high. Fewer than two bytes give 0.
         /// </summary>
-        public static ushort MakeWord(List<byte> data)
+        public static ushort MakeWord(this List<byte> data)
         {
             if (data.Count < 2)
             {
@@ -744,7 +744,7 @@ namespace JXCController.Calveto
         /// <summary>
         /// Bytes 0 and 1 form the high word. Fewer than four bytes give 0.
         /// </summary>
-        public static uint MakeDWord(List<byte> data)
+        public static uint MakeDWord(this List<byte> data)
         {
             if (data.Count < 4)
             {
@@ -754,33 +754,33 @@ namespace JXCController.Calveto
             return (MakeWord(data.GetRange(2, 2)) & 0xffffu) | ((MakeWord(data.GetRange(0, 2)) & 0xffffu) << 16);
         }
 
-        public static short LoWord<T>(T value) where T : struct
+        public static short LoWord<T>(this T value) where T : struct
         {
             return (short)((dynamic)value & 0xFFFF);
         }
 
-        public static short HiWord<T>(T value) where T : struct
+        public static short HiWord<T>(this T value) where T : struct
         {
             // Masks to 32 bits before shifting, so only bits 16 to 31 are returned.
             return (short)((((dynamic)value & uint.MaxValue) >> 16) & 0xFFFF);
         }
 
-        public static byte LoByte(short value)
+        public static byte LoByte(this short value)
         {
             return (byte)(value & 0xFF);
         }
 
-        public static byte HiByte(short value)
+        public static byte HiByte(this short value)
         {
             return (byte)((value >> 8) & 0xFF);
         }
 
-        public static byte LoByte(ushort value)
+        public static byte LoByte(this ushort value)
         {
             return (byte)(value & 0xFF);
         }
 
-        public static byte HiByte(ushort value)
+        public static byte HiByte(this ushort value)
         {
             return (byte)((value >> 8) & 0xFF);
         }

@@ -12,6 +12,7 @@ using ActController2.Plugin;
 using ActController2.Serial.Protocol;
 using JXCController;
 using Teaching.Properties;
+using JXCController.Calveto;
 
 namespace Teaching.Dlg
 {
@@ -447,26 +448,26 @@ namespace Teaching.Dlg
             if (controller != null)
             {
                 //原点復帰タイムアウト時間取得
-                origTimioutSec = ByteAccess.MakeWord(controller.ReadEeprom(117u, 1));
+                origTimioutSec = Required.MakeWord(controller.ReadEeprom(117u, 1));
 
                 // JOG速度設定値取得
-                speed = ByteAccess.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0030, 1));
+                speed = Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0030, 1));
                 // JOG加減速度設定値取得
-                jogAccel = ByteAccess.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0031, 1));
+                jogAccel = Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0031, 1));
                 // JOG減速度設定値取得
-                jogDecel = ByteAccess.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0032, 1));
+                jogDecel = Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0032, 1));
                 // JOG押付けトルク設定値取得
-                jogTorque = ByteAccess.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0033, 1));
+                jogTorque = Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0033, 1));
 
                 // 移動量
-                moveValue = (int)(ByteAccess.MakeDWord(controller.ReadEeprom(EepRom.Parameter.PCMD0034, 2)));
+                moveValue = (int)(Required.MakeDWord(controller.ReadEeprom(EepRom.Parameter.PCMD0034, 2)));
                 //移動量上限値取得
-                moveMax = (int)ByteAccess.MakeDWord(controller.ReadEeprom(132u, 2));
+                moveMax = (int)Required.MakeDWord(controller.ReadEeprom(132u, 2));
 
                 //速度最小値取得
-                speedMin = ByteAccess.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD004E, 1));
+                speedMin = Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD004E, 1));
                 //速度最大値取得
-                speedMax = ByteAccess.MakeWord(controller.ReadEeprom(80u, 1));
+                speedMax = Required.MakeWord(controller.ReadEeprom(80u, 1));
 
                 //逆転していたら入れ替える
                 if (speedMin > speedMax)
@@ -599,49 +600,49 @@ namespace Teaching.Dlg
             // tgPos -1270 (0xFFFFFB0A) goes out as FF FF FB 0A.
             return new List<byte>(32)
             {
-                ByteAccess.HiByte(cmd),
-                ByteAccess.LoByte(cmd),
+                Required.HiByte(cmd),
+                Required.LoByte(cmd),
 
-                ByteAccess.HiByte(vec),
-                ByteAccess.LoByte(vec),
+                Required.HiByte(vec),
+                Required.LoByte(vec),
 
-                ByteAccess.HiByte((ByteAccess.HiWord(tgPos))),
-                ByteAccess.LoByte((ByteAccess.HiWord(tgPos))),
-                ByteAccess.HiByte((ByteAccess.LoWord(tgPos))),
-                ByteAccess.LoByte((ByteAccess.LoWord(tgPos))),
+                Required.HiByte((Required.HiWord(tgPos))),
+                Required.LoByte((Required.HiWord(tgPos))),
+                Required.HiByte((Required.LoWord(tgPos))),
+                Required.LoByte((Required.LoWord(tgPos))),
 
-                ByteAccess.HiByte(accel),
-                ByteAccess.LoByte(accel),
+                Required.HiByte(accel),
+                Required.LoByte(accel),
 
-                ByteAccess.HiByte(decel),
-                ByteAccess.LoByte(decel),
+                Required.HiByte(decel),
+                Required.LoByte(decel),
 
-                ByteAccess.HiByte(pushTrq),
-                ByteAccess.LoByte(pushTrq),
+                Required.HiByte(pushTrq),
+                Required.LoByte(pushTrq),
 
-                ByteAccess.HiByte(hold),
-                ByteAccess.LoByte(hold),
+                Required.HiByte(hold),
+                Required.LoByte(hold),
 
-                ByteAccess.HiByte(pushVec),
-                ByteAccess.LoByte(pushVec),
+                Required.HiByte(pushVec),
+                Required.LoByte(pushVec),
 
-                ByteAccess.HiByte(pos_trq),
-                ByteAccess.LoByte(pos_trq),
+                Required.HiByte(pos_trq),
+                Required.LoByte(pos_trq),
 
-                ByteAccess.HiByte((ByteAccess.HiWord(area1))),
-                ByteAccess.LoByte((ByteAccess.HiWord(area1))),
-                ByteAccess.HiByte((ByteAccess.LoWord(area1))),
-                ByteAccess.LoByte((ByteAccess.LoWord(area1))),
+                Required.HiByte((Required.HiWord(area1))),
+                Required.LoByte((Required.HiWord(area1))),
+                Required.HiByte((Required.LoWord(area1))),
+                Required.LoByte((Required.LoWord(area1))),
 
-                ByteAccess.HiByte((ByteAccess.HiWord(area2))),
-                ByteAccess.LoByte((ByteAccess.HiWord(area2))),
-                ByteAccess.HiByte((ByteAccess.LoWord(area2))),
-                ByteAccess.LoByte((ByteAccess.LoWord(area2))),
+                Required.HiByte((Required.HiWord(area2))),
+                Required.LoByte((Required.HiWord(area2))),
+                Required.HiByte((Required.LoWord(area2))),
+                Required.LoByte((Required.LoWord(area2))),
 
-                ByteAccess.HiByte((ByteAccess.HiWord(inpos))),
-                ByteAccess.LoByte((ByteAccess.HiWord(inpos))),
-                ByteAccess.HiByte((ByteAccess.LoWord(inpos))),
-                ByteAccess.LoByte((ByteAccess.LoWord(inpos))),
+                Required.HiByte((Required.HiWord(inpos))),
+                Required.LoByte((Required.HiWord(inpos))),
+                Required.HiByte((Required.LoWord(inpos))),
+                Required.LoByte((Required.LoWord(inpos))),
             };
         }
 

@@ -1,9 +1,9 @@
-using JXC_GWTC31;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Mac;
 using JXCController;
+using JXCController.Calveto;
 
 namespace ActController2.Serial.Protocol
 {
@@ -87,15 +87,15 @@ namespace ActController2.Serial.Protocol
 
             public SerialErrorCode SetData( byte bAddress, byte bLength )
             {
-                SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
+                SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                SendData[ 1 ] = Required.LoByte( (short)FC );
                 SendData[ 2 ] = 0x00;
                 SendData[ 3 ] = bAddress;
                 SendData[ 4 ] = 0x00;
                 SendData[ 5 ] = bLength;
                 var crc = SendDataSum;
-                SendData[ 6 ] = ByteAccess.LoByte( crc );
-                SendData[ 7 ] = ByteAccess.HiByte( crc );
+                SendData[ 6 ] = Required.LoByte( crc );
+                SendData[ 7 ] = Required.HiByte( crc );
 
                 // Coil states come back packed eight to a byte, rounded up. For example, 10 coils
                 // give (10 + 7) >> 3 = 2 data bytes.
@@ -164,17 +164,17 @@ namespace ActController2.Serial.Protocol
 
             public virtual SerialErrorCode SetData( uint wAddress, byte wLength )
             {
-                SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
+                SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                SendData[ 1 ] = Required.LoByte( (short)FC );
                 // Only the low 16 bits of the address are sent. Higher bits are dropped by the
                 // short cast.
-                SendData[ 2 ] = ByteAccess.HiByte( (short)wAddress );
-                SendData[ 3 ] = ByteAccess.LoByte( (short)wAddress );
+                SendData[ 2 ] = Required.HiByte( (short)wAddress );
+                SendData[ 3 ] = Required.LoByte( (short)wAddress );
                 SendData[ 4 ] = 0x00;
                 SendData[ 5 ] = wLength;
                 var crc = SendDataSum;
-                SendData[ 6 ] = ByteAccess.LoByte( crc );
-                SendData[ 7 ] = ByteAccess.HiByte( crc );
+                SendData[ 6 ] = Required.LoByte( crc );
+                SendData[ 7 ] = Required.HiByte( crc );
 
                 // Each register is two bytes, then 4 frame bytes and 1 byte count are added. For
                 // example, 16 registers give 16 * 2 + 5 = 37 bytes.
@@ -224,15 +224,15 @@ namespace ActController2.Serial.Protocol
                     bOn = 0xFF;
                 }
 
-                SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
+                SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                SendData[ 1 ] = Required.LoByte( (short)FC );
                 SendData[ 2 ] = 0x00;
                 SendData[ 3 ] = bAddress;
                 SendData[ 4 ] = bOn;
                 SendData[ 5 ] = 0x00;
                 var crc = SendDataSum;
-                SendData[ 6 ] = ByteAccess.LoByte( crc );
-                SendData[ 7 ] = ByteAccess.HiByte( crc );
+                SendData[ 6 ] = Required.LoByte( crc );
+                SendData[ 7 ] = Required.HiByte( crc );
 
                 return SerialErrorCode.Success;
             }
@@ -276,15 +276,15 @@ namespace ActController2.Serial.Protocol
             {
                 if( data.Count == 2 )
                 {
-                    SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                    SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
+                    SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                    SendData[ 1 ] = Required.LoByte( (short)FC );
                     SendData[ 2 ] = 0x00;
                     SendData[ 3 ] = 0x00;
                     SendData[ 4 ] = data[ 0 ];
                     SendData[ 5 ] = data[ 1 ];
                     var crc = SendDataSum;
-                    SendData[ 6 ] = ByteAccess.LoByte( crc );
-                    SendData[ 7 ] = ByteAccess.HiByte( crc );
+                    SendData[ 6 ] = Required.LoByte( crc );
+                    SendData[ 7 ] = Required.HiByte( crc );
 
                     return SerialErrorCode.Success;
                 }
@@ -338,8 +338,8 @@ namespace ActController2.Serial.Protocol
                 // byte count) plus the data bytes plus 2 CRC bytes. For example, 2 data bytes give
                 // 11 bytes.
                 this.SendDataLen = bByteCount + 4 + 5; // とことんまで外部アドレスとデータ要素の仕様に従うスタイル。  
-                SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
+                SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                SendData[ 1 ] = Required.LoByte( (short)FC );
                 SendData[ 2 ] = 0x00;
                 SendData[ 3 ] = bAddress;
                 SendData[ 4 ] = 0x00;
@@ -358,8 +358,8 @@ namespace ActController2.Serial.Protocol
                 var crc = SendDataSum;
                 // The CRC goes straight after the variable-length data, so its position moves with
                 // bByteCount.
-                SendData[ 7 + bByteCount ] = ByteAccess.LoByte( crc );
-                SendData[ 8 + bByteCount ] = ByteAccess.HiByte( crc );
+                SendData[ 7 + bByteCount ] = Required.LoByte( crc );
+                SendData[ 8 + bByteCount ] = Required.HiByte( crc );
 
                 return SerialErrorCode.Success;
             }
@@ -399,10 +399,10 @@ namespace ActController2.Serial.Protocol
                 // Byte count is two per register. For example, 16 registers give 32 bytes.
                 byte dataLen = (byte)( wLength << 1 );
                 this.SendDataLen = dataLen + 4 + 5; // とことんまで外部アドレスとデータ要素の仕様に従うスタイル。  
-                SendData[ 0 ] = ByteAccess.LoByte( (short)this.SerialSlave?.SlaveId );
-                SendData[ 1 ] = ByteAccess.LoByte( (short)FC );
-                SendData[ 2 ] = ByteAccess.HiByte( (short)wAddress );
-                SendData[ 3 ] = ByteAccess.LoByte( (short)wAddress );
+                SendData[ 0 ] = Required.LoByte( (short)this.SerialSlave?.SlaveId );
+                SendData[ 1 ] = Required.LoByte( (short)FC );
+                SendData[ 2 ] = Required.HiByte( (short)wAddress );
+                SendData[ 3 ] = Required.LoByte( (short)wAddress );
                 SendData[ 4 ] = 0x00;
                 SendData[ 5 ] = wLength;
                 SendData[ 6 ] = dataLen;
@@ -418,8 +418,8 @@ namespace ActController2.Serial.Protocol
                     SendData[ 7 + i ] = bySend;
                 }
                 var crc = SendDataSum;
-                SendData[ 7 + dataLen ] = ByteAccess.LoByte( crc );
-                SendData[ 8 + dataLen ] = ByteAccess.HiByte( crc );
+                SendData[ 7 + dataLen ] = Required.LoByte( crc );
+                SendData[ 8 + dataLen ] = Required.HiByte( crc );
 
                 return SerialErrorCode.Success;
             }
@@ -907,7 +907,7 @@ namespace ActController2.Serial.Protocol
             {
                 // The last two received bytes are compared with the CRC computed over the rest of
                 // the reply.
-                if( ByteAccess.MakeWord( cmd.RecvData[ cmd.RecvData.Count - 1 ], cmd.RecvData[ cmd.RecvData.Count - 2 ] ) != cmdCrc.RecvDataSum )
+                if( Required.MakeWord( cmd.RecvData[ cmd.RecvData.Count - 1 ], cmd.RecvData[ cmd.RecvData.Count - 2 ] ) != cmdCrc.RecvDataSum )
                 {
                     result = SerialErrorCode.ChecksumError;
                 }

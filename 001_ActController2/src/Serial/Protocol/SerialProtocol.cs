@@ -128,7 +128,7 @@ namespace ActController2.Serial.Protocol
                 // buffer is rebuilt.
                 RecvDataLen = recvDataLen;
                 SendDataLen = datas.Count();
-                RecvNgDataLen = recvDataLen;
+                RecvNgDataLen = recvNgDataLen;
                 for (var i = 0; i < SendDataLen; i++)
                 {
                     SendData[i] = datas[i];
