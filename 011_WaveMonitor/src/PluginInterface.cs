@@ -40,6 +40,26 @@ namespace WaveMonitor
             BackColor,
         }
 
+        enum MenuFileSaveIndex
+        {
+            SetupFile,
+        }
+
+        enum MenuViewIndex
+        {
+            Main,
+        }
+
+        enum MenuActionIndex
+        {
+            SelectColor,
+        }
+
+        enum MenuActionSelectColorIndex
+        {
+            Color,
+        }
+
         /// <summary>
         /// Finds a scheme's menu item by using the ColorType value as its position. The four scheme
         /// items must therefore be added in ColorType order, and the item at (int)Pattern1 must
@@ -47,7 +67,7 @@ namespace WaveMonitor
         /// </summary>
         private ToolStripMenuItem ColorSetupMenu(Calveto.MonitorSetup.ColorType colorType)
         {
-            return MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color].DropDownItems[(int)colorType] as ToolStripMenuItem;
+            return (MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color] as ToolStripMenuItem).DropDownItems[(int)colorType] as ToolStripMenuItem;
         }
 
         #endregion
@@ -269,7 +289,7 @@ namespace WaveMonitor
             {
                 // Skips any ColorType value that has no menu item at that position, so an enum
                 // value added without a menu entry does not index past the list.
-                if (i < MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color].DropDownItems.Count)
+                if (i < (MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color] as ToolStripMenuItem).DropDownItems.Count)
                 {
                     CheckState ichk = CheckState.Unchecked;
 
@@ -278,8 +298,8 @@ namespace WaveMonitor
                         ichk = CheckState.Indeterminate;
                     }
 
-                    (MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color].DropDownItems[i] as ToolStripMenuItem).CheckState = ichk;
-                    (MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color].DropDownItems[i] as ToolStripMenuItem).Invalidate();
+                    ((MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color] as ToolStripMenuItem).DropDownItems[i] as ToolStripMenuItem).CheckState = ichk;
+                    ((MenuActionInfos[(int)MenuActionIndex.SelectColor].MenuItem.DropDownItems[(int)MenuActionSelectColorIndex.Color] as ToolStripMenuItem).DropDownItems[i] as ToolStripMenuItem).Invalidate();
                 }
             }
 
@@ -344,7 +364,7 @@ namespace WaveMonitor
         {
             ColorToolStripMenuItemWithColorDialog iCtl = sender as ColorToolStripMenuItemWithColorDialog;
 
-            if (sender != null)
+            if (iCtl != null)
             {
                 ColorDialog colorDialog = new ColorDialog();
 
@@ -477,7 +497,7 @@ namespace WaveMonitor
         {
             if (slave != null)
             {
-                System.Int32 slaveId = slave.SlaveId;
+                System.UInt32 slaveId = slave.SlaveId;
             }
 
             // A null slave is passed on to ChangeController as well.

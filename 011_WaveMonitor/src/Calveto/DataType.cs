@@ -78,6 +78,10 @@ namespace WaveMonitor.Calveto
             Diagnostics = 0x08,
             ForceMultipleCoils = 0x0F,
             WriteMultipleRegisters = 0x10,
+            /// <summary>
+            /// A series not read from the controller.
+            /// </summary>
+            NonDevice = 0xFF,
         }
     }
 }

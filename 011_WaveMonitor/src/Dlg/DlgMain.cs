@@ -268,6 +268,7 @@ namespace WaveMonitor.Dlg
             if (FileDriver.ReadSelectFile<MonitorSetup>(ref tempSetup, dlg) == DialogResult.OK)
             {
                 setup = tempSetup;
+                setup.UpdateStaticColorList();
                 InitTabCtrl();
                 UpdateUser();
                 SetChartColor();
@@ -291,8 +292,8 @@ namespace WaveMonitor.Dlg
 
         private void LoadIniFile()
         {
-            // If stored settings cannot be read, they are reset and saved, and setup keeps its
-            // prior value.
+            // If stored settings cannot be read, they are reset and saved, and setup takes the
+            // default.
             try
             {
                 setup = Settings.Default.LastSetupData;
@@ -302,6 +303,7 @@ namespace WaveMonitor.Dlg
                 // 保存した設定ファイルを削除
                 Settings.Default.Reset();
                 Settings.Default.Save();
+                setup = Settings.Default.LastSetupData;
             }
         }
 
@@ -413,7 +415,7 @@ namespace WaveMonitor.Dlg
             InitSeries(series);
 
             // SlaveId 0 is treated as no controller. Only this branch returns true.
-            if (currentSlave.SlaveId == 0)
+            if ((currentSlave?.SlaveId ?? 0) == 0)
             {
                 MessageBox.Show(Resources.MsgConnectController, Resources.MsgErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 result = true;
@@ -787,7 +789,7 @@ namespace WaveMonitor.Dlg
 
             foreach (SetupTabPage page in TabSeries?.ColorTabControl.TabPages)
             {
-                if (slave.SlaveId == 0)
+                if ((slave?.SlaveId ?? 0) == 0)
                 {
                     page.EnableBtnStart = false;
                     continue;
@@ -840,7 +842,7 @@ namespace WaveMonitor.Dlg
         public override void UpdateUser()
         {
             // The command group is shown only for Vender or higher.
-            bool pastFlag = User >= ActController2.Calveto.Protect.User.Vender;
+            bool pastFlag = Protect.User >= Protect.UserType.Maker;
 
             foreach (SetupTabPage page in TabSeries?.ColorTabControl.TabPages)
             {
