@@ -14,7 +14,7 @@ namespace DataLogViewer.Ctrl
         #region 初期化
         public AlarmDataGridView()
         {
-            // MaxRowCount = ((0x7FF0 - 0x7800) + 1) >> 4 = 0x7F1 >> 4 = 127 rows.
+            // MaxRowCount = ((0x7FF0 - 0x7800) >> 4) + 1 = 128 rows.
             this.startAddress = 0x7800;
             this.endAddress = 0x7FF0;
         }
@@ -228,7 +228,7 @@ namespace DataLogViewer.Ctrl
         /// </summary>
         protected override string[] DataPropertyName(LogCommandTypes logCommandType)
         {
-            if (logCommandType == LogCommandTypes.LogRead)
+            if (logCommandType == LogCommandTypes.CommandType1)
             {
                 return new string[] {
                     "FormattedAddress", "No", "FormattedOperatingTime", "FormattedAlarmNo",

@@ -44,9 +44,9 @@ namespace DataLogViewer.Ctrl
         {
             get
             {
-                // Inclusive range divided by the 16-byte block size. Example: (0x77F0 - 0x4010 +
-                // 1) >> 4 = 0x37E1 >> 4 = 894.
-                return ((endAddress - startAddress) + 1) >> 4;
+                // First to last record address in 16-byte blocks, both ends included. Example:
+                // ((0x77F0 - 0x4010) >> 4) + 1 = 895.
+                return ((endAddress - startAddress) >> 4) + 1;
             }
         }
         #endregion
@@ -184,7 +184,7 @@ namespace DataLogViewer.Ctrl
             // layout.
             UpdateDataProperty(logCommandType);
 
-            if (logCommandType == LogCommandTypes.LogRead)
+            if (logCommandType == LogCommandTypes.CommandType1)
             {
                 return ConvertDatasType1(nextAddress, dataCount, datas, powerType);
             }
@@ -297,6 +297,10 @@ namespace DataLogViewer.Ctrl
             {
                 Columns[i].DataPropertyName = dataPropertyName[i];
             }
+            // Bound again so the new names take effect; Mono maps columns to properties only when
+            // the source is bound.
+            DataSource = null;
+            DataSource = dataSource;
         }
 
         protected virtual string[] DataPropertyName(LogCommandTypes logCommandType)
@@ -504,7 +508,7 @@ namespace DataLogViewer.Ctrl
             }
             private string GetAlarmInfo(int value)
             {
-                return string.Format("{0}: {1}", AlarmNo, alarmList.GetAlarmInfo(value).Name);
+                return string.Format("{0}: {1}", AlarmNo, alarmList.GetAlarmInfo(value)?.Name);
             }
 
             private readonly double AdRefVoltage = 4.096;

@@ -6,7 +6,7 @@ using JXCController;
 namespace DataLogViewer.Ctrl
 {
     /// <summary>
-    /// Maintenance log grid for 0x4010..0x77F0, which is 894 rows of 16 bytes.
+    /// Maintenance log grid for 0x4010..0x77F0, which is 895 rows of 16 bytes.
     /// </summary>
     public class MainteDataGridView : LogDataGridView
     {
@@ -201,7 +201,7 @@ namespace DataLogViewer.Ctrl
 
         protected override string[] DataPropertyName(LogCommandTypes logCommandType)
         {
-            if (logCommandType == LogCommandTypes.LogRead)
+            if (logCommandType == LogCommandTypes.CommandType1)
             {
                 return new string[] {
                     "FormattedAddress", "No", "FormattedOperatingHour", "FormattedPowerSupply10bit",

@@ -58,7 +58,7 @@ namespace DataLogViewer.Dlg
         private LogDataGridView.PowerTypes JudgePowerType()
         {
             // パラメータ[238]番を見て通常タイプか、ハイタクトタイプかを判断する
-            int code = Required.MakeWord(currentSlave.ReadEeprom(238, 1));
+            int code = Required.MakeWord(currentSlave?.ReadEeprom(238, 1) ?? new List<byte>());
             // If parameter 238 holds either of these codes the power type is high-tact; any other
             // value is standard.
             foreach (var item in hiTaktCode)
@@ -136,9 +136,9 @@ namespace DataLogViewer.Dlg
             {
                 new List<string>() { $"Controller Version,{GetControllerVersion()}" }
             };
-            // The maintenance section is exported only for Service users or higher, the same rule
+            // The maintenance section is exported only for Maker users, the same rule
             // UpdateUser uses to collapse the maintenance panel.
-            if (Protect.User >= EPermission.Service)
+            if (Protect.User >= Protect.UserType.Maker)
             {
                 exportInfo.AddRange(GetExportMainteHeadder());
                 exportInfo.AddRange(MainteDataGridView.GetExportDatas());
@@ -196,9 +196,9 @@ namespace DataLogViewer.Dlg
             if (slave is JxcController controller)
             {
                 currentLogCommandType = controller?.GetLogCommandType() ?? 0;
-                MainteLabelInfo0.Tag = currentLogCommandType == LogCommandTypes.Etherkat1 ? Resources.LabelInfo0Label1 : Resources.LabelInfo0Label0;
+                MainteLabelInfo0.Tag = currentLogCommandType == LogCommandTypes.CommandType1 ? Resources.LabelInfo0Label1 : Resources.LabelInfo0Label0;
                 MainteLabelInfo0.Text = $"{MainteLabelInfo0.Tag}:";
-                MainteLabelInfo1.Tag = currentLogCommandType == LogCommandTypes.Etherkat1 ? Resources.LabelInfo1Label1 : Resources.LabelInfo1Label0;
+                MainteLabelInfo1.Tag = currentLogCommandType == LogCommandTypes.CommandType1 ? Resources.LabelInfo1Label1 : Resources.LabelInfo1Label0;
                 MainteLabelInfo1.Text = $"{MainteLabelInfo1.Tag}:";
                 // Run again because the tooltips and accessible descriptions are built from the
                 // Tags just changed.
@@ -228,7 +228,7 @@ namespace DataLogViewer.Dlg
             // The alarm, servo-on and external-stop checks run only for the older command type, or
             // for a product mode that does not contain ModeLecpName. Otherwise the read goes ahead
             // without them. Each refusal returns null before anything is sent.
-            if (currentLogCommandType == LogCommandTypes.Etherkat0 || !mode) // = 旧タイプの場合 || レック以外の機種
+            if (currentLogCommandType == LogCommandTypes.CommandType0 || !mode) // = 旧タイプの場合 || レック以外の機種
             {
                 if (currentSlave?.IsAlarm ?? false)
                 {
@@ -252,7 +252,7 @@ namespace DataLogViewer.Dlg
                     return null;
                 }
             }
-            if (currentLogCommandType == LogCommandTypes.Etherkat1) // = 新タイプの場合
+            if (currentLogCommandType == LogCommandTypes.CommandType1) // = 新タイプの場合
             {
                 // コマンドタイプがv0.4以上のとき
                 mainteAreaStartPos = 32;
@@ -282,13 +282,16 @@ namespace DataLogViewer.Dlg
 
             var gatheringCommand = new List<byte>(8)
             {
-                0x01,
+                (byte)currentSlave.SlaveId,
                 0x7E,
-                0x4C,0x4F,0x47,0x45,0xFC,0x84
+                0x4C,0x4F,0x47,0x45
             };
+            crc = GetCrc16(gatheringCommand);
+            gatheringCommand.Add(Required.LoByte(crc));
+            gatheringCommand.Add(Required.HiByte(crc));
 
             Cursor.Current = Cursors.WaitCursor;
-            var logRecv = mainInterface.SendRawData(logCommand, totalLength); // respData: 快速応答16バイトデータ + 快速応答(128byte × 2 × 64 = 16384byte) + CRC 2byte = 0x4012byte
+            var logRecv = mainInterface.SendRawData(logCommand, totalLength, 5); // respData: 快速応答16バイトデータ + 快速応答(128byte × 2 × 64 = 16384byte) + CRC 2byte = 0x4012byte
             // Cleared after the precondition checks and before parsing, so Export refuses until a
             // complete reply has been shown.
             isGetLog = false;
@@ -308,7 +311,7 @@ namespace DataLogViewer.Dlg
             }
             // Sent after every read that got past the checks, whether or not the log reply was
             // complete. This reply, not the log reply, is what the method returns.
-            logRecv = mainInterface.SendRawData(gatheringCommand, 0x06);
+            logRecv = mainInterface.SendRawData(gatheringCommand, 0x06, 5);
             Cursor.Current = Cursors.Default;
             return logRecv;
         }
@@ -343,7 +346,7 @@ namespace DataLogViewer.Dlg
         /// </summary>
         private void SetHeadder(List<byte> datas, LogCommandTypes logCommandType)
         {
-            if (logCommandType == LogCommandTypes.Etherkat1)
+            if (logCommandType == LogCommandTypes.CommandType1)
             {
                 SetHeadderType1(datas);
                 return;
@@ -427,7 +430,7 @@ namespace DataLogViewer.Dlg
         /// </summary>
         public override void UpdateUser()
         {
-            bool visible = Protect.User >= EPermission.Service;
+            bool visible = Protect.User >= Protect.UserType.Maker;
             SplitMain.Panel1Collapsed = !visible;
             MainteDataGridView.UpdateUser();
             AlarmDataGridView.UpdateUser();
