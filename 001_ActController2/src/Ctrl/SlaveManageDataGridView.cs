@@ -86,10 +86,12 @@ namespace ActController2.Ctrl
             // Slave numbers are 1-based in add order; the third row added shows 3.
             row.Cells[(int) GridCol.SlaveId].Value = SlaveDataGridView.RowCount + 1;
             row.Cells[(int) GridCol.ModelName].Value = "";
-            ((DataGridViewWithStatusButtonCell) row.Cells[(int) GridCol.ConnectButton]).Value = "";
             ((DataGridViewWithStatusButtonCell)row.Cells[(int)GridCol.ConnectButton]).Enabled = false;
             ((DataGridViewWithStatusButtonCell) row.Cells[(int) GridCol.ConnectButton]).CurrentSlaveStatus = SlaveInfo.SlaveStatus.Disconnected;
             SlaveDataGridView.Rows.Add(row);
+            // Mono's button cell reads its grid when its value is set, so it is set once the row
+            // is in the grid.
+            ((DataGridViewWithStatusButtonCell) row.Cells[(int) GridCol.ConnectButton]).Value = "";
         }
 
         /// <summary>

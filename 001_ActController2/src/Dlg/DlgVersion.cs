@@ -1,14 +1,17 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ActController2.Dlg
 {
     /// <summary>
-    /// Shows the program's name and version and the connected controller's firmware version.
+    /// Shows the program's name and version, the connected controller's firmware version and the
+    /// names and versions of the plug-ins, when given.
     /// </summary>
     public class DlgVersion : Form
     {
-        public DlgVersion(string controllerVersion)
+        public DlgVersion(string controllerVersion, IEnumerable<string> plugins = null)
         {
             Text = "Version";
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -35,6 +38,12 @@ namespace ActController2.Dlg
             AcceptButton = buttonOk;
             CancelButton = buttonOk;
             Controls.AddRange(new Control[] { labelProgram, labelController, buttonOk });
+            if (plugins != null)
+            {
+                ClientSize = new Size(320, 250);
+                buttonOk.Top = 210;
+                Controls.Add(new ListBox { Location = new Point(16, 76), Size = new Size(288, 124), DataSource = plugins.ToList() });
+            }
         }
     }
 }

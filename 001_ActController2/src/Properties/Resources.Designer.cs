@@ -82,5 +82,12 @@ namespace ActController2.Properties {
         internal static string ToolTipTabCurrent => ResourceManager.GetString("ToolTipTabCurrent", resourceCulture);
         internal static string ToolTipTabHistory => ResourceManager.GetString("ToolTipTabHistory", resourceCulture);
         internal static string ToolTipTextPage => ResourceManager.GetString("ToolTipTextPage", resourceCulture);
+        internal static string MenuViewCommLog => ResourceManager.GetString("MenuViewCommLog", resourceCulture);
+        internal static string ToolTipMenuViewCommLog => ResourceManager.GetString("ToolTipMenuViewCommLog", resourceCulture);
+        internal static string MsgConfirmBackup => ResourceManager.GetString("MsgConfirmBackup", resourceCulture);
+        internal static string SetupInch => ResourceManager.GetString("SetupInch", resourceCulture);
+        internal static string SetupToolTipHint => ResourceManager.GetString("SetupToolTipHint", resourceCulture);
+        internal static string SetupUpDownloadMessage => ResourceManager.GetString("SetupUpDownloadMessage", resourceCulture);
+        internal static string SetupComm => ResourceManager.GetString("SetupComm", resourceCulture);
     }
 }

@@ -33,6 +33,20 @@ namespace ActController2.Properties {
         }
         
         /// <summary>
+        /// The main window's position and size.
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("40, 40, 1200, 800")]
+        public global::System.Drawing.Rectangle WindowRect {
+            get {
+                return ((global::System.Drawing.Rectangle)(this["WindowRect"]));
+            }
+            set {
+                this["WindowRect"] = value;
+            }
+        }
+        
+        /// <summary>
         /// The number of the COM port last connected; 0 when none.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]

@@ -356,7 +356,8 @@ namespace ActController2.Serial
         {
             foreach (JxcSerialPort port in SerialPorts)
             {
-                for (int i = 0; i < port.Controllers.Count; i++)
+                // Backwards, because RemoveController takes each controller out of this list.
+                for (int i = port.Controllers.Count - 1; i >= 0; i--)
                 {
                     RemoveController(port.Controllers[i],parent);
                 }
