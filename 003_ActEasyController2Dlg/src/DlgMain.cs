@@ -232,7 +232,7 @@ namespace ActEasyController2.Dlg
             var ret = WriteCoil(ConnectedSlave?.SlaveId ?? 0, 68, true, false);
             if (ret == SerialErrorCode.Success)
             {
-                ret = WriteCoil(ConnectedSlave.SlaveId, 68, false, false);
+                ret = WriteCoil(ConnectedSlave?.SlaveId ?? 0, 68, false, false);
             }
 
             if (ret == SerialErrorCode.Success)
@@ -733,7 +733,7 @@ namespace ActEasyController2.Dlg
                 ScanSlave(bw, null, null);
             }
 
-            var selection = ports.GetSlaveInfo().FindAll(item => item.Status == SlaveInfo.SlaveStatus.Ok);
+            var selection = ports.GetSlaveInfo().FindAll(item => item.Status == SlaveInfo.SlaveStatus.Connected);
             if (selection.Count > 0)
             {
                 // ComboSlave is a WPF control, so it is touched through its Dispatcher. Invoke
@@ -752,6 +752,7 @@ namespace ActEasyController2.Dlg
                     {
                         e.Cancel = true;
                         e.Result = ret;
+                        ComboSlave.SelectionChanged += ComboSlave_SelectionChangeCommitted;
                         return;
                     }
 
@@ -767,7 +768,7 @@ namespace ActEasyController2.Dlg
             }
             else
             {
-                ret = SerialErrorCode.NoController;
+                ret = SerialErrorCode.IllegalArgumentError;
             }
 
             if (ret != SerialErrorCode.Success)
@@ -800,8 +801,8 @@ namespace ActEasyController2.Dlg
         {
             // Stays NoController when the slave is not Ok or was already initialized at this baud
             // rate.
-            var ret = SerialErrorCode.NoController;
-            if (info.Status == SlaveInfo.SlaveStatus.Ok && !ports.IsControllerInitDone(info.SlaveId, info.BaudRate))
+            var ret = SerialErrorCode.IllegalArgumentError;
+            if (info.Status == SlaveInfo.SlaveStatus.Connected && !ports.IsControllerInitDone(info.SlaveId, info.BaudRate))
             {
                 ret = ReadStatus(info.SlaveId, false);
                 if (ret == SerialErrorCode.Success)
@@ -1272,7 +1273,7 @@ namespace ActEasyController2.Dlg
                 {
                     // Only visible items that can be downloaded and are marked Update are
                     // collected. With none, nothing is written.
-                    list.AddRange(row.VisibleItemList.Where(i => i.CanDownloadValue && i.Status == EditStatus.Update));
+                    list.AddRange(row.VisibleItemList.Where(i => i != null && i.CanDownloadValue && i.Status == EditStatus.Update));
                 }
 
                 if ((list != null) && 0 < list.Count)
@@ -1323,12 +1324,12 @@ namespace ActEasyController2.Dlg
             // slaveInfos keeps id 0 entries, but only Ok, searched slaves are bound to the combo.
             // When none qualify, the combo keeps its previous items.
             slaveInfos = new ObservableCollection<SlaveInfo>(ports.GetSlaveInfo()
-                .Where(i => (i.Status == SlaveInfo.SlaveStatus.Ok && i.IsSearch) || i.SlaveId == 0));
+                .Where(i => (i.Status == SlaveInfo.SlaveStatus.Connected && i.IsSearch) || i.SlaveId == 0));
             comboDataSource = new List<SlaveInfo>(slaveInfos);
 
-            if (comboDataSource.Where(i => i.Status == SlaveInfo.SlaveStatus.Ok && i.IsSearch).Count() > 0)
+            if (comboDataSource.Where(i => i.Status == SlaveInfo.SlaveStatus.Connected && i.IsSearch).Count() > 0)
             {
-                slaveBinding.DataSource = comboDataSource.Where(i => i.Status == SlaveInfo.SlaveStatus.Ok && i.IsSearch);
+                slaveBinding.DataSource = comboDataSource.Where(i => i.Status == SlaveInfo.SlaveStatus.Connected && i.IsSearch);
                 ComboSlave.ItemsSource = slaveBinding;
                 ComboSlave.SelectedValuePath = "SlaveId";
                 ComboSlave.DisplayMemberPath = "Description";
@@ -2007,8 +2008,8 @@ namespace ActEasyController2.Dlg
         private void MenuOptionScan_Click(object sender, EventArgs e)
         {
             slaveInfos.Clear();
-            ConnectedSlave = null;
             SafeExitActuator();
+            ConnectedSlave = null;
             ReadAllWithProgress(true);
         }
 
@@ -2036,11 +2037,14 @@ namespace ActEasyController2.Dlg
                     VisibleToolTip();
                 }
 
-                // With no controllers left, the re-search prompt loop runs. This branch does not
-                // call StartTimer.
-                if (ports.GetControllers().Count == 0)
+                // With no controllers left, the re-search prompt loop runs; polling restarts once
+                // it finds one.
+                if ((ports.GetControllers()?.Count ?? 0) == 0)
                 {
-                    ReSearchControllers();
+                    if (ReSearchControllers())
+                    {
+                        StartTimer();
+                    }
                 }
                 else
                 {
@@ -2234,7 +2238,7 @@ namespace ActEasyController2.Dlg
             }
 
             // Counts Ok entries in the list rebuilt by InitToolStripCtrl.
-            return (slaveInfos?.ToList().Where(item => item.Status == SlaveInfo.SlaveStatus.Ok).ToList().Count ?? 0) > 0;
+            return (slaveInfos?.ToList().Where(item => item.Status == SlaveInfo.SlaveStatus.Connected).ToList().Count ?? 0) > 0;
         }
 
         /// <summary>
@@ -2400,7 +2404,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void BtnJog_MouseDown(object sender, MouseEventArgs e)
         {
-            var ret = SerialErrorCode.ResponseError;
+            var ret = SerialErrorCode.InvalidReplyError;
             // Only the pressed button's command is sent, and only while that button is enabled.
             // The start word goes out only after the command block was accepted.
             if ((sender as ControlEllipse) == BtnJogM)
@@ -3090,7 +3094,7 @@ namespace ActEasyController2.Dlg
                         // row qualifies.
                         if (info != null && 3 < info.VisibleItemList?.Count)
                         {
-                            if ((info.IsEditable && info.VisibleItemList[3].CanPaste) && !info.VisibleItemList[1].StrEdit.Equals("INC"))
+                            if ((info.IsEditable && (info.VisibleItemList[3]?.CanPaste ?? false)) && info.VisibleItemList[1]?.StrEdit != "INC")
                             {
                                 return true;
                             }

@@ -113,7 +113,10 @@ namespace ActController2.Calveto
 			Grip20 = 5,
 			Grip25 = 6,
 			Grip32 = 7,
-			Grip40 = 8
+			Grip40 = 8,
+			Mm = 9,
+			Inch = 10,
+			JXCP253 = 11
 		}
 
 		public static string GetCurrentUnitString(string text)
