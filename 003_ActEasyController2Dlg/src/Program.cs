@@ -11,30 +11,18 @@ namespace ActEasyController2
     static class Program
     {
         /// <summary>
-        /// Holds the "ActMain" mutex while the window runs, as the main program does, so the
-        /// launcher does not start a second program on the same ports.
+        /// Holds the "ActMain" mutex that the launcher checks while the window runs, as the main
+        /// program does.
         /// </summary>
         [STAThread]
         static void Main()
         {
-            using (var main = new Mutex(true, "ActMain", out var mainOpen))
+            using (var mutex = new Mutex(true, "ActMain"))
             {
-                if (!mainOpen)
-                {
-                    // 二重起動
-                    return;
-                }
-
-                try
-                {
-                    Application.EnableVisualStyles();
-                    Application.SetCompatibleTextRenderingDefault(false);
-                    Application.Run(new DlgMain());
-                }
-                finally
-                {
-                    main.ReleaseMutex();
-                }
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Application.Run(new DlgMain());
+                mutex.ReleaseMutex();
             }
         }
     }
