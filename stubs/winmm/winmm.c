@@ -4,12 +4,14 @@
  *   kernel32.dll InitializeCriticalSection, EnterCriticalSection, LeaveCriticalSection
  * Mono maps both DLL names to this library with <dllmap> entries in the assembly's .config.
  *
- * Timer events are kept in one table served by one thread, as Windows runs multimedia timer
- * callbacks on one thread: a one-shot event (TIME_ONESHOT) calls its callback once after the
- * delay, a periodic one (TIME_PERIODIC) every delay milliseconds until timeKillEvent. The
- * callback gets (id, 0, pointer to a copy of the user value, 0, 0), as MmTimer's
- * TimerEventHandler(uint id, uint msg, ref uint userCtx, uint rsv1, uint rsv2) declares.
- * Ids are never reused; a callback already running when its event is killed finishes.
+ * Timer events are kept in one table served by one thread: a one-shot event (TIME_ONESHOT)
+ * calls its callback once after the delay, a periodic one (TIME_PERIODIC) every delay
+ * milliseconds until timeKillEvent. The callback gets (id, 0, pointer to a copy of the user
+ * value, 0, 0), as MmTimer's TimerEventHandler(uint id, uint msg, ref uint userCtx, uint rsv1,
+ * uint rsv2) declares. Each call runs on a short thread of its own, because Mono waits at exit
+ * for a live thread that has once run managed code; as on Windows, an event does not fire again
+ * while its callback runs. Ids are never reused; a callback already running when its event is
+ * killed finishes.
  *
  * The critical section is a recursive lock kept in the CRITICAL_SECTION memory the caller
  * passes (MmTimer's struct: DebugInfo, LockCount, RecursionCount, OwningThread, ...), so its
@@ -39,6 +41,7 @@ struct timer_event {
 	uint32_t delay;
 	uint32_t periodic;
 	uint32_t user;
+	int running;
 	struct timespec due;
 	TimerCallback callback;
 };
@@ -64,16 +67,40 @@ static int before(const struct timespec *a, const struct timespec *b)
 	return a->tv_sec < b->tv_sec || (a->tv_sec == b->tv_sec && a->tv_nsec < b->tv_nsec);
 }
 
-/* Waits for the earliest event, runs its callback outside the lock, and re-arms or frees it. */
+struct timer_call {
+	TimerCallback callback;
+	uint32_t id;
+	uint32_t user;
+};
+
+static void *run_callback(void *arg)
+{
+	struct timer_call *call = arg;
+	struct timer_event *e;
+	call->callback(call->id, 0, &call->user, 0, 0);
+	pthread_mutex_lock(&table_lock);
+	for (e = events; e; e = e->next)
+		if (e->id == call->id)
+			e->running = 0;
+	pthread_cond_signal(&table_changed);
+	pthread_mutex_unlock(&table_lock);
+	free(call);
+	return NULL;
+}
+
+/* Waits for the earliest event, starts its callback, and re-arms or frees it. */
 static void *serve_events(void *unused)
 {
+	pthread_attr_t detached;
 	(void)unused;
+	pthread_attr_init(&detached);
+	pthread_attr_setdetachstate(&detached, PTHREAD_CREATE_DETACHED);
 	pthread_mutex_lock(&table_lock);
 	for (;;) {
 		struct timer_event *first = NULL, *e, **link;
 		struct timespec now;
 		for (e = events; e; e = e->next)
-			if (!first || before(&e->due, &first->due))
+			if (!e->running && (!first || before(&e->due, &first->due)))
 				first = e;
 		if (!first) {
 			pthread_cond_wait(&table_changed, &table_lock);
@@ -84,9 +111,19 @@ static void *serve_events(void *unused)
 			pthread_cond_timedwait(&table_changed, &table_lock, &first->due);
 			continue;
 		}
-		TimerCallback callback = first->callback;
-		uint32_t id = first->id, user = first->user;
+		struct timer_call *call = malloc(sizeof *call);
+		pthread_t thread;
+		if (call) {
+			call->callback = first->callback;
+			call->id = first->id;
+			call->user = first->user;
+			if (pthread_create(&thread, &detached, run_callback, call) != 0) {
+				free(call);
+				call = NULL;
+			}
+		}
 		if (first->periodic) {
+			first->running = call != NULL;
 			first->due = now;
 			add_ms(&first->due, first->delay);
 		} else {
@@ -95,9 +132,6 @@ static void *serve_events(void *unused)
 			*link = first->next;
 			free(first);
 		}
-		pthread_mutex_unlock(&table_lock);
-		callback(id, 0, &user, 0, 0);
-		pthread_mutex_lock(&table_lock);
 	}
 	return NULL;
 }
