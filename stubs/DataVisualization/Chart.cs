@@ -389,7 +389,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Grid(g, a, a.AxisY, a.AxisY.MajorGrid, false);
 
             Region clip = g.Clip;
-            g.SetClip(p, CombineMode.Intersect);
+            // A line on the edge of the plot (a value at the axis minimum) stays visible.
+            g.SetClip(RectangleF.Inflate(p, 2, 2), CombineMode.Intersect);
             foreach (Series s in SeriesOf(a))
             {
                 Color color = SeriesColor(s);
