@@ -82,6 +82,15 @@ namespace WaveMonitor.Ctrl
         }
 
         /// <summary>
+        /// Disposing the series grid removes its rows, which must not reach the closing dialog.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            this.SetupControl.SeriesUpdateEvent = null;
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// 監視中メッセージをチャートの中央に置く
         /// </summary>
         public void SetMonitorWaitDlgPosition()
