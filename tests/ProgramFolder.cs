@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace Tests
 {
     /// <summary>
-    /// The code reads its data files beside the running program (Application.ExecutablePath). Under
-    /// dotnet test that program is the test host, so the Sys folder of the build is linked there.
+    /// The code reads its data files and plug-ins beside the running program
+    /// (Application.ExecutablePath). Under dotnet test that program is the test host, so the
+    /// build's Sys and plugins folders are linked there.
     /// </summary>
     public static class ProgramFolder
     {
@@ -17,7 +18,7 @@ namespace Tests
             foreach (var name in new[] { "Sys", "plugins" })
             {
                 var target = Path.Combine(host, name);
-                var source = Path.Combine(Build, name);
+                var source = Path.GetFullPath(Path.Combine(Build, "..", name));
                 if (host != Build && Directory.Exists(source))
                 {
                     System.Diagnostics.Process.Start("ln", $"-sfn \"{source}\" \"{target}\"").WaitForExit();

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// The controller simulator (stubs/ControllerSimulator) on a pty linked as COM1 in the working
+    /// folder, as the README's run does; extra image lines override stubs/image.txt.
+    /// </summary>
+    public sealed class Simulator : IDisposable
+    {
+        private readonly Process socat;
+        private readonly string link = Path.Combine(Directory.GetCurrentDirectory(), "COM1");
+
+        public Simulator(params string[] imageLines)
+        {
+            ProgramFolder.Ensure();
+            var stubs = Path.GetFullPath(Path.Combine(ProgramFolder.Build, "..", "stubs"));
+            var image = Path.GetTempFileName();
+            File.WriteAllLines(image, File.ReadAllLines(Path.Combine(stubs, "image.txt")).Concat(imageLines));
+            File.Delete(link);
+            socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={link} EXEC:\"mono {stubs}/ControllerSimulator.exe {image}\"") { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(link); i++)
+            {
+                Thread.Sleep(50);
+            }
+        }
+
+        public void Dispose()
+        {
+            socat.Kill();
+            socat.WaitForExit();
+            File.Delete(link);
+        }
+    }
+
+    /// <summary>Answers the modal dialogs that a job opens, and waits for the program.</summary>
+    public static class Ui
+    {
+        /// <summary>Runs the message loop until the condition holds (or the time is up).</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 20000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// While the action runs, a file dialog gets the file name (of a file that does not exist
+        /// yet, when saving) and its Save/Open button; a message box gets the button with the given
+        /// text. Returns the texts of the forms it answered.
+        /// </summary>
+        public static List<string> Answer(Action action, string fileName = null, string button = "OK")
+        {
+            var answered = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    var buttons = All(form).OfType<Button>().ToList();
+                    var box = All(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var target = box != null ? buttons.Find(b => b.Text == "Save" || b.Text == "Open") : buttons.Find(b => b.Text == button);
+                    if (target != null && (box == null || fileName != null))
+                    {
+                        answered.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)));
+                        if (box != null)
+                        {
+                            box.Text = fileName;
+                        }
+                        target.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return answered;
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+    }
+}
