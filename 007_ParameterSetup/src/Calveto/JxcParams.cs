@@ -87,9 +87,9 @@ namespace ParameterSetup.Calveto
 			return list;
 		}
 
-		public List<ParamBase> SelectParamBaseList(uint wAddress, uint wLength, ParamBase.StatusType status = ParamBase.StatusType.None)
+		public List<ParamBase> SelectParamBaseList(uint wAddress, uint wLength, ParamBase.StatusType status = ParamBase.StatusType.Undef)
 		{
-			if (status == ParamBase.StatusType.None)
+			if (status == ParamBase.StatusType.Undef)
 			{
 				// Entries with No 0 or less are excluded from selection.
 				return this.Params.FindAll((ParamBase item) => wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength && item.No > 0);
@@ -100,14 +100,14 @@ namespace ParameterSetup.Calveto
 
 		public List<uint[]> GetUpdatedList(uint wAddress, uint wLength)
 		{
-			return this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.Updated);
+			return this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.Update);
 		}
 
 		public List<uint[]> GetErrorList(uint wAddress, uint wLength)
 		{
 			List<uint[]> list = new List<uint[]>();
-			list.AddRange(this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.MaxOverError));
-			list.AddRange(this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.MinOverError));
+			list.AddRange(this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.UpperLimitError));
+			list.AddRange(this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.LowerLimitError));
 			list.AddRange(this.GetListByStatus(wAddress, wLength, ParamBase.StatusType.WriteError));
 			return list;
 		}

@@ -48,10 +48,10 @@ namespace ParameterSetup.Calveto
             try
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(TabDefines));
-                string path = "Sys\\" + fileName;
+                string path = Path.Combine("Sys", fileName);
                 // A copy in the UI culture's subfolder, such as Sys\ja-JP\, takes precedence over
                 // the plain Sys copy.
-                string path2 = "Sys\\" + CultureInfo.CurrentUICulture.Name + "\\" + fileName;
+                string path2 = Path.Combine("Sys", CultureInfo.CurrentUICulture.Name, fileName);
                 if (File.Exists(path2))
                 {
                     path = path2;
@@ -90,7 +90,7 @@ namespace ParameterSetup.Calveto
                 // spanning two tabs yields nothing from either.
                 if (tabList.WordAddressDec <= wAddress && wAddress + wLength <= tabList.WordAddressDec + tabList.WordLength)
                 {
-                    List<ParamBase> paramBaseList = tabList.ParamList.SelectParamBaseList(wAddress, wLength, ParamBase.StatusType.None);
+                    List<ParamBase> paramBaseList = tabList.ParamList.SelectParamBaseList(wAddress, wLength, ParamBase.StatusType.Undef);
                     // Word addresses are shifted left by one to give byte addresses, so word 0x10
                     // becomes byte 0x20.
                     byteList.AddRange(tabList.ParamList.ToByteList(paramBaseList, wAddress << 1));
@@ -119,11 +119,10 @@ namespace ParameterSetup.Calveto
 
         public void SetValueToList(uint wAddress, uint wLength, List<byte> editFrom, List<byte> ctrlFrom)
         {
-            // Offsets into both buffers are measured from the first selected parameter's byte
-            // address. The buffers must therefore start at that parameter, not at wAddress. An
-            // empty selection throws here.
+            // Offsets into both buffers are measured from the byte address of wAddress, where the
+            // buffers start.
             List<ParamBase> list = SelectParamBaseList(wAddress, wLength);
-            uint num = list[0].ByteAddress;
+            uint num = wAddress << 1;
             foreach (ParamBase item in list)
             {
                 uint index = item.ByteAddress - num;
@@ -132,9 +131,9 @@ namespace ParameterSetup.Calveto
             }
         }
 
-        public List<ParamBase> SelectParamBaseList(uint wAddress, uint wLength, ParamBase.StatusType status = ParamBase.StatusType.None)
+        public List<ParamBase> SelectParamBaseList(uint wAddress, uint wLength = 1, ParamBase.StatusType status = ParamBase.StatusType.Undef)
         {
-            if (status == ParamBase.StatusType.None)
+            if (status == ParamBase.StatusType.Undef)
             {
                 return this.AllParam.FindAll((ParamBase item) => wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength);
             }

@@ -16,6 +16,8 @@ namespace ParameterSetup.Dlg
 		private Calveto.TabDefines tabData = new Calveto.TabDefines();
 		private readonly string xmlName = Properties.Resources.DefineFileName;
 		private int setTabIndex = -1;
+		/// <summary>The definition of the shown tab (the shown tabs are a filtered part of TabList).</summary>
+		private Ctrl.ParameterTabPage SelectedTabDefine => this.tabData.TabList.Find(tab => tab.TabPage == this.ParameterTabCtrl.ColorTabControl.SelectedTab);
 
 		public DlgExtend(IMain parent)
 			: base(parent)
@@ -55,8 +57,8 @@ namespace ParameterSetup.Dlg
 					{
 						if (this.ParameterTabCtrl.ColorTabControl.GetTabRect(i).IntersectsWith(r))
 						{
-							this.ParameterTabCtrl.ColorTabControl.AccessibleDescription = this.tabData?.TabList[i].Text;
-							ToolTip.SetToolTip(this.ParameterTabCtrl.ColorTabControl, this.tabData?.TabList[i].Text);
+							this.ParameterTabCtrl.ColorTabControl.AccessibleDescription = this.ParameterTabCtrl.ColorTabControl.TabPages[i].Text;
+							ToolTip.SetToolTip(this.ParameterTabCtrl.ColorTabControl, this.ParameterTabCtrl.ColorTabControl.TabPages[i].Text);
 							this.setTabIndex = i;
 							return;
 						}
@@ -92,8 +94,8 @@ namespace ParameterSetup.Dlg
 				new Ctrl.ParameterTabPage
 				{
 					 WordAddressDec = 129, WordLength = 1,					
-					 AvailableUsers = Protect.ProtectFlg.ADMIN|Protect.ProtectFlg.SERVICE|
-					 Protect.ProtectFlg.USER|Protect.ProtectFlg.NO_LEVEL,
+					 AvailableUsers = Protect.ProtectFlg.Admin|Protect.ProtectFlg.Maker|
+					 Protect.ProtectFlg.User|Protect.ProtectFlg.User,
 					 Text = Properties.Resources.NameOrig2,
 										 ParamList = new Calveto.JxcParams{
 						Params = tab0Params},
@@ -102,8 +104,8 @@ namespace ParameterSetup.Dlg
 				new Ctrl.ParameterTabPage
 				{
 					 WordAddressDec = 48, WordLength = 35,					
-					 AvailableUsers = Protect.ProtectFlg.ADMIN|Protect.ProtectFlg.SERVICE|
-					 Protect.ProtectFlg.USER|Protect.ProtectFlg.NO_LEVEL,
+					 AvailableUsers = Protect.ProtectFlg.Admin|Protect.ProtectFlg.Maker|
+					 Protect.ProtectFlg.User|Protect.ProtectFlg.User,
 					 Text = Properties.Resources.TabExtend,
 										 ParamList = new Calveto.JxcParams{
 						Params = tab1Params},
@@ -400,7 +402,7 @@ namespace ParameterSetup.Dlg
 					// The visible tab index is used directly as the TabList index. This holds only
 					// while the shown pages come first in TabList, in the same order. The hidden
 					// page is added last in InitParamDefine.
-					foreach (ParamBase p in this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].ParamList.Params)
+					foreach (ParamBase p in this.SelectedTabDefine.ParamList.Params)
 					{
 						this.Upload(p.WordAddressDec, (uint)p.Word);
 					}
@@ -437,7 +439,7 @@ namespace ParameterSetup.Dlg
 				// The parameter is reread into the controller buffer, and only the parameters
 				// inside that range are refreshed. Each parameter costs one serial read.
 				if (this.mainInterface.ReadParameter(this.currentSlave.SlaveId, wAddress, wLength) ==
-					SerialProtocol.SerialErrorCode.ERROR_NONE)
+					SerialProtocol.SerialErrorCode.Success)
 				{
 					this.LoadNextControllerValue(this.currentSlave, (int)wAddress, (int)wLength);
 				}
@@ -517,7 +519,7 @@ namespace ParameterSetup.Dlg
 			if (result)
 			{
 				var ref_E0000C = this.currentSlave?.ReadBufferData(0xc, 1);
-				var SerialError = SerialProtocol.SerialErrorCode.ERROR_NONE;
+				var SerialError = SerialProtocol.SerialErrorCode.Success;
 				// ReadBufferData returns two bytes per word. The second byte of word 0xc is raised
 				// to 100 for the download, and the first byte is kept. The word as read is written
 				// back at 496.
@@ -525,7 +527,7 @@ namespace ParameterSetup.Dlg
 				{
 					SerialError = this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, new List<byte>() { ref_E0000C[0], 100 });
 				}
-				if (SerialError == SerialProtocol.SerialErrorCode.ERROR_NONE)
+				if (SerialError == SerialProtocol.SerialErrorCode.Success)
 				{
 					// The download runs twice. The result is -1 when there is no controller,
 					// nothing to send, or a write failed. Otherwise it is 0 or 1 from
@@ -538,8 +540,6 @@ namespace ParameterSetup.Dlg
 						{
 							ret += ret1;
 						}
-						// This restore runs only when the first pass returned 0 or more.
-						this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, ref_E0000C);
 						this.ShowDownloadLimitError();
 						if (0 < ret)
 						{
@@ -563,6 +563,8 @@ namespace ParameterSetup.Dlg
 							MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 					}
+					// The protect word is put back whenever it was raised, also when nothing was sent.
+					if (ref_E0000C != null && ref_E0000C[1] < 100) this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, ref_E0000C);
 				}
 			}
 		}
@@ -582,24 +584,23 @@ namespace ParameterSetup.Dlg
 			if (result)
 			{
 				var ref_E0000C = this.currentSlave?.ReadBufferData(0xc, 1);
-				var SerialError = SerialProtocol.SerialErrorCode.ERROR_NONE;
+				var SerialError = SerialProtocol.SerialErrorCode.Success;
 				// Same handling of word 0xc as in DownloadAll, limited to the selected tab.
 				if (ref_E0000C != null && ref_E0000C[1] < 100)
 				{
 					SerialError = this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, new List<byte>() { ref_E0000C[0], 100 });
 				}
-				if (SerialError == SerialProtocol.SerialErrorCode.ERROR_NONE)
+				if (SerialError == SerialProtocol.SerialErrorCode.Success)
 				{
-					var ret = this.Download(this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex]);
+					var ret = this.Download(this.SelectedTabDefine);
 					if (0 <= ret)
 					{
-						var ret1 = this.Download(this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex]);
+						var ret1 = this.Download(this.SelectedTabDefine);
 						if (0 < ret1)
 						{
 							ret += ret1;
 						}
-						this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, ref_E0000C);
-						this.ShowDownloadLimitError(this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex]);
+						this.ShowDownloadLimitError(this.SelectedTabDefine);
 						if (0 < ret)
 						{
 							MessageBox.Show(Properties.Resources.MsgNeedReset, Properties.Resources.MsgInfoTitle,
@@ -623,6 +624,8 @@ namespace ParameterSetup.Dlg
 							MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 					}
+					// The protect word is put back whenever it was raised, also when nothing was sent.
+					if (ref_E0000C != null && ref_E0000C[1] < 100) this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, ref_E0000C);
 				}
 			}
 		}
@@ -656,7 +659,7 @@ namespace ParameterSetup.Dlg
 			var ret = -1;
 			if (this.currentSlave?.SlaveId > 0)
 			{
-				var dataGrid = this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].TabPageControl.DataGridView;
+				var dataGrid = this.SelectedTabDefine.TabPageControl.DataGridView;
 				dataGrid.NotifyCurrentCellDirty(true);
 				dataGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 				Cursor.Current = Cursors.WaitCursor;
@@ -667,7 +670,7 @@ namespace ParameterSetup.Dlg
 				var updateList = this.GetUpdateList(page);
 				if (updateList.Count > 0)
 				{
-					var SerialError = SerialProtocol.SerialErrorCode.ERROR_NONE;
+					var SerialError = SerialProtocol.SerialErrorCode.Success;
 					foreach (uint[] updateParam in updateList)
 					{
 						var ret2 = this.tabData.ToByteList(updateParam[0], updateParam[1]);
@@ -691,12 +694,12 @@ namespace ParameterSetup.Dlg
 						}
 						SerialError = this.mainInterface.WriteParameter(this.currentSlave.SlaveId,
 							updateParam[0], updateParam[1], ret2);
-						if (SerialError != SerialProtocol.SerialErrorCode.ERROR_NONE)
+						if (SerialError != SerialProtocol.SerialErrorCode.Success)
 						{
 							break;
 						}
 					}
-					if (SerialError == SerialProtocol.SerialErrorCode.ERROR_NONE)
+					if (SerialError == SerialProtocol.SerialErrorCode.Success)
 					{
 						this.mainInterface.InitToolStripCtrl();
 						this.mainInterface.UpdateConnectedSlave();
@@ -714,12 +717,12 @@ namespace ParameterSetup.Dlg
 			// ends, and the first matching block returns true.
 			foreach (uint[] updateParam in updateList)
 			{
-				var list = this.tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].ParamList.Params.
+				var list = this.SelectedTabDefine.ParamList.Params.
 					Where(i =>
 						i.WordAddressDec >= updateParam[0] && i.WordAddressDec <= updateParam[0] + updateParam[1] &&
 						i.CndVisible?.RefAddress == null &&
 						(i.CndVisible?.Visible ?? false) &&
-						i.NeedReset && i.EditStatus == ParamBase.StatusType.CONVERT_ERROR
+						i.NeedReset && i.EditStatus == ParamBase.StatusType.NotNumericError
 					).ToList();
 				if (list.Count > 0)
 				{
@@ -740,8 +743,8 @@ namespace ParameterSetup.Dlg
 						Where(i =>
 							i.CndVisible?.RefAddress == null &&
 							(i.CndVisible?.Visible ?? false) &&
-							(i.EditStatus == ParamBase.StatusType.MIN_LIMIT ||
-							i.EditStatus == ParamBase.StatusType.MAX_LIMIT ||
+							(i.EditStatus == ParamBase.StatusType.LowerLimitError ||
+							i.EditStatus == ParamBase.StatusType.UpperLimitError ||
 							i.EditStatus == ParamBase.StatusType.EXCLUSIVE_ERROR)
 						).ToList());
 				}
@@ -753,8 +756,8 @@ namespace ParameterSetup.Dlg
 						Where(i =>
 							i.CndVisible?.RefAddress == null &&
 							(i.CndVisible?.Visible ?? false) &&
-							(i.EditStatus == ParamBase.StatusType.MIN_LIMIT ||
-							i.EditStatus == ParamBase.StatusType.MAX_LIMIT ||
+							(i.EditStatus == ParamBase.StatusType.LowerLimitError ||
+							i.EditStatus == ParamBase.StatusType.UpperLimitError ||
 							i.EditStatus == ParamBase.StatusType.EXCLUSIVE_ERROR))
 						.ToList());
 			}
@@ -765,10 +768,10 @@ namespace ParameterSetup.Dlg
 				{
 					switch (p.EditStatus)
 					{
-						case ParamBase.StatusType.MIN_LIMIT:
+						case ParamBase.StatusType.LowerLimitError:
 							message += p.Name + ": " + Properties.Resources.MsgMinLimitError + "\r\n";
 							break;
-						case ParamBase.StatusType.MAX_LIMIT:
+						case ParamBase.StatusType.UpperLimitError:
 							message += p.Name + ": " + Properties.Resources.MsgMaxLimitError + "\r\n";
 							break;
 					}
@@ -791,7 +794,7 @@ namespace ParameterSetup.Dlg
 		private void TextInfo_DoubleClick(object sender, EventArgs e)
 		{
 			using (Dlg.DlgInfo dlg = new Dlg.DlgInfo(
-				$"[{tabData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].Text}] {this.TextInfo.Tag}", this.TextInfo))
+				$"[{this.SelectedTabDefine.Text}] {this.TextInfo.Tag}", this.TextInfo))
 			{
 				dlg.ShowDialog();
 			}
@@ -801,7 +804,7 @@ namespace ParameterSetup.Dlg
 		{
 			if (this.ParameterTabCtrl.ColorTabControl.SelectedIndex >= 0)
 			{
-				this.tabData?.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].TabPageControl.DataGridView.SetInfo();
+				this.SelectedTabDefine.TabPageControl.DataGridView.SetInfo();
 			}
 			this.SetUpDownloadBtnText(this.ParameterTabCtrl.ColorTabControl.SelectedIndex);
 		}

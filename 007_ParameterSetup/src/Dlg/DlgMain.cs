@@ -37,6 +37,8 @@ namespace ParameterSetup.Dlg
 		/// ツールチップで使用するタブインデックス
 		/// </summary>
 		private int setTabIndex = -1;
+		/// <summary>The definition of the shown tab (the shown tabs are a filtered part of TabList).</summary>
+		private ParameterTabPage SelectedTabDefine => this.xmlData.TabList.Find(tab => tab.TabPage == this.ParameterTabCtrl.ColorTabControl.SelectedTab);
 
 		/// <summary>
 		/// コンストラクタ
@@ -87,8 +89,8 @@ namespace ParameterSetup.Dlg
 					// shows it again.
 					if (i != this.setTabIndex && this.ParameterTabCtrl.ColorTabControl.GetTabRect(i).IntersectsWith(mousePos))
 					{
-						this.ParameterTabCtrl.ColorTabControl.AccessibleDescription = xmlData?.TabList[i].Text;
-						ToolTip.SetToolTip(this.ParameterTabCtrl.ColorTabControl, xmlData?.TabList[i].Text);
+						this.ParameterTabCtrl.ColorTabControl.AccessibleDescription = this.ParameterTabCtrl.ColorTabControl.TabPages[i].Text;
+						ToolTip.SetToolTip(this.ParameterTabCtrl.ColorTabControl, this.ParameterTabCtrl.ColorTabControl.TabPages[i].Text);
 						this.setTabIndex = i;
 						return;
 					}
@@ -266,7 +268,7 @@ namespace ParameterSetup.Dlg
 		private void ResetProtect(Slave controller)
 		{
 			// 制御器が接続していない時は保護モードフリーに設定する
-			byte now = controller?.ReadBufferData(0x7A00 * 2, 2)[1] ?? 0;
+			byte now = controller?.ReadBufferData(0x0C, 1)[1] ?? 0;
 			SetProtect((Protect.ProtectCode)now);
 		}
 
@@ -278,7 +280,7 @@ namespace ParameterSetup.Dlg
 		{
 			// ProtectFree always rebuilds the tabs, even when unchanged. Other codes rebuild only
 			// when they differ from the stored one.
-			if ((Protect.CurrentControllerBufferProtectCode != protect) || (protect == Protect.ProtectCode.ProtectFree))
+			if ((Protect.CurrentControllerBufferProtectCode != protect) || (protect == Protect.ProtectCode.Undefined))
 			{
 				Protect.SetCurrentControllerBufferProtectCode(protect);
 				SetVisibleTabCtrl();
@@ -452,8 +454,8 @@ namespace ParameterSetup.Dlg
 				{
 					// The tab position is used as an index into xmlData.TabList. Tab pages and the
 					// list must stay in the same order for this to pick the shown tab.
-					uint wAddress = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].WordAddressDec;
-					uint wLength = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].WordLength;
+					uint wAddress = this.SelectedTabDefine.WordAddressDec;
+					uint wLength = this.SelectedTabDefine.WordLength;
 					this.Upload(wAddress, wLength);
 				}
 			}
@@ -477,7 +479,7 @@ namespace ParameterSetup.Dlg
 				Cursor.Current = Cursors.WaitCursor;
 				// The grid is reloaded only after a successful read. On failure it keeps its old
 				// values, and the cursor is restored either way.
-				if (this.mainInterface.ReadParameter(this.currentSlave.SlaveId, wAddress, wLength) == SerialProtocol.SerialErrorCode.None)
+				if (this.mainInterface.ReadParameter(this.currentSlave.SlaveId, wAddress, wLength) == SerialProtocol.SerialErrorCode.Success)
 				{
 					LoadNextControllerValue(this.currentSlave, (int)wAddress, (int)wLength);
 					if (this.isShowUpDownloadMessage)
@@ -506,7 +508,7 @@ namespace ParameterSetup.Dlg
 			};
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
-				backupFile.Write(dialog.FileName, this.currentSlave);
+				backupFile.Write(dialog.FileName, this.currentSlave as JxcController);
 			}
 			dialog.Dispose();
 
@@ -540,7 +542,7 @@ namespace ParameterSetup.Dlg
 					file = new ActPrmFile();
 				}
 
-				file?.ReadParameterFile(dialog.FileName, this.currentSlave);
+				file?.ReadParameterFile(dialog.FileName, this.currentSlave as JxcController);
 				LoadNextControllerValue(this.currentSlave);
 				this.mainInterface.UpdateConnectedSlave();
 
@@ -635,8 +637,8 @@ namespace ParameterSetup.Dlg
 			}
 			if (isToDownload)
 			{
-				uint wAddress = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].WordAddressDec;
-				uint wLength = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].WordLength;
+				uint wAddress = this.SelectedTabDefine.WordAddressDec;
+				uint wLength = this.SelectedTabDefine.WordLength;
 
 				int isResetVal = Download(wAddress, wLength);
 				if (0 <= isResetVal)
@@ -692,7 +694,7 @@ namespace ParameterSetup.Dlg
 
 			if (this.currentSlave?.SlaveId > 0)
 			{
-				ParameterDagaGridView dataGridView = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].TabPageControl.DataGridView;
+				ParameterDagaGridView dataGridView = this.SelectedTabDefine.TabPageControl.DataGridView;
 				// Commits the cell being edited before SavePreviousControllerValue copies the
 				// parameters into the buffer. Without this, a value still being typed would not be
 				// sent.
@@ -703,7 +705,7 @@ namespace ParameterSetup.Dlg
 				List<uint[]> updateList = GetUpdateList(wAddress, wLength);
 				if (updateList.Count > 0)
 				{
-					var status = SerialProtocol.SerialErrorCode.None;
+					var status = SerialProtocol.SerialErrorCode.Success;
 					// The whole range goes in one write only when there are more than 10 changed
 					// ranges and the length is at least 1024 words. The 0x180 (384) words used by
 					// DownloadAll is below that, so DownloadAll always writes range by range.
@@ -736,13 +738,13 @@ namespace ParameterSetup.Dlg
 							}
 
 							status = this.mainInterface.WriteParameter(this.currentSlave.SlaveId, updateParam[0], updateParam[1], prms);
-							if (status != SerialProtocol.SerialErrorCode.None)
+							if (status != SerialProtocol.SerialErrorCode.Success)
 							{
 								break;
 							}
 						}
 					}
-					if (status == SerialProtocol.SerialErrorCode.None)
+					if (status == SerialProtocol.SerialErrorCode.Success)
 					{
 						this.mainInterface.InitToolStripCtrl();
 						this.mainInterface.UpdateConnectedSlave();
@@ -764,10 +766,10 @@ namespace ParameterSetup.Dlg
 			{
 				// Only parameters of the selected tab are checked. They must be unconditionally
 				// visible, marked NeedReset and in Changed state within a changed range.
-				if (this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].ParamList.Params.Where
+				if (this.SelectedTabDefine.ParamList.Params.Where
 					(i => i.WordAddressDec >= updateParam[0] && i.WordAddressDec < (updateParam[0] + updateParam[1])
 					&& ((i.CndVisible?.RefAddress == null && (i.CndVisible?.Visible ?? false) &&
-					i.NeedReset && i.EditStatus == ActController2.Calveto.ParamBase.StatusType.Changed))).ToList().Count > 0)
+					i.NeedReset && i.EditStatus == ActController2.Calveto.ParamBase.StatusType.Update))).ToList().Count > 0)
 				{
 					return true;
 				}
@@ -783,11 +785,11 @@ namespace ParameterSetup.Dlg
 		{
 			// The upper bound here is inclusive (<= wAddress + wLength), unlike the half-open
 			// ranges used elsewhere.
-			List<ActController2.Calveto.ParamBase> errorParam = this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].ParamList.Params.Where
+			List<ActController2.Calveto.ParamBase> errorParam = this.SelectedTabDefine.ParamList.Params.Where
 					(i => i.WordAddressDec >= wAddress && i.WordAddressDec <= wAddress + wLength
 					&& (i.CndVisible?.RefAddress == null && (i.CndVisible?.Visible ?? false) &&
-					(i.EditStatus == ActController2.Calveto.ParamBase.StatusType.MinLimitError ||
-					i.EditStatus == ActController2.Calveto.ParamBase.StatusType.MaxLimitError ||
+					(i.EditStatus == ActController2.Calveto.ParamBase.StatusType.LowerLimitError ||
+					i.EditStatus == ActController2.Calveto.ParamBase.StatusType.UpperLimitError ||
 					i.EditStatus == ActController2.Calveto.ParamBase.StatusType.OutOfRange))).ToList();
 
 			if (errorParam.Count > 0)
@@ -797,10 +799,10 @@ namespace ParameterSetup.Dlg
 				{
 					switch (param.EditStatus )
 					{
-						case ActController2.Calveto.ParamBase.StatusType.MinLimitError:
+						case ActController2.Calveto.ParamBase.StatusType.LowerLimitError:
 							message += param.Name + ": " + Properties.Resources.MsgMinLimitError + "\r\n";
 							break;
-						case ActController2.Calveto.ParamBase.StatusType.MaxLimitError:
+						case ActController2.Calveto.ParamBase.StatusType.UpperLimitError:
 							message += param.Name + ": " + Properties.Resources.MsgMaxLimitError + "\r\n";
 							break;
 					}
@@ -898,7 +900,7 @@ namespace ParameterSetup.Dlg
 		{
 			if (this.ParameterTabCtrl.ColorTabControl.SelectedIndex >= 0)
 			{
-				this.xmlData?.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].TabPageControl.DataGridView.SetInfo();
+				this.SelectedTabDefine.TabPageControl.DataGridView.SetInfo();
 			}
 			this.SetUpDownloadBtnText(this.ParameterTabCtrl.ColorTabControl.SelectedIndex);
 		}
@@ -938,7 +940,7 @@ namespace ParameterSetup.Dlg
 		private void TextInfo_DoubleClick(object sender, EventArgs e)
 		{
 			// Title is shown as "[tab text] item title", using the Tag set by SetInfo.
-			using (DlgInfo dlgInfo = new DlgInfo(string.Format("[{0}] {1}", this.xmlData.TabList[this.ParameterTabCtrl.ColorTabControl.SelectedIndex].Text, TextInfo.Tag),this.TextInfo))
+			using (DlgInfo dlgInfo = new DlgInfo(string.Format("[{0}] {1}", this.SelectedTabDefine.Text, TextInfo.Tag),this.TextInfo))
 			{
 				dlgInfo.ShowDialog();
 			}
