@@ -126,6 +126,10 @@ namespace ParameterSetup.Ctrl
 
 		protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
 		{
+			if (e.ColumnIndex != (int)GridCol.Edit)
+			{
+				return;
+			}
 			ParamBase param = this.Params[e.RowIndex];
 			string text = FromDisplay(param, e.Value?.ToString() ?? string.Empty).Trim();
 			if (Unit.IsInch)
