@@ -1,11 +1,13 @@
 using ActController2.Calveto;
 using ActController2.Ctrl;
 using ActController2.Dlg;
+using ActController2.Plugin;
 using JXCController;
 using JXCController.Calveto;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -31,8 +33,11 @@ namespace Tests
                 var menu = (MenuBase)main.MainMenuStrip;
 
                 // Every plug-in in the plug-in folder is created and has its items in the menus.
-                var pluginAssemblies = Directory.GetFiles(Path.Combine(ProgramFolder.Build, "..", "plugins"), "*.dll").Select(Path.GetFileNameWithoutExtension);
+                var folder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins");
+                var pluginAssemblies = Directory.GetFiles(folder, "*.dll").Select(Assembly.LoadFrom)
+                    .Where(a => a.GetExportedTypes().Any(t => t.IsSubclassOf(typeof(PluginDefine)))).Select(a => a.GetName().Name).ToList();
                 var menuAssemblies = Items(menu.Items).OfType<ColorToolStripMenuItem>().Where(i => i.DialogInfo != null).Select(i => i.DialogInfo.Dialog.GetType().Assembly.GetName().Name);
+                Assert.NotEmpty(pluginAssemblies);
                 Assert.Subset(new HashSet<string>(menuAssemblies), new HashSet<string>(pluginAssemblies));
 
                 // IMain's transactions reach the controller.

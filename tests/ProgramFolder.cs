@@ -5,8 +5,9 @@ namespace Tests
 {
     /// <summary>
     /// The code reads its data files and plug-ins beside the running program
-    /// (Application.ExecutablePath). Under dotnet test that program is the test host, so the
-    /// build's Sys and plugins folders are linked there.
+    /// (Application.ExecutablePath) and in the working folder, which is out/ when the programs
+    /// run. Under dotnet test the program is the test host, so the build's Sys and plugins
+    /// folders are linked there, and the working folder becomes out/.
     /// </summary>
     public static class ProgramFolder
     {
@@ -24,6 +25,7 @@ namespace Tests
                     System.Diagnostics.Process.Start("ln", $"-sfn \"{source}\" \"{target}\"").WaitForExit();
                 }
             }
+            Directory.SetCurrentDirectory(Path.GetFullPath(Path.Combine(Build, "..")));
         }
 
         public static void Ensure() { }

@@ -15,11 +15,12 @@ namespace Tests
     public sealed class Simulator : IDisposable
     {
         private readonly Process socat;
-        private readonly string link = Path.Combine(Directory.GetCurrentDirectory(), "COM1");
+        private readonly string link;
 
         public Simulator(params string[] imageLines)
         {
             ProgramFolder.Ensure();
+            link = Path.Combine(Directory.GetCurrentDirectory(), "COM1");
             var stubs = Path.GetFullPath(Path.Combine(ProgramFolder.Build, "..", "stubs"));
             var image = Path.GetTempFileName();
             File.WriteAllLines(image, File.ReadAllLines(Path.Combine(stubs, "image.txt")).Concat(imageLines));
