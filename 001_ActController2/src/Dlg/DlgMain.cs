@@ -457,7 +457,6 @@ namespace ActController2.Dlg
 		/// </summary>
 		private void BuildMenu()
 		{
-			var old = menu;
 			menu = new MenuBase(menuCommLog) { Renderer = new ToolStripProfessionalRenderer(new ToolStripCustomMenuColorTable()) };
 			menu.CreateMenuItems(plugins);
 			menu.MenuFileAlarm.Click += (s, e) => dlgAlarm.SaveFile();
@@ -466,12 +465,10 @@ namespace ActController2.Dlg
 			menu.MenuFilePrintWindow.Click += (s, e) => PrintWindow();
 			menu.MenuFileExit.Click += (s, e) => Close();
 			menu.MenuViewAlarm.Click += (s, e) => ShowAlarmWindow(!dlgAlarm.Visible);
-			menu.MenuViewAlarm.Checked = dlgAlarm.Visible;
 			menu.MenuViewDrive.Click += (s, e) => menu.MenuViewDrive.Checked = driveBar.Visible = !driveBar.Visible;
-			menu.MenuViewDrive.Checked = driveBar.Visible;
 			menu.MenuOptionScan.Click += (s, e) => ReadAllWithProgress(true);
 			menu.MenuOptionDisconnect.Click += (s, e) => DisconnectSlave(ConnectedSlave.SlaveId);
-			menu.MenuOptionDisconnect.Enabled = ConnectedSlave.SlaveId != 0;
+			menu.MenuOptionDisconnect.Enabled = false;
 			menu.MenuOptionSetup.Click += (s, e) => ShowSetup();
 			menu.MenuWindowCascade.Click += (s, e) => LayoutMdi(MdiLayout.Cascade);
 			menu.MenuWindowTileVertical.Click += (s, e) => LayoutMdi(MdiLayout.TileVertical);
@@ -481,11 +478,19 @@ namespace ActController2.Dlg
 			menu.MenuShowHelp.Click += (s, e) => new DlgHelp().ShowDialog(this);
 			Controls.Add(menu);
 			MainMenuStrip = menu;
-			if (old != null)
-			{
-				Controls.Remove(old);
-			}
 			ShowToolTips();
+		}
+
+		/// <summary>Takes every plug-in's items out of the menu and adds those of the current user level again.</summary>
+		private void RebuildPluginMenus()
+		{
+			var infos = plugins.SelectMany(p => p.MenuFileSaveInfos.Concat(p.MenuFileLoadInfos).Concat(p.MenuFilePrintInfos).Concat(p.MenuViewInfos)
+				.Concat(p.MenuActionInfos).Concat(p.MenuExtendInfos).Concat(p.MenuTopInfos));
+			foreach (var item in infos.Select(i => i.MenuItem).Where(i => i?.Owner != null))
+			{
+				item.Owner.Items.Remove(item);
+			}
+			menu.CreateMenuItems(plugins);
 		}
 
 		private void ShowToolTips()
@@ -697,7 +702,7 @@ namespace ActController2.Dlg
 					{
 						plugin.UpdateUser();
 					}
-					BuildMenu();
+					RebuildPluginMenus();
 				}
 			}
 		}
