@@ -3,7 +3,6 @@ using ActController2.Ctrl;
 using ActController2.Plugin;
 using ActController2.Serial.Protocol;
 using JXCController;
-using JXCController.ID;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -185,7 +184,7 @@ namespace StepDataSetup.Dlg
 
         private void ClearComment(Slave controller)
         {
-            (controller as JxcController).ClearStepComments();
+            (controller as JxcController)?.ClearStepComments();
             foreach (StepData step in StepDataList.StepList)
             {
                 step.EditComment = string.Empty;
@@ -197,7 +196,7 @@ namespace StepDataSetup.Dlg
         {
             foreach (StepData step in StepDataList.StepList)
             {
-                step.EditComment = (controller as JxcController).GetStepComment((uint)step.StepNo);
+                step.EditComment = (controller as JxcController)?.GetStepComment((uint)step.StepNo);
             }
         }
 
@@ -229,7 +228,7 @@ namespace StepDataSetup.Dlg
             if (currentSlave?.SlaveId > 0)
             {
                 Cursor.Current = Cursors.WaitCursor;
-                if (mainInterface.ReadParameter(currentSlave.SlaveId, wAddress, wLength) == SerialProtocol.SerialErrorCode.NoError)
+                if (mainInterface.ReadParameter(currentSlave.SlaveId, wAddress, wLength) == SerialProtocol.SerialErrorCode.Success)
                 {
                     ClearComment(currentSlave);
                     LoadNextControllerValue(currentSlave);
@@ -287,7 +286,7 @@ namespace StepDataSetup.Dlg
                 List<StepDataItem> list = new List<StepDataItem>();
                 foreach (StepData step in StepDataList.StepList)
                 {
-                    list.AddRange(step.VisibleItemList.Where((StepDataItem i) => i.CanDownloadValue && i.Status == EditStatus.NewRecord && wAddress <= i.WordAddressDec && i.WordAddressDec <= wAddress + wLength).ToList());
+                    list.AddRange(step.VisibleItemList.Where((StepDataItem i) => i.CanDownloadValue && i.Status == EditStatus.Update && wAddress <= i.WordAddressDec && i.WordAddressDec <= wAddress + wLength).ToList());
                 }
 
                 if (list != null && 0 < list.Count)
@@ -298,16 +297,16 @@ namespace StepDataSetup.Dlg
                     List<StepDataItem> list2 = list.Where((StepDataItem i) => i.WordAddressDec == endAddress).ToList();
                     uint num2 = endAddress - beginAddress + list2[list2.Count - 1].Word;
                     SerialProtocol.SerialErrorCode serialErrorCode = mainInterface.WriteParameter(currentSlave.SlaveId, beginAddress, num2, currentSlave.ReadBufferData(beginAddress, num2));
-                    if (serialErrorCode == SerialProtocol.SerialErrorCode.NoError)
+                    if (serialErrorCode == SerialProtocol.SerialErrorCode.Success)
                     {
                         serialErrorCode = mainInterface.ReadParameter(currentSlave.SlaveId, wAddress, wLength);
                     }
-                    if (serialErrorCode == SerialProtocol.SerialErrorCode.NoError)
+                    if (serialErrorCode == SerialProtocol.SerialErrorCode.Success)
                     {
                         StepDataList.InitParameters(currentSlave);
                         DataGridStepList.Refresh();
                     }
-                    if (isShowUpDownloadMessage)
+                    if (isShowUpDownloadMessage && serialErrorCode == SerialProtocol.SerialErrorCode.Success)
                     {
                         MessageBox.Show(Properties.Resources.MsgSendCompleted, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
@@ -570,12 +569,12 @@ namespace StepDataSetup.Dlg
         {
             isWaitExecDone = true;
             BtnStrokeStudy.Enabled = false;
-            SerialProtocol.SerialErrorCode serialErrorCode = SerialProtocol.SerialErrorCode.NoError;
+            SerialProtocol.SerialErrorCode serialErrorCode = SerialProtocol.SerialErrorCode.Success;
             if (currentSlave?.ReadOutData(35u, 1)[0] ?? false)
             {
-                serialErrorCode = mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, data: false);
+                serialErrorCode = mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, isOn: false);
             }
-            if (serialErrorCode == SerialProtocol.SerialErrorCode.NoError && mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, data: true) == SerialProtocol.SerialErrorCode.NoError)
+            if (serialErrorCode == SerialProtocol.SerialErrorCode.Success && mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, isOn: true) == SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave?.WriteInData(72, true);
                 Task.Run(delegate
@@ -641,7 +640,7 @@ namespace StepDataSetup.Dlg
             else if (isWaitExecDone)
             {
                 BtnStrokeStudy.Enabled = true;
-                if (mainInterface.ReadParameter((uint)(currentSlave?.SlaveId ?? 0), 1040u, 32u) == SerialProtocol.SerialErrorCode.NoError)
+                if (mainInterface.ReadParameter((uint)(currentSlave?.SlaveId ?? 0), 1040u, 32u) == SerialProtocol.SerialErrorCode.Success)
                 {
                     LoadNextControllerValue(currentSlave);
                     DataGridStepList.UpdateStepRows();
