@@ -18,11 +18,10 @@ namespace ActController2.Calveto
         {
             // The toolbar is changed only on the first load; a reopened dialog would otherwise
             // gain another button and separator.
-            if (NewLoad) // 初めてのLoad時か
+            // The second control of the base preview dialog is taken as its toolbar, and its
+            // first item as the print button (Mono's preview dialog has no ToolStrip there).
+            if (NewLoad && this.Controls[1] is ToolStrip toolStrip1) // 初めてのLoad時か
             {
-                // The second control of the base preview dialog is taken as its toolbar, and its
-                // first item as the print button.
-                ToolStrip toolStrip1 = this.Controls[1] as ToolStrip;
                 ToolStripButton btn = new ToolStripButton();
                 ToolStripSeparator seo = new ToolStripSeparator();
 
