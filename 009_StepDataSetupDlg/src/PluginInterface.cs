@@ -88,12 +88,13 @@ namespace StepDataSetup
         }
 
         /// <summary>
-        /// Saving, reading and writing need a connected controller (the backup file is written from
-        /// the controller's image).
+        /// The title names the controller; saving, reading and writing need a connected one (the
+        /// backup file is written from the controller's image).
         /// </summary>
         public override void UpdateConnectedSlave(Slave slave)
         {
             bool connected = (slave?.SlaveId ?? 0) != 0;
+            UpdateSlaveInfo(slave?.SlaveId ?? 0, slave?.Name);
             Dialog.ChangeController(slave);
             MenuFileSaveInfos[0].MenuItem.Enabled = connected;
             foreach (ToolStripItem item in MenuActionInfos[0].MenuItem.DropDownItems)
