@@ -18,10 +18,11 @@ namespace ActController2.Calveto
         {
             // The toolbar is changed only on the first load; a reopened dialog would otherwise
             // gain another button and separator.
-            // The second control of the base preview dialog is taken as its toolbar, and its
-            // first item as the print button (Mono's preview dialog has no ToolStrip there).
+            // Mono's preview has a ToolBar first and no ToolStrip: its own print button stays.
             if (NewLoad && this.Controls[1] is ToolStrip toolStrip1) // 初めてのLoad時か
             {
+                // The second control of the base preview dialog is taken as its toolbar, and its
+                // first item as the print button.
                 ToolStripButton btn = new ToolStripButton();
                 ToolStripSeparator seo = new ToolStripSeparator();
 
