@@ -1,99 +1,61 @@
-using Setup = ActController2.Calveto.Setup;
 using ActController2.Ctrl;
+using ActController2.Dlg;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Col = ActController2.Ctrl.StepDataDataGridView.GridCol;
+using Setup = ActController2.Calveto.Setup;
 
 namespace Tests
 {
     /// <summary>
-    /// The step data window (009) in the main program against the controller simulator on COM1:
-    /// the program scans, selects the controller and hands it to the plug-in; the tests use the
-    /// program's menus and the window's grid, and read the frames sent in the program's comm log.
-    /// Modal boxes are answered by a timer: file dialogs with the next queued file, others closed.
+    /// The step data window (009) in the main program against the simulator: the program scans,
+    /// selects the controller and hands it to the plug-in; the tests use the program's menus and
+    /// the window's grid, and read the frames sent in the program's comm log.
     /// </summary>
     public class StepDataSetupTests : IDisposable
     {
-        private readonly Process simulator;
-        private readonly ActController2.Dlg.DlgMain main;
+        private readonly Simulator simulator = new Simulator();
+        private readonly DlgMain main;
         private readonly Form window;
         private readonly StepDataDataGridView grid;
         private readonly ListBox commLog;
-        private readonly System.Windows.Forms.Timer modalDriver = new System.Windows.Forms.Timer { Interval = 200 };
-        private readonly Queue<(string path, int type)> files = new Queue<(string, int)>();
-        private readonly List<string> boxes = new List<string>();
 
         public StepDataSetupTests()
         {
-            ProgramFolder.Ensure();
-            var output = Path.GetDirectoryName(ProgramFolder.Build);
-            var host = Path.GetDirectoryName(Application.ExecutablePath);
-            Process.Start("ln", $"-sfn \"{Path.Combine(output, "plugins")}\" \"{Path.Combine(host, "plugins")}\"").WaitForExit();
-            File.Delete("COM1");
-            simulator = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link=COM1 EXEC:\"mono {Path.Combine(output, "stubs", "ControllerSimulator.exe")}\"") { UseShellExecute = false });
-            Pump(() => File.Exists("COM1"));
-
-            modalDriver.Tick += AnswerModal;
-            modalDriver.Start();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Setup.IsShowUpDownloadMessage = false;
-            main = new ActController2.Dlg.DlgMain();
-            main.Show();
-            Pump(() => main.ConnectedSlave.SlaveId == 1);
-            Menu("View", "Comm log").PerformClick();
-            commLog = Application.OpenForms.Cast<Form>().Last(f => f.Text == "&Comm log").Controls.OfType<ListBox>().First();
-            window = main.MdiChildren.First(f => f.GetType().FullName == "StepDataSetup.Dlg.DlgMain");
-            if (!window.Visible)
+            main = new DlgMain();
+            try
             {
-                Menu("View", "Step Data").PerformClick();
+                main.Show();
+                Assert.True(Ui.WaitFor(() => main.ConnectedSlave.SlaveId == 1 && main.ConnectedSlave.IsEepInitDone));
+                Menu("View", "Comm log").PerformClick();
+                commLog = Application.OpenForms.Cast<Form>().Last(f => f.Text == "&Comm log").Controls.OfType<ListBox>().First();
+                window = main.MdiChildren.First(f => f.GetType().FullName == "StepDataSetup.Dlg.DlgMain");
+                if (!window.Visible)
+                {
+                    Menu("View", "Step Data").PerformClick();
+                }
+                grid = (StepDataDataGridView)window.Controls.Find("DataGridStepList", true)[0];
             }
-            grid = (StepDataDataGridView)window.Controls.Find("DataGridStepList", true)[0];
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void Dispose()
         {
             main.Close();
             main.Dispose();
-            modalDriver.Dispose();
+            simulator.Dispose();
             Setup.IsShowUpDownloadMessage = true;
-            Process.Start("kill", simulator.Id.ToString()).WaitForExit();
-            simulator.WaitForExit();
-        }
-
-        private static void Pump(Func<bool> done, int timeoutMs = 20000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < timeoutMs, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private void AnswerModal(object sender, EventArgs e)
-        {
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-            {
-                var names = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
-                if (names.Count == 2 && files.Count > 0)
-                {
-                    var (path, type) = files.Dequeue();
-                    names[0].SelectedIndex = type;
-                    names[1].Text = path;
-                    form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                }
-                else if (form.GetType().Name == "MessageBoxForm")
-                {
-                    boxes.Add(form.Text);
-                    form.Close();
-                }
-            }
         }
 
         private ToolStripMenuItem Menu(params string[] path)
@@ -108,11 +70,32 @@ namespace Tests
             return item;
         }
 
+        private void Write() => Menu("Action", "Step Data", "Write changed steps").PerformClick();
+
+        /// <summary>File > Load > Step Data with a file of the dialog's given file type (0 .bkp, 1 .dat).</summary>
+        private void Load(string file, int type)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    var boxes = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
+                    boxes[0].SelectedIndex = type;
+                    boxes[1].Text = file;
+                    form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }
+            };
+            timer.Start();
+            Menu("File", "Load", "Step Data").PerformClick();
+            timer.Dispose();
+        }
+
         /// <summary>Lets the log take the frames sent so far (it is filled through BeginInvoke).</summary>
         private void Settle()
         {
-            var watch = Stopwatch.StartNew();
-            Pump(() => watch.ElapsedMilliseconds > 300);
+            var until = DateTime.Now.AddMilliseconds(300);
+            Ui.WaitFor(() => DateTime.Now > until);
         }
 
         private void ClearLog()
@@ -121,7 +104,7 @@ namespace Tests
             commLog.Items.Clear();
         }
 
-        /// <summary>The frames sent since the log was cleared, as hex text without the CRC.</summary>
+        /// <summary>The frames of a function sent since the log was cleared, as hex text without the CRC.</summary>
         private List<string> Sent(string function)
         {
             Settle();
@@ -140,10 +123,10 @@ namespace Tests
             grid.Rows[row].Selected = true;
         }
 
-        private ushort Device(uint address)
+        private int Device(uint address)
         {
             var data = main.ConnectedSlave.ReadEeprom(address, 1);
-            return (ushort)(data[0] << 8 | data[1]);
+            return data[0] << 8 | data[1];
         }
 
         [Fact]
@@ -158,7 +141,6 @@ namespace Tests
             Assert.True(main.IsPluginEditingParameters());
             ClearLog();
             Menu("Action", "Step Data", "Read all steps").PerformClick();
-            Application.DoEvents();
             Assert.Contains("01 03 04 00 00 70", Sent("03"));
             Assert.Equal("100", Cell(Col.Speed, 1));
             Assert.False(main.IsPluginEditingParameters());
@@ -170,15 +152,13 @@ namespace Tests
             main.WriteParameter(1, 0x000C, 1, new List<byte> { 0x64, 2 });
             Edit(Col.Speed, 1, "200");
             ClearLog();
-            Menu("Action", "Step Data", "Write changed steps").PerformClick();
-            Pump(() => boxes.Count > 0);
-            Assert.Equal(new[] { "Information" }, boxes);
+            Assert.Equal(new[] { "Information: " }, Ui.Answer(Write));
             Assert.Empty(Sent("10"));
             Assert.True(main.IsPluginEditingParameters());
 
             main.WriteParameter(1, 0x000C, 1, new List<byte> { 0x64, 1 });
             ClearLog();
-            Menu("Action", "Step Data", "Write changed steps").PerformClick();
+            Write();
             Assert.Equal(new[] { "01 10 04 11 00 01 02 00 C8" }, Sent("10"));
             Assert.Equal(200, Device(0x0411));
             Assert.Equal("200", Cell(Col.Speed, 1));
@@ -192,7 +172,7 @@ namespace Tests
             // window sends it.
             main.WriteParameter(1, 0x9102, 6, new List<byte> { 0, 2, 0, 100, 0, 0, 0x04, 0xD2, 0x03, 0xE8, 0x03, 0xE8 });
             main.WriteParameter(1, 0x9100, 1, new List<byte> { 1, 0 });
-            Pump(() => main.ConnectedSlave.ReadStatus().CurrentPosition == 1234);
+            Assert.True(Ui.WaitFor(() => main.ConnectedSlave.ReadStatus().CurrentPosition == 1234));
             var teach = grid.ContextMenuStrip.Items["MenuGetPos"];
 
             Edit(Col.MoveMode, 0, "INC");
@@ -209,22 +189,19 @@ namespace Tests
         [Fact]
         public void BackupFileSavesAndLoadsTheSteps()
         {
-            var file = Path.Combine(Path.GetTempPath(), "steps.bkp");
-            File.Delete(file);
-            files.Enqueue((file, 0));
-            Menu("File", "Save", "Step Data").PerformClick();
+            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".bkp");
+            Ui.Answer(Menu("File", "Save", "Step Data").PerformClick, file);
             Assert.True(File.Exists(file));
 
             Edit(Col.Speed, 1, "200");
-            Menu("Action", "Step Data", "Write changed steps").PerformClick();
+            Write();
             Assert.Equal(200, Device(0x0411));
 
-            files.Enqueue((file, 0));
-            Menu("File", "Load", "Step Data").PerformClick();
+            Load(file, 0);
             Assert.Equal("100", Cell(Col.Speed, 1));
             Assert.True(main.IsPluginEditingParameters());
             ClearLog();
-            Menu("Action", "Step Data", "Write changed steps").PerformClick();
+            Write();
             Assert.Equal(new[] { "01 10 04 11 00 01 02 00 64" }, Sent("10"));
             Assert.Equal(100, Device(0x0411));
             File.Delete(file);
@@ -233,14 +210,13 @@ namespace Tests
         [Fact]
         public void DriveDataFileFillsAllStepsForWriting()
         {
-            var file = Path.Combine(Path.GetTempPath(), "steps.dat");
+            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dat");
             var rows = Enumerable.Range(0, 64).Select(i => $"Step{i}=ABS,{100 + i},{i}.5,1000,1000,0,0,10,100,0,0,0.5,c{i}");
             File.WriteAllText(file, "[ACT Controller Drive Data]\r\nVersion=1.0\r\nINCH=0\r\nStepNum=64\r\n" + string.Join("\r\n", rows));
-            files.Enqueue((file, 1));
-            Menu("File", "Load", "Step Data").PerformClick();
+            Load(file, 1);
 
             Assert.Equal(new[] { "5 Positioning", "ABS", "105", "5.50", "10", "c5" }, new[] { Col.StepNo, Col.MoveMode, Col.Speed, Col.Position, Col.PushingSpeed, Col.Comment }.Select(c => Cell(c, 5)));
-            Menu("Action", "Step Data", "Write changed steps").PerformClick();
+            Write();
             Assert.Equal((1, 105), (Device(0x0450), Device(0x0451)));
             Assert.False(main.IsPluginEditingParameters());
             File.Delete(file);
