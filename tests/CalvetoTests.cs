@@ -86,7 +86,7 @@ namespace Tests
             Assert.Equal(12, items.Count);
             StepDataItem Item(StepDatabaseDriver.ParamTypes type) => items.First(i => i.ParamType == (int)type);
             Assert.Equal(0x0420u, Item(StepDatabaseDriver.ParamTypes.MoveMode).WordAddressDec);
-            Assert.Equal(new[] { "ABS", "INC" }, Item(StepDatabaseDriver.ParamTypes.MoveMode).ComboBox.Select(i => i.CurrentText));
+            Assert.Equal(new[] { "---", "ABS", "INC" }, Item(StepDatabaseDriver.ParamTypes.MoveMode).ComboBox.Select(i => i.CurrentText));
             Assert.Equal((0x0422u, 2u), (Item(StepDatabaseDriver.ParamTypes.Position).WordAddressDec, Item(StepDatabaseDriver.ParamTypes.Position).Word));
             Assert.Equal(1000, Item(StepDatabaseDriver.ParamTypes.Speed).Maximum);
             Assert.Equal(new[] { "Speed", "速度" }, Item(StepDatabaseDriver.ParamTypes.Speed).Text);
