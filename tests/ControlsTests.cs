@@ -2,6 +2,7 @@ using ActController2.Calveto;
 using ActController2.Ctrl;
 using ActController2.Dlg;
 using JXCController;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,6 +35,29 @@ namespace Tests
                 item.PerformClick();
                 Assert.True(dialog.Visible && item.Checked);
                 main.Close();
+            }
+        }
+
+        [Fact]
+        public void PrinterPaginatesEveryGrid()
+        {
+            using (var form = new Form())
+            {
+                var grids = new[] { 120, 3 }.Select(rows =>
+                {
+                    var grid = new DataGridView { ColumnCount = 2, Dock = DockStyle.Top };
+                    form.Controls.Add(grid);
+                    grid.Rows.Add(rows);
+                    return grid;
+                }).ToList();
+                form.Show();
+                var printer = new DataGridViewPrinter();
+                grids.ForEach(printer.AddDataGridView);
+                var pages = new List<int>();
+                printer.BeforePrintPage += (s, e) => pages.Add(e.PageNum);
+                Ui.Answer(() => printer.Preview("Steps"));
+                Assert.Equal(new[] { 1, 2, 3, 4 }, pages.Take(4));
+                Assert.Equal((2, 0), (printer.GridCount, printer.m_intIndx));
             }
         }
 

@@ -58,7 +58,8 @@ namespace Tests
         /// <summary>
         /// While the action runs, a file dialog gets the file name (of a file that does not exist
         /// yet, when saving) and its Save/Open button; a message box gets the button with the given
-        /// text. Returns the texts of the forms it answered.
+        /// text; a print preview is closed once it has drawn. Returns the texts of the forms it
+        /// answered.
         /// </summary>
         public static List<string> Answer(Action action, string fileName = null, string button = "OK")
         {
@@ -68,6 +69,16 @@ namespace Tests
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
+                    if (form is PrintPreviewDialog)
+                    {
+                        // Closed at the tick after it was first seen, once it has drawn its pages.
+                        if (answered.Contains(form.Text))
+                        {
+                            form.Close();
+                        }
+                        answered.Add(form.Text);
+                        continue;
+                    }
                     var buttons = All(form).OfType<Button>().ToList();
                     var box = All(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     var target = box != null ? buttons.Find(b => b.Text == "Save" || b.Text == "Open") : buttons.Find(b => b.Text == button);
