@@ -11,7 +11,7 @@ namespace Tests
     /// </summary>
     public static class ProgramFolder
     {
-        public static readonly string Build = System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+        public static readonly string Build = Path.GetDirectoryName(typeof(ProgramFolder).Assembly.Location);
 
         static ProgramFolder()
         {

@@ -34,7 +34,10 @@ namespace Tests
 
         public void Dispose()
         {
-            socat.Kill();
+            if (!socat.HasExited)
+            {
+                socat.Kill();
+            }
             socat.WaitForExit();
             File.Delete(link);
         }

@@ -79,6 +79,7 @@ namespace ActController2.Dlg
 			LoadPlugins();
 			BuildMenu();
 			pollTimer.Tick += OnPollTimer;
+			Disposed += (s, e) => pollTimer.Dispose();
 			Shown += (s, e) =>
 			{
 				foreach (var plugin in plugins)
@@ -229,16 +230,13 @@ namespace ActController2.Dlg
 
 		private void StartTimer()
 		{
-			if (!IsApplicationExit && !isInitialize && ConnectedSlave.SlaveId != 0 && ConnectedSlave.IsEepInitDone)
+			if (InvokeRequired)
 			{
-				if (InvokeRequired)
-				{
-					BeginInvoke(new MethodInvoker(pollTimer.Start));
-				}
-				else
-				{
-					pollTimer.Start();
-				}
+				BeginInvoke(new MethodInvoker(StartTimer));
+			}
+			else if (!IsApplicationExit && !isInitialize && ConnectedSlave.SlaveId != 0 && ConnectedSlave.IsEepInitDone)
+			{
+				pollTimer.Start();
 			}
 		}
 
@@ -261,7 +259,7 @@ namespace ActController2.Dlg
 		private void OnPollTimer(object sender, EventArgs e)
 		{
 			var slaveId = ConnectedSlave.SlaveId;
-			if (IsStopMonitorMode || slaveId == 0 || !System.Threading.Monitor.TryEnter(ports))
+			if (IsApplicationExit || IsStopMonitorMode || slaveId == 0 || !System.Threading.Monitor.TryEnter(ports))
 			{
 				return;
 			}
