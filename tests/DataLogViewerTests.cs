@@ -1,182 +1,128 @@
 using ActController2.Calveto;
-using ActController2.Plugin;
-using DataLogViewer.Dlg;
-using JXCController;
+using ActController2.Ctrl;
+using ActController2.Dlg;
+using DataLogViewer.Properties;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
-using static ActController2.Serial.Protocol.SerialProtocol;
 
 namespace Tests
 {
     /// <summary>
-    /// The log viewer as the plug-in entry joins it: Get log sends the LOGDATA frame, parses the
-    /// dump through the grids' UpdateDataSource and ends with LOGE; File > Save exports the rows.
+    /// The log viewer in the main program against the simulator: View > DataLogViewer opens it,
+    /// Get log reads the simulator's log memory (LOGDATA, then LOGE) into the grids and totals,
+    /// File > Save > DataLogViewer exports them as CSV.
     /// </summary>
     public class DataLogViewerTests
     {
-        /// <summary>
-        /// In place of the main window (IMain) until the controller simulator runs under the tests:
-        /// records the raw frames and answers LOGDATA with the dump, LOGE with its first 6 bytes;
-        /// every other call succeeds.
-        /// </summary>
-        private class Line : RealProxy
+        private static List<ToolStripItem> Items(ToolStripItemCollection items) =>
+            items.Cast<ToolStripItem>().ToList().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new List<ToolStripItem>())).ToList();
+
+        /// <summary>Starts the main window on the simulator with the extra image lines and opens the viewer from the View menu.</summary>
+        private static void Run(string[] image, Action<MenuBase, DataLogViewer.Dlg.DlgMain> job)
         {
-            public readonly List<string> Sent = new List<string>();
-            public List<byte> Dump;
-
-            public Line() : base(typeof(IMain)) { }
-
-            public IMain Main => (IMain)GetTransparentProxy();
-
-            public override IMessage Invoke(IMessage msg)
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (new Simulator(image))
+            using (var main = new DlgMain())
             {
-                var call = (IMethodCallMessage)msg;
-                object ret = SerialErrorCode.Success;
-                if (call.MethodName == "SendRawData")
+                try
                 {
-                    var frame = (List<byte>)call.Args[0];
-                    Sent.Add($"{BitConverter.ToString(frame.ToArray())}/{call.Args[2]}");
-                    ret = new SerialCommand(0, null) { RecvData = frame[5] == 'D' ? Dump : frame.Take(6).ToList() };
+                    main.Show();
+                    Assert.True(Ui.WaitFor(() => main.ConnectedSlave.SlaveId == 1 && main.ConnectedSlave.IsEepInitDone));
+                    var menu = (MenuBase)main.MainMenuStrip;
+                    var view = Items(menu.Items).OfType<ColorToolStripMenuItem>().First(i => i.DialogInfo?.Dialog is DataLogViewer.Dlg.DlgMain);
+                    var dlg = (DataLogViewer.Dlg.DlgMain)view.DialogInfo.Dialog;
+                    // The window comes back as it was left (its settings); View opens a closed one.
+                    dlg.Close();
+                    view.PerformClick();
+                    Assert.True(dlg.Visible);
+                    Assert.Equal("[DataLogViewer] 01 - LEY16B-100", dlg.Text);
+                    job(menu, dlg);
                 }
-                return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
-        /// <summary>
-        /// A dump as the controller sends it: type 0 is the log memory 0x4000-0x7FFF (16384 bytes),
-        /// type 1 puts 16 more header bytes in front and 2 CRC bytes behind (16402). 2 maintenance
-        /// records; the alarm ring has taken 130 records, so all 128 slots are full and slot 2
-        /// (0x7820) is the oldest.
-        /// </summary>
-        private static List<byte> Dump(LogCommandTypes type)
-        {
-            var shift = type == LogCommandTypes.CommandType1 ? 16 : 0;
-            var d = new byte[16384 + (shift > 0 ? 18 : 0)];
-            void Put(int at, long value, int length)
-            {
-                for (var i = 0; i < length; i++)
+                finally
                 {
-                    d[at + i] = (byte)(value >> (8 * (length - 1 - i)));
+                    main.Close();
                 }
             }
-            var header = shift > 0 ? new[] { 0, 2, 3, 5, 2, 7, 2, 9, 3, 12, 4 } : new[] { 0, 2, 2, 4, 2, 6, 2, 8, 4, 12, 4 };
-            Put(header[0], 0x4030, 2);
-            Put(header[1], 2, header[2]);
-            Put(header[3], 0x7820, 2);
-            Put(header[5], 130, header[6]);
-            Put(header[7], 1234, header[8]);
-            Put(header[9], 56, header[10]);
-            for (var i = 0; i < 2; i++)
-            {
-                var at = 0x0010 + shift + 16 * i;
-                Put(at, 16 * (i + 1), 2);
-                Put(at + 15, 50 + i, 1);
-            }
-            for (var i = 0; i < 128; i++)
-            {
-                var at = 0x3800 + shift + 16 * i;
-                Put(at, 60 * (i + 1), 4);
-                Put(at + 4, i == 5 ? 0 : 16, 1);
-                Put(at + 8, 12345, shift > 0 ? 4 : 2);
-            }
-            return d.ToList();
         }
 
-        private static (DataLogViewer.PluginInterface, DlgMain) Open(Line line, JxcController controller)
+        /// <summary>File > Save > DataLogViewer into a new file; its lines, or null when no file was written.</summary>
+        private static string[] Save(MenuBase menu)
         {
-            var plugin = new DataLogViewer.PluginInterface(line.Main);
-            var dlg = (DlgMain)plugin.MenuViewInfos[0].MenuItem.DialogInfo.Dialog;
-            dlg.Show();
-            plugin.UpdateConnectedSlave(controller);
-            return (plugin, dlg);
+            var csv = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Ui.Answer(Items(menu.Items).First(i => i.Text == Resources.Name && ((ColorToolStripMenuItem)i).DialogInfo == null).PerformClick, csv);
+            return File.Exists(csv) ? File.ReadAllLines(csv) : null;
         }
 
-        private static List<string> Export(DlgMain dlg)
-        {
-            var rows = (List<List<string>>)typeof(DlgMain).GetMethod("GetExportSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dlg, null);
-            return rows.Select(r => string.Join(",", r)).ToList();
-        }
-
+        /// <summary>
+        /// Both log command types (type 1 from controller version 200 on: its own header in front of
+        /// the log memory, 32-bit A3). The start image's 3 maintenance records stay; the alarm ring
+        /// has taken 130 records, so all 128 slots are full and slot 2 (0x7820) is the oldest; slot 5
+        /// holds alarm code 0.
+        /// </summary>
         [Theory]
-        [InlineData(110, LogCommandTypes.CommandType0, "1.10", "43.46")]
-        [InlineData(210, LogCommandTypes.CommandType1, "2.10", "123.45")]
-        public void GetLogParsesTheDumpAndExportsTheRows(int version, LogCommandTypes type, string versionText, string alarmA3)
+        [InlineData("L 4004 7820 0082", "3039", "1.10", "43.46")]
+        [InlineData("R 900C 00D2|L 3FF0 4040 0000 0378 2000 8200 04D2 0000 0038", "0000 3039", "2.10", "123.45")]
+        public void GetLogFillsTheGridsAndSaveExportsThem(string header, string a3, string version, string a3Text)
         {
-            var controller = JXCControllerTests.MakeController(version, 0x0018);
-            controller.SlaveId = 2;
-            var line = new Line { Dump = Dump(type) };
+            var image = header.Split('|').Concat(Enumerable.Range(0, 128).Select(i => $"L {0x7800 + 16 * i:X4} 0000 {60 * (i + 1):X4} {(i == 5 ? 0 : 0x1000):X4} 0000 {a3}")).ToArray();
             Protect.User = Protect.UserType.Maker;
-            var (plugin, dlg) = Open(line, controller);
             try
             {
-                Assert.False(dlg.GetLog());
-                Assert.Equal(new[] { "02-7E-4C-4F-47-44-41-54-41-18-D8/5", "02-7E-4C-4F-47-45-FC-B7/5" }, line.Sent);
+                Run(image, (menu, dlg) =>
+                {
+                    Assert.False(dlg.GetLog());
+                    var rows = Save(menu);
+                    Assert.Equal(new[] { $"Controller Version,{version}", "[MAINTE]", "Overload(Total),1234", "Overcurrent(Total),56", "#,L1,L2,L3,L4,L5,L6,L7,L8,L9" }, rows.Take(5));
+                    Assert.StartsWith("1,16,", rows[5]);
+                    Assert.EndsWith(",51", rows[7]);
+                    Assert.Equal(new[] { "", "[ALARM]", "#,Run time,Alarm,A1,A2,A3,A4,A5,A6" }, rows.Skip(8).Take(3));
+                    var alarms = rows.Skip(11).Take(128).Select(r => r.Split(',')).ToList();
+                    Assert.Equal(new[] { "3", "0:03:00", "16: Drive error" }, alarms[0].Take(3));
+                    Assert.Equal(a3Text, alarms[0][5]);
+                    Assert.Equal(new[] { "6", "0:06:00", "0: " }, alarms[3].Take(3));
+                    Assert.Equal(new[] { "128", "2:08:00" }, alarms[125].Take(2));
+                    Assert.Equal(new[] { "130", "0:02:00" }, alarms[127].Take(2));
+                    Assert.Equal(new[] { "" }, rows.Skip(139));
 
-                var rows = Export(dlg);
-                Assert.Equal($"Controller Version,{versionText}", rows[0]);
-                Assert.Equal(new[] { "[MAINTE]", "Overload(Total),1234", "Overcurrent(Total),56", "#,L1,L2,L3,L4,L5,L6,L7,L8,L9" }, rows.Skip(1).Take(4));
-                Assert.StartsWith("1,16,", rows[5]);
-                Assert.EndsWith(",51", rows[6]);
-                Assert.Equal(new[] { "", "[ALARM]", "#,Run time,Alarm,A1,A2,A3,A4,A5,A6" }, rows.Skip(7).Take(3));
-                var alarms = rows.Skip(10).Take(128).Select(r => r.Split(',')).ToList();
-                Assert.Equal(new[] { "3", "0:03:00", "16: Drive error" }, alarms[0].Take(3));
-                Assert.Equal(alarmA3, alarms[0][5]);
-                Assert.Equal(new[] { "6", "0:06:00", "0: " }, alarms[3].Take(3));
-                Assert.Equal(new[] { "128", "2:08:00" }, alarms[125].Take(2));
-                Assert.Equal(new[] { "130", "0:02:00" }, alarms[127].Take(2));
-                Assert.Equal("", rows[138]);
-
-                // Below Maker, the maintenance part is left out and the alarm grid shows 3 columns.
-                Protect.User = Protect.UserType.User;
-                plugin.UpdateUser();
-                Assert.Equal(new[] { "[ALARM]", "#,Run time,Alarm", "3,0:03:00,16: Drive error" }, Export(dlg).Skip(1).Take(3));
+                    // Below Maker (Help > Password, OK), the maintenance part is left out and the alarm grid shows 3 columns.
+                    Protect.User = Protect.UserType.User;
+                    Ui.Answer(menu.MenuHelpPassword.PerformClick);
+                    Assert.Equal(new[] { "[ALARM]", "#,Run time,Alarm", "3,0:03:00,16: Drive error" }, Save(menu).Skip(1).Take(3));
+                });
             }
             finally
             {
                 Protect.User = Protect.UserType.User;
-                dlg.Dispose();
             }
         }
 
+        /// <summary>
+        /// The read is refused with a message in alarm (input 0x4F), servo on (coil 0x19) or
+        /// external stop (input 0x69) for log command type 0, and for type 1 outside the step
+        /// data/simple positioning modes; type 1 in those modes reads anyway. Without a log read,
+        /// File > Save writes nothing.
+        /// </summary>
         [Theory]
-        [InlineData(110, 0x1451, "alarm", true)]
-        [InlineData(110, 0x1451, "servo", true)]
-        [InlineData(110, 0x1451, "stop", true)]
-        [InlineData(210, 0x0018, "alarm", true)]
-        [InlineData(210, 0x1451, "alarm", false)]
-        public void RefusesToReadInAlarmServoOnOrStop(int version, ushort mode, string signal, bool refused)
+        [InlineData("I 004F 1", true)]
+        [InlineData("C 0019 1", true)]
+        [InlineData("I 0069 1", true)]
+        [InlineData("I 004F 1|R 900C 00D2|R 9011 0018", true)]
+        [InlineData("I 004F 1|R 900C 00D2", false)]
+        public void RefusesToReadInAlarmServoOnOrStop(string image, bool isRefused)
         {
-            var controller = JXCControllerTests.MakeController(version, mode);
-            _ = signal == "servo" ? controller.WriteOutData(25, true) : controller.WriteInData(signal == "alarm" ? 0x4F : 105, true);
-            var line = new Line { Dump = Dump(controller.GetLogCommandType()) };
-            var (_, dlg) = Open(line, controller);
-            var shown = false;
-            var closer = new Timer { Interval = 100 };
-            closer.Tick += (s, e) =>
+            Run(image.Split('|'), (menu, dlg) =>
             {
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    shown = true;
-                    box.Close();
-                }
-            };
-            try
-            {
-                closer.Start();
-                Assert.Equal(refused, dlg.GetLog());
-                Assert.Equal(refused, shown);
-                Assert.Equal(refused ? 0 : 2, line.Sent.Count);
-            }
-            finally
-            {
-                closer.Dispose();
-                dlg.Dispose();
-            }
+                var refused = false;
+                var answered = Ui.Answer(() => refused = dlg.GetLog());
+                Assert.Equal(isRefused, refused);
+                Assert.Equal(isRefused ? new[] { Resources.MsgInfoTitle + ": " } : new string[0], answered);
+                Assert.Equal(isRefused, Save(menu) == null);
+            });
         }
     }
 }

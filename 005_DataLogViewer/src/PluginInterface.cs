@@ -35,6 +35,8 @@ namespace DataLogViewer
             MenuFileSaveInfos.Add(new MenuInfo(new ColorToolStripMenuItem(Name, null, OnClickMenuFileSave) { ToolTipTextBase = Resources.ToolTipMenuFileSave }));
 
             LoadIniFile();
+            // The window starts with the parts the current user level may see.
+            UpdateUser();
         }
 
         protected override void LoadIniDatas()
@@ -90,6 +92,7 @@ namespace DataLogViewer
         public override void UpdateConnectedSlave(Slave slave)
         {
             // Also called with null, which the dialog treats as no controller.
+            UpdateSlaveInfo(slave?.SlaveId ?? 0, slave?.Name ?? string.Empty);
             dlgMains[(int)DialogId.Main].Dialog.ChangeController(slave);
         }
     }

@@ -10,7 +10,8 @@
 //     R <word address> <word> <word> ...      registers from that address on
 //     C <bit address> <0|1> <0|1> ...         coils from that address on
 //     I <bit address> <0|1> <0|1> ...         inputs from that address on
-//     L <byte address> <word> <word> ...      log memory (0x4000-0x7FFF), words high byte first
+//     L <byte address> <word> <word> ...      log memory (0x4000-0x7FFF), words high byte first;
+//                                             0x3FF0-0x3FFF: the header in front of a type-1 dump
 // Everything not named is 0. The slave id is the high byte of register 0x0000.
 using System;
 using System.Collections.Generic;
@@ -22,12 +23,12 @@ namespace ControllerSimulator
 {
     internal class Controller
     {
-        private const int LogStart = 0x4000;
+        private const int LogStart = 0x3FF0;
 
         private readonly ushort[] registers = new ushort[0x10000];
         private readonly bool[] coils = new bool[0x10000];
         private readonly bool[] inputs = new bool[0x10000];
-        private readonly byte[] log = new byte[0x4000];
+        private readonly byte[] log = new byte[0x4010];
         private readonly object sync = new object();
 
         /// <summary>The legs of the running motion (target, speed); empty when the axis stands.</summary>
@@ -148,9 +149,15 @@ namespace ControllerSimulator
                         reply.AddRange(request.Skip(2).Take(4));
                         break;
                     case 0x7E:
-                        // LOGDATA dumps the log memory; LOGE (end of the log read) is acknowledged
-                        // with its first six bytes.
-                        return request[5] == 'D' ? (byte[])log.Clone() : request.Take(6).ToArray();
+                        // LOGDATA dumps the log memory (from controller version 200 on, log command
+                        // type 1: the 16 bytes at 0x3FF0 in front and a CRC behind); LOGE (end of
+                        // the log read) is acknowledged with its first six bytes.
+                        if (request[5] == 'E')
+                        {
+                            return request.Take(6).ToArray();
+                        }
+                        var logCrc = Crc(log, log.Length);
+                        return registers[0x900C] < 200 ? log.Skip(16).ToArray() : log.Concat(new[] { (byte)logCrc, (byte)(logCrc >> 8) }).ToArray();
                 }
             }
             var crc = Crc(reply.ToArray(), reply.Count);
