@@ -61,6 +61,12 @@ namespace Tests
                 new JxcBackupFile().Read(backup, copy);
                 Assert.Equal(main.ConnectedSlave.ReadEeprom(0x0400, 0x20), copy.ReadBufferData(0x0400, 0x20));
 
+                // File > Capture saves the active window as a bitmap; File > Print > Print window previews it.
+                var bitmap = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                Ui.Answer(menu.MenuFileCapture.PerformClick, bitmap);
+                Assert.Equal("BM", new string(File.ReadAllBytes(bitmap).Take(2).Select(b => (char)b).ToArray()));
+                Assert.Single(Ui.Answer(menu.MenuFilePrintWindow.PerformClick).Distinct());
+
                 // Option > Disconnect leaves the offline controller.
                 menu.MenuOptionDisconnect.PerformClick();
                 Assert.Equal(0u, main.ConnectedSlave.SlaveId);

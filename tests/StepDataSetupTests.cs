@@ -35,7 +35,7 @@ namespace Tests
                 main.Show();
                 Assert.True(Ui.WaitFor(() => main.ConnectedSlave.SlaveId == 1 && main.ConnectedSlave.IsEepInitDone));
                 Menu("View", "Comm log").PerformClick();
-                commLog = Application.OpenForms.Cast<Form>().Last(f => f.Text == "&Comm log").Controls.OfType<ListBox>().First();
+                commLog = Application.OpenForms.Cast<Form>().Last(f => f.Text == "Comm log").Controls.OfType<ListBox>().First();
                 window = main.MdiChildren.First(f => f.GetType().FullName == "StepDataSetup.Dlg.DlgMain");
                 if (!window.Visible)
                 {

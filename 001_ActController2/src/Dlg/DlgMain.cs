@@ -40,7 +40,7 @@ namespace ActController2.Dlg
 		private readonly ToolStripNumericUpDown numStepNo = new ToolStripNumericUpDown { Minimum = 0, Maximum = JxcController.StepMax - 1 };
 		private readonly ToolStripEllipseButton btnDrive = new ToolStripEllipseButton { Text = Resources.MenuViewDrive, RadiusLeft = 8, RadiusRight = 8 };
 		private readonly DlgAlarm dlgAlarm;
-		private readonly Form commLog = new Form { Text = Resources.MenuViewCommLog, Size = new Size(640, 360) };
+		private readonly Form commLog = new Form { Text = Resources.MenuViewCommLog.Replace("&", ""), Size = new Size(640, 360) };
 		private readonly ListBox commLogList = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
 		private MenuBase menu;
 		private bool isInitialize;

@@ -23,7 +23,7 @@ namespace ActController2.Dlg
             ClientSize = new Size(320, 130);
             var labelProgram = new Label
             {
-                Text = Application.ProductName + "  Ver. " + Application.ProductVersion,
+                Text = Application.ProductName + "  Ver. " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version,
                 Font = new Font(Font.FontFamily, 11F, FontStyle.Bold),
                 Location = new Point(16, 16),
                 Size = new Size(288, 24),
