@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ActController2.Ctrl;
 using ActController2.Plugin;
 using JXCController;
-using ActController2.Calveto.Protect;
+using static ActController2.Calveto.Protect;
 using Teaching.Properties;
 
 namespace Teaching

@@ -45,7 +45,7 @@ namespace Teaching.Dlg
         /// <summary>
         /// インチ単位とのレート
         /// </summary>
-        private readonly double InchCoef = 25.4f;
+        private readonly double InchCoef = 25.4;
 
         #endregion
 
@@ -247,7 +247,7 @@ namespace Teaching.Dlg
             // If the coil write fails, the request bit is cleared through the slave's output data
             // instead.
             if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TARGET_MOVE_REQ, false) !=
-                SerialProtocol.SerialErrorCode.NO_ERROR)
+                SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave.WriteOutData(DevReg.SignalOut.TARGET_MOVE_REQ, false);
             }
@@ -267,7 +267,7 @@ namespace Teaching.Dlg
         private void CompletedOrig()
         {
             if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, false) !=
-                SerialProtocol.SerialErrorCode.NO_ERROR)
+                SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave.WriteOutData(DevReg.SignalOut.ORIGIN_REQ, false);
             }
@@ -487,7 +487,7 @@ namespace Teaching.Dlg
         private void UpdatePosition(Status status)
         {
             //現在単位
-            string strUnit = (Calveto.Unit.Text);
+            string strUnit = (ActController2.Calveto.Unit.Text);
             //移動量の単位
             LblPosUnit.Text = strUnit;
             //単位切替え
@@ -499,7 +499,7 @@ namespace Teaching.Dlg
             // Position comes in 0.01 mm units, or 0.001 in units for inches. Example: 12345 shows
             // as 123.45, and an inch value of 4860 shows as 4.860.
             double pot = (status?.CurrentPosition ?? 0) / 100f; ;
-            if (Calveto.Unit.IsInch)
+            if (ActController2.Calveto.Unit.IsInch)
             {
                 potFormat = "{0:F3}";
                 pot = (status?.CurrentPositionInch ?? 0) / 1000f;
@@ -519,7 +519,7 @@ namespace Teaching.Dlg
             isWaitExecDone = true;
             EnableControls(currentSlave);
             if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, true) ==
-                SerialProtocol.SerialErrorCode.NO_ERROR)
+                SerialProtocol.SerialErrorCode.Success)
             {
                 // ORIGIN_DONE is cleared before the watcher starts so a done flag from an earlier
                 // homing does not end the wait at once.
@@ -656,10 +656,10 @@ namespace Teaching.Dlg
         private void SetSpeedText()
         {
             //単位切替え
-            string strUnit = (Calveto.Unit.Text + " / s");
+            string strUnit = (ActController2.Calveto.Unit.Text + " / s");
             LblSpeedUnit.Text = strUnit;
 
-            if (Calveto.Unit.IsInch)
+            if (ActController2.Calveto.Unit.IsInch)
             {
                 // Speed is shown in the slider's units for millimetres, converted to one decimal
                 // for inches.
@@ -679,7 +679,7 @@ namespace Teaching.Dlg
         private void BtnJog_MouseDown(object sender, MouseEventArgs e)
         {
 
-            SerialProtocol.SerialErrorCode errorCode = SerialProtocol.SerialErrorCode.CONNECT_ERROR;
+            SerialProtocol.SerialErrorCode errorCode = SerialProtocol.SerialErrorCode.PortNotAvail;
 
             //JogMボタン
             if (sender as ControlEllipse == BtnJogM)
@@ -707,7 +707,7 @@ namespace Teaching.Dlg
 
             // The allocation register is written only after the jog table was accepted. If the
             // pressed jog button was disabled, errorCode stays CONNECT_ERROR and nothing is sent.
-            if (errorCode == SerialProtocol.SerialErrorCode.NO_ERROR)
+            if (errorCode == SerialProtocol.SerialErrorCode.Success)
             {
                 //JOG_MOVE目標移動要求ビット 1:発令
                 mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
@@ -778,7 +778,7 @@ namespace Teaching.Dlg
                 (uint)DevReg.ExtendCommand.RANGES_DEPTH,
                 GetInchingCommand(TrackSpeedValue, -NumMoveValue));
 
-                if (errorCode == SerialProtocol.SerialErrorCode.NO_ERROR)
+                if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //目標移動要求ビット 1:発令
                     errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
@@ -793,7 +793,7 @@ namespace Teaching.Dlg
 
                 // INPOS is cleared only after both writes succeeded and before the watcher starts,
                 // so a flag left over from the last move cannot end the wait at once.
-                if (errorCode == SerialProtocol.SerialErrorCode.NO_ERROR)
+                if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //INPOSをリセット
                     currentSlave?.WriteInData(DevReg.SignalIn.INPOS, false);
@@ -825,7 +825,7 @@ namespace Teaching.Dlg
                     (uint)DevReg.ExtendCommand.RANGES_DEPTH,
                         GetInchingCommand(TrackSpeedValue, NumMoveValue));
 
-                if (errorCode == SerialProtocol.SerialErrorCode.NO_ERROR)
+                if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //目標移動要求ビット 1:発令
                     errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
@@ -838,7 +838,7 @@ namespace Teaching.Dlg
                         });
                 }
 
-                if (errorCode == SerialProtocol.SerialErrorCode.NO_ERROR)
+                if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //INPOSをリセット
                     currentSlave?.WriteInData(DevReg.SignalIn.INPOS, false);
@@ -861,7 +861,7 @@ namespace Teaching.Dlg
             // RESET_REQ is pulsed high then low. It is lowered, and isWaitExecDone cleared, only
             // if raising it succeeded.
             if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, true) ==
-                SerialProtocol.SerialErrorCode.NO_ERROR)
+                SerialProtocol.SerialErrorCode.Success)
             {
                 //リセット停止
                 mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, false);
@@ -890,9 +890,10 @@ namespace Teaching.Dlg
         /// </param>
         public void CheckedChangedBtnJogFromMenu(bool isDirect = false)
         {
-            // The toggle is checked unless the menu reports direct operation. Its CheckedChanged
-            // handler writes TEACHING_REQ.
+            // The toggle is checked unless the menu reports direct operation. Setting Checked
+            // raises no CheckedChanged, so TEACHING_REQ is written here.
             ToggleJog.Checked = !isDirect;
+            CheckedChangedBtnJog();
         }
 
         /// <summary>ユーザースクリプトのリクエストonのメソッドを呼び出す。</summary>
