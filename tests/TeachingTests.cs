@@ -109,7 +109,9 @@ namespace Tests
 
             public void Dispose()
             {
-                // Under PC control, closing answers the monitor-mode notice.
+                // Leaves the window closed in the settings; under PC control, closing answers the
+                // monitor-mode notice.
+                Window?.Hide();
                 Ui.Answer(Main.Close);
                 Main.Dispose();
                 simulator.Dispose();
