@@ -157,6 +157,7 @@ namespace ActController2.Dlg
 			foreach (var plugin in plugins)
 			{
 				plugin.UpdateConnectedSlave(slave);
+				plugin.UpdateSlaveInfo(slave.SlaveId, slave.Name);
 			}
 			if (menu != null)
 			{
