@@ -1,6 +1,5 @@
 using ActController2.Ctrl;
 using ActController2.Plugin;
-using ActController2.View.Multi;
 using CommsTest.Dlg;
 using CommsTest.Properties;
 using JXCController;
@@ -153,7 +152,7 @@ namespace CommsTest
         {
             if(slave != null)
             {
-                int slaveId = slave.SlaveId;
+                uint slaveId = slave.SlaveId;
             }
             // Also called with null, which is passed on to the dialog unchanged.
             dlgMains[(int)DialogId.Main].Dialog.ChangeController(slave);

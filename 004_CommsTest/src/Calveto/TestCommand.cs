@@ -487,7 +487,7 @@ namespace CommsTest.Calveto
         public override FunctionCode FunctionCode => (FunctionCode)15;
 
         // デフォルトByte数
-        private readonly byte defaultByteLength;
+        private readonly byte defaultByteLength = 1;
 
         // データ長
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] + 7 >> 3) ?? 0;
@@ -515,7 +515,7 @@ namespace CommsTest.Calveto
             InitDataLength(8, 5);
             SendFrame.Data0Name = Properties.Resources.ModbusTextData0Fc0F ?? "";
             SendFrame.Data1Name = Properties.Resources.ModbusTextData1Fc0F ?? "";
-            SendFrame.WriteValueName = Properties.Resources.ModbusTextDataFc05 + TestFrames.UniqueNoKey;
+            SendFrame.WriteValueName = Properties.Resources.ModbusTextDataFc0F + TestFrames.UniqueNoKey;
         }
         protected override void CreateFrameData()
         {

@@ -15,7 +15,7 @@ namespace CommsTest.Calveto
         /// <summary>
         /// 既定のOut Wordの長さ
         /// </summary>
-        private readonly byte defaultWordLength;
+        private readonly byte defaultWordLength = 1;
 
         /// <summary>
         /// 固定のヘッダー長

@@ -237,8 +237,8 @@ namespace CommsTest.Ctrl
                 // node with 2 comes first.
                 return tx.SortIndex - ty.SortIndex;
             }
-            string txOrder = ty.SortIndex.ToString();
-            string tyOrder = tx.SortIndex.ToString();
+            string txOrder = tx.Text;
+            string tyOrder = ty.Text;
 
             return (string.Compare(txOrder, tyOrder));
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ActController2.Language;
 using ActController2.Serial.Protocol;
 using CommsTest.Calveto;
 using CommsTest.Ctrl;
@@ -147,7 +146,7 @@ public class CommsEditCtrl : UserControl
 			CommsEditDataGridView commsEditDataGridView = new CommsEditDataGridView((TestCommand)item.Tag);
 			// Codes above Original recompute the lengths after a cell edit. The others get the
 			// raw-edit context menu with Cut, Paste, Insert and CRC.
-			if (item.FunctionCode > JxcSerialProtocol.FunctionCode.Original)
+			if (item.FunctionCode > JxcSerialProtocol.FunctionCode.None)
 			{
 				commsEditDataGridView.CellEndEdit += CommsEditDataGridView_CellEditEnd;
 			}
@@ -219,7 +218,7 @@ public class CommsEditCtrl : UserControl
 		TestCommand command = GetGridObject().Command;
 		// Only the Original function resizes its frame from this box. ResetBindings makes the grid
 		// show the new row count.
-		if (command.FunctionCode == JxcSerialProtocol.FunctionCode.Original)
+		if (command.FunctionCode == JxcSerialProtocol.FunctionCode.None)
 		{
 			command.ChangeFrameDataLength((int)NumericSendLen.Value);
 			((CommsEditDataGridView)PanelDataGrid.Controls[ComboFunction.SelectedIndex]).ListDatas.ResetBindings(metadataChanged: false);
@@ -275,7 +274,7 @@ public class CommsEditCtrl : UserControl
 		ShowDataGridView((int)ComboFunction.SelectedValue);
 		UpdateCommsLength(testCommand);
 		// Lengths and the data format can be edited only for the Original function.
-		SetEnable(testCommand.FunctionCode == JxcSerialProtocol.FunctionCode.Original);
+		SetEnable(testCommand.FunctionCode == JxcSerialProtocol.FunctionCode.None);
 	}
 
 	public void SetCommand(string title, TestCommand newCommand)
@@ -404,7 +403,7 @@ public class CommsEditCtrl : UserControl
 			}
 			// ASCII text is used only for the Original function with Ascii checked, and it ignores
 			// div.
-			if (commsEditDataGridView.Command.FunctionCode == JxcSerialProtocol.FunctionCode.Original && RadioAscii.Checked)
+			if (commsEditDataGridView.Command.FunctionCode == JxcSerialProtocol.FunctionCode.None && RadioAscii.Checked)
 			{
 				result = ListAccess.ListToAsciiString(list, "");
 			}
@@ -439,6 +438,86 @@ public class CommsEditCtrl : UserControl
 			string selectedText = GetSelectedText(" ");
 			MessageBox.Show(Resources.CalcCrcTest + ": " + selectedText + "\r\nCRC16: " + num.ToString("X4"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
+	}
+
+	private void MenuCut_Click(object sender, EventArgs e)
+	{
+		MenuCopy_Click(sender, e);
+		MenuDelete_Click(sender, e);
+	}
+
+	private void MenuCopy_Click(object sender, EventArgs e)
+	{
+		string text = GetSelectedText(" ");
+		if (text != "")
+		{
+			Clipboard.SetText(text);
+		}
+	}
+
+	/// <summary>
+	/// Inserts the clipboard's bytes (hex separated by spaces, or text in the ASCII view) before
+	/// the first selected row.
+	/// </summary>
+	private void MenuPaste_Click(object sender, EventArgs e)
+	{
+		List<byte> datas = new List<byte>();
+		string text = Clipboard.GetText();
+		if (RadioAscii.Checked)
+		{
+			foreach (char c in text)
+			{
+				datas.Add((byte)c);
+			}
+		}
+		else
+		{
+			foreach (string hex in text.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				if (byte.TryParse(hex, System.Globalization.NumberStyles.AllowHexSpecifier, null, out byte value))
+				{
+					datas.Add(value);
+				}
+			}
+		}
+		EditOriginalRows(0, datas);
+	}
+
+	private void MenuInsert_Click(object sender, EventArgs e)
+	{
+		EditOriginalRows(0, new List<byte> { 0 });
+	}
+
+	private void MenuDelete_Click(object sender, EventArgs e)
+	{
+		CommsEditDataGridView commsEditDataGridView = GetGridObject();
+		if (commsEditDataGridView.SelectedRows.Count > 0)
+		{
+			List<int> list = SortedRowIndexList(commsEditDataGridView.SelectedRows);
+			EditOriginalRows(list[list.Count - 1] - list[0] + 1, new List<byte>());
+		}
+	}
+
+	/// <summary>
+	/// Replaces removeCount rows from the first selected row (the end when none is selected) by
+	/// the given bytes. The rows are rebuilt so that their names follow their order.
+	/// </summary>
+	private void EditOriginalRows(int removeCount, List<byte> insertDatas)
+	{
+		CommsEditDataGridView commsEditDataGridView = GetGridObject();
+		TestCommand command = commsEditDataGridView.Command;
+		List<byte> datas = command.SendFrame.GetEditDatas();
+		int start = commsEditDataGridView.SelectedRows.Count > 0 ? SortedRowIndexList(commsEditDataGridView.SelectedRows)[0] : datas.Count;
+		datas.RemoveRange(start, removeCount);
+		datas.InsertRange(start, insertDatas);
+		command.SendFrame.EditFrames.Clear();
+		command.ChangeFrameDataLength(datas.Count);
+		for (int i = 0; i < datas.Count; i++)
+		{
+			command.SendFrame.SetEditData(i, datas[i]);
+		}
+		commsEditDataGridView.ListDatas.ResetBindings(metadataChanged: false);
+		UpdateCommsLength(command);
 	}
 
 	private void ToolTipMouseMove(object sender, MouseEventArgs e)
@@ -607,18 +686,21 @@ public class CommsEditCtrl : UserControl
 		resources.ApplyResources(OrigOrigMenuCut, "OrigOrigMenuCut");
 		OrigOrigMenuCut.ForeColor = System.Drawing.Color.White;
 		OrigOrigMenuCut.Name = "OrigOrigMenuCut";
+		OrigOrigMenuCut.Click += new System.EventHandler(MenuCut_Click);
 		OrigMenuCopy.BaseForeColor = System.Drawing.Color.White;
 		OrigMenuCopy.DialogInfo = null;
 		OrigMenuCopy.DisabledForeColor = System.Drawing.Color.FromArgb(80, 229, 241, 248);
 		resources.ApplyResources(OrigMenuCopy, "OrigMenuCopy");
 		OrigMenuCopy.ForeColor = System.Drawing.Color.White;
 		OrigMenuCopy.Name = "OrigMenuCopy";
+		OrigMenuCopy.Click += new System.EventHandler(MenuCopy_Click);
 		OrigMenuPaste.BaseForeColor = System.Drawing.Color.White;
 		OrigMenuPaste.DialogInfo = null;
 		OrigMenuPaste.DisabledForeColor = System.Drawing.Color.FromArgb(80, 229, 241, 248);
 		resources.ApplyResources(OrigMenuPaste, "OrigMenuPaste");
 		OrigMenuPaste.ForeColor = System.Drawing.Color.White;
 		OrigMenuPaste.Name = "OrigMenuPaste";
+		OrigMenuPaste.Click += new System.EventHandler(MenuPaste_Click);
 		toolStripMenuItem1.Name = "toolStripMenuItem1";
 		resources.ApplyResources(toolStripMenuItem1, "toolStripMenuItem1");
 		OrigMenuInsert.BaseForeColor = System.Drawing.Color.White;
@@ -627,12 +709,14 @@ public class CommsEditCtrl : UserControl
 		resources.ApplyResources(OrigMenuInsert, "OrigMenuInsert");
 		OrigMenuInsert.ForeColor = System.Drawing.Color.White;
 		OrigMenuInsert.Name = "OrigMenuInsert";
+		OrigMenuInsert.Click += new System.EventHandler(MenuInsert_Click);
 		OrigMenuDelete.BaseForeColor = System.Drawing.Color.White;
 		OrigMenuDelete.DialogInfo = null;
 		OrigMenuDelete.DisabledForeColor = System.Drawing.Color.FromArgb(80, 229, 241, 248);
 		resources.ApplyResources(OrigMenuDelete, "OrigMenuDelete");
 		OrigMenuDelete.ForeColor = System.Drawing.Color.White;
 		OrigMenuDelete.Name = "OrigMenuDelete";
+		OrigMenuDelete.Click += new System.EventHandler(MenuDelete_Click);
 		toolStripSeparator2.Name = "toolStripSeparator2";
 		resources.ApplyResources(toolStripSeparator2, "toolStripSeparator2");
 		OrigMenuCalcCrc.BaseForeColor = System.Drawing.Color.White;
