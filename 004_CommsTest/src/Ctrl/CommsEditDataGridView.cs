@@ -22,7 +22,8 @@ namespace CommsTest.Ctrl
             Ascii,
         }
 
-        private readonly DataGridViewTextBoxColumn valueColumn;
+        private readonly DataGridViewTextBoxColumn hexColumn;
+        private readonly DataGridViewTextBoxColumn asciiColumn;
         private SendType sendType = SendType.Rtu;
 
         /// <summary>The command being edited; the grid shows its EditFrames.</summary>
@@ -41,8 +42,9 @@ namespace CommsTest.Ctrl
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             BackgroundColor = Color.White;
             Columns.Add(new DataGridViewTextBoxColumn { HeaderText = Resources.DataGridHeaderName, DataPropertyName = nameof(TestFrame.Info), ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable });
-            valueColumn = new DataGridViewTextBoxColumn { HeaderText = Resources.DataGridHeaderValue, DataPropertyName = nameof(TestFrame.HexValue), Width = 80, MaxInputLength = 2, SortMode = DataGridViewColumnSortMode.NotSortable };
-            Columns.Add(valueColumn);
+            hexColumn = new DataGridViewTextBoxColumn { HeaderText = Resources.DataGridHeaderValue, DataPropertyName = nameof(TestFrame.HexValue), Width = 80, MaxInputLength = 2, SortMode = DataGridViewColumnSortMode.NotSortable };
+            asciiColumn = new DataGridViewTextBoxColumn { HeaderText = Resources.DataGridHeaderValue, DataPropertyName = nameof(TestFrame.AsciiValue), Width = 80, MaxInputLength = 1, SortMode = DataGridViewColumnSortMode.NotSortable, Visible = false };
+            Columns.AddRange(hexColumn, asciiColumn);
             UpdateDataSource(command);
             DataSource = ListDatas;
         }
@@ -64,9 +66,8 @@ namespace CommsTest.Ctrl
         public void SetSendType(SendType type)
         {
             sendType = type;
-            valueColumn.DataPropertyName = type == SendType.Ascii ? nameof(TestFrame.AsciiValue) : nameof(TestFrame.HexValue);
-            valueColumn.MaxInputLength = type == SendType.Ascii ? 1 : 2;
-            ListDatas.ResetBindings(false);
+            hexColumn.Visible = type == SendType.Rtu;
+            asciiColumn.Visible = type == SendType.Ascii;
         }
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)

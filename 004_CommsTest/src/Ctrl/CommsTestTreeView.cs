@@ -174,10 +174,10 @@ namespace CommsTest.Ctrl
             base.OnItemDrag(e);
         }
 
-        protected override void OnDragOver(DragEventArgs e)
+        protected override void OnDragEnter(DragEventArgs e)
         {
             e.Effect = e.Data.GetDataPresent(typeof(DragDropInfo)) ? DragDropEffects.Copy : DragDropEffects.None;
-            base.OnDragOver(e);
+            base.OnDragEnter(e);
         }
 
         protected override void OnDragDrop(DragEventArgs e)
