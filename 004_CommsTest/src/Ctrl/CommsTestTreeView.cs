@@ -76,7 +76,6 @@ namespace CommsTest.Ctrl
             }
             node.Text = string.IsNullOrEmpty(title) ? node.DefaultTitle : title;
             Sort();
-            SelectedNode?.EnsureVisible();
         }
 
         public void RemoveNode(TestCommand command)
@@ -106,7 +105,7 @@ namespace CommsTest.Ctrl
 
         public void Save()
         {
-            using (var dialog = new SaveFileDialog { Title = Resources.FileSaveTitle, Filter = "XML (*.xml)|*.xml|*.*|*.*" })
+            using (var dialog = new SaveFileDialog { Title = Resources.FileSaveTitle, Filter = "XML (*.xml)|*.xml|All files (*.*)|*.*" })
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
@@ -120,7 +119,7 @@ namespace CommsTest.Ctrl
 
         public void Load()
         {
-            using (var dialog = new OpenFileDialog { Title = Resources.FileOpenTitle, Filter = "XML (*.xml)|*.xml|*.*|*.*" })
+            using (var dialog = new OpenFileDialog { Title = Resources.FileOpenTitle, Filter = "XML (*.xml)|*.xml|All files (*.*)|*.*" })
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
