@@ -87,7 +87,7 @@ namespace CommsTest.Properties {
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 1100, 640")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 750, 720")]
         public global::System.Drawing.Rectangle WindowRect {
             get {
                 return ((global::System.Drawing.Rectangle)(this["WindowRect"]));
