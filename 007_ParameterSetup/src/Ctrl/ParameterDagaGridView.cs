@@ -54,7 +54,7 @@ namespace ParameterSetup.Ctrl
 			this.Columns.Add(GridCol.Unit.ToString(), Properties.Resources.GridHeaderUnit);
 			this.Columns.Add(GridCol.Ctrl.ToString(), Properties.Resources.GridHeaderCtrl);
 			this.Columns.Add(GridCol.Range.ToString(), Properties.Resources.GridHeaderRange);
-			int[] widths = { 45, 220, 130, 60, 110, 150 };
+			int[] widths = { 40, 160, 100, 50, 90, 120 };
 			foreach (DataGridViewColumn column in this.Columns)
 			{
 				column.Width = widths[column.Index];

@@ -82,7 +82,7 @@ namespace ParameterSetup.Properties {
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 900, 600")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 760, 640")]
         public global::System.Drawing.Rectangle WindowRect {
             get {
                 return ((global::System.Drawing.Rectangle)(this["WindowRect"]));
@@ -127,7 +127,7 @@ namespace ParameterSetup.Properties {
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 800, 520")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 760, 560")]
         public global::System.Drawing.Rectangle WindowRectExtend {
             get {
                 return ((global::System.Drawing.Rectangle)(this["WindowRectExtend"]));
