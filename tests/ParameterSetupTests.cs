@@ -21,7 +21,11 @@ namespace Tests
     /// </summary>
     public class ParameterSetupTests
     {
-        /// <summary>Starts the program with the simulator and the comm log shown, runs the job, hides the log and closes the program.</summary>
+        /// <summary>
+        /// Starts the program with the simulator and its comm log shown (windows of earlier
+        /// programs in this process may still be open), runs the job, hides the log and closes
+        /// the program.
+        /// </summary>
         private static void Run(Action<DlgMain, MenuBase> job)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -31,7 +35,9 @@ namespace Tests
                 main.Show();
                 Assert.True(Ui.WaitFor(() => main.ConnectedSlave.SlaveId == 1 && main.ConnectedSlave.IsEepInitDone));
                 var menu = (MenuBase)main.MainMenuStrip;
+                var others = CommLogs().ToList();
                 menu.MenuViewCommLog.PerformClick();
+                commLog = CommLogs().Except(others).Single().Controls.OfType<ListBox>().Single();
                 try
                 {
                     job(main, menu);
@@ -77,9 +83,14 @@ namespace Tests
         /// <summary>A parameter's cell: 2 the setting, 4 the controller's value.</summary>
         private static DataGridViewCell Cell(ParameterDagaGridView grid, string name, int column = 2) => grid.Rows[grid.Params.FindIndex(p => p.Name == name)].Cells[column];
 
+        /// <summary>The program's comm log, shown by Run.</summary>
+        private static ListBox commLog;
+
+        private static IEnumerable<Form> CommLogs() => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == ActController2.Properties.Resources.MenuViewCommLog);
+
         /// <summary>The register writes (function 10h) sent so far, as "address:data" in hex (a frame sent again after a timeout shows twice).</summary>
         private static List<string> Writes() =>
-            Application.OpenForms.Cast<Form>().Single(f => f.Visible && f.Text == ActController2.Properties.Resources.MenuViewCommLog).Controls.OfType<ListBox>().Single().Items.Cast<string>()
+            commLog.Items.Cast<string>()
                 .Select(l => Regex.Match(l, @"Send: .* 01 10 (\w\w) (\w\w) \w\w \w\w \w\w ((?:\w\w )+)\w\w \w\w$")).Where(m => m.Success)
                 .Select(m => m.Groups[1].Value + m.Groups[2].Value + ":" + m.Groups[3].Value.Replace(" ", "")).ToList();
 
