@@ -732,6 +732,7 @@ namespace ActController2.Dlg
 				plugin.SaveIniFile();
 			}
 			ports.ClearPorts(this);
+			commLog.Close();
 			Settings.Default.WindowState = WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState;
 			Settings.Default.WindowRect = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
 			Settings.Default.Save();
