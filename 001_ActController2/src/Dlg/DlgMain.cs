@@ -594,11 +594,16 @@ namespace ActController2.Dlg
 			}
 		}
 
+		/// <summary>What the screen shows of the active window's client area.</summary>
 		private Bitmap GetActiveWindowImage()
 		{
 			Form form = ActiveMdiChild ?? this;
-			var image = new Bitmap(form.Width, form.Height);
-			form.DrawToBitmap(image, new Rectangle(Point.Empty, form.Size));
+			var area = form.RectangleToScreen(form.ClientRectangle);
+			var image = new Bitmap(area.Width, area.Height);
+			using (var g = Graphics.FromImage(image))
+			{
+				g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+			}
 			return image;
 		}
 
