@@ -86,7 +86,7 @@ namespace Tests
         /// <summary>The program's comm log, shown by Run.</summary>
         private static ListBox commLog;
 
-        private static IEnumerable<Form> CommLogs() => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == ActController2.Properties.Resources.MenuViewCommLog);
+        private static IEnumerable<Form> CommLogs() => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == ActController2.Properties.Resources.MenuViewCommLog.Replace("&", ""));
 
         /// <summary>The register writes (function 10h) sent so far, as "address:data" in hex (a frame sent again after a timeout shows twice).</summary>
         private static List<string> Writes() =>

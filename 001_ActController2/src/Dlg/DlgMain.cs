@@ -598,7 +598,7 @@ namespace ActController2.Dlg
 		private Bitmap GetActiveWindowImage()
 		{
 			Form form = ActiveMdiChild ?? this;
-			var area = form.RectangleToScreen(form.ClientRectangle);
+			var area = Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle), Screen.FromControl(form).Bounds);
 			var image = new Bitmap(area.Width, area.Height);
 			using (var g = Graphics.FromImage(image))
 			{
