@@ -71,7 +71,7 @@ namespace Tests
         [Fact]
         public void MonitoringAddsTheControllersValuesAndPlotsThem()
         {
-            // Step 1 at 25 mm/s: 2 s from 0 to 50 mm.
+            // Step 1 at 10 mm/s: 5 s from 0 to 50 mm, so several samples fall inside the move.
             Run((main, wave) =>
             {
                 var page = Page(wave);
@@ -83,14 +83,14 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => grid.Rows.Count > 2 && Column(grid, 2).Last() == 50));
                 Assert.False(page.Chart_KeyDown(Keys.E));
 
-                // Rows: #, time, position [mm], speed, torque; under way at 25 mm/s.
+                // Rows: #, time, position [mm], speed, torque; under way at 10 mm/s.
                 var rows = grid.Rows.Cast<DataGridViewRow>().ToList();
-                Assert.Contains(rows, r => (double)r.Cells[3].Value == 25 && (double)r.Cells[2].Value > 0 && (double)r.Cells[2].Value < 50);
+                Assert.Contains(rows, r => (double)r.Cells[3].Value == 10 && (double)r.Cells[2].Value > 0 && (double)r.Cells[2].Value < 50);
                 var position = page.ChartTabPage.Chart.Series[Wave.CurrentPosition + "[mm]"];
                 Assert.Equal(Column(grid, 2), position.Points.Select(p => p.YValues[0]));
                 Assert.Equal(Column(grid, 1), position.Points.Select(p => p.XValue));
                 Assert.Equal(Column(grid, 3), page.ChartTabPage.Chart.Series[Wave.CurrentSpeed + "[mm/s]"].Points.Select(p => p.YValues[0]));
-            }, "R 0411 0019");
+            }, "R 0411 000A");
         }
 
         [Fact]
