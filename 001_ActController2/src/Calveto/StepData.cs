@@ -403,7 +403,7 @@ namespace ActController2.Calveto
         /// MoveMode writes are accepted even when the step is not editable, because the move mode
         /// is what makes a step editable.
         /// </summary>
-        private void SetItems(StepDatabaseDriver.ParamTypes paramType, string value)
+        internal void SetItems(StepDatabaseDriver.ParamTypes paramType, string value)
         {
             var stepDataItems = GetStepDataItems(paramType);
             if (stepDataItems != null)
