@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using CommsTest.Calveto;
 using CommsTest.Properties;
 
@@ -107,13 +105,7 @@ namespace CommsTest.Ctrl
         {
             using (var dialog = new SaveFileDialog { Title = Resources.FileSaveTitle, Filter = "XML (*.xml)|*.xml|All files (*.*)|*.*" })
             {
-                if (dialog.ShowDialog() == DialogResult.OK)
-                {
-                    using (var stream = new FileStream(dialog.FileName, FileMode.Create))
-                    {
-                        new XmlSerializer(typeof(FileDatas)).Serialize(stream, GetFileData());
-                    }
-                }
+                ActController2.Calveto.FileDriver.WriteSelectFile(GetFileData(), dialog);
             }
         }
 
@@ -121,12 +113,10 @@ namespace CommsTest.Ctrl
         {
             using (var dialog = new OpenFileDialog { Title = Resources.FileOpenTitle, Filter = "XML (*.xml)|*.xml|All files (*.*)|*.*" })
             {
-                if (dialog.ShowDialog() == DialogResult.OK)
+                FileDatas fileDatas = null;
+                if (ActController2.Calveto.FileDriver.ReadSelectFile(ref fileDatas, dialog) == DialogResult.OK)
                 {
-                    using (var stream = new FileStream(dialog.FileName, FileMode.Open, FileAccess.Read))
-                    {
-                        SetFileData((FileDatas)new XmlSerializer(typeof(FileDatas)).Deserialize(stream));
-                    }
+                    SetFileData(fileDatas);
                 }
             }
         }
