@@ -399,9 +399,6 @@ namespace ParameterSetup.Dlg
 			{
 				if (this.currentSlave?.SlaveId > 0)
 				{
-					// The visible tab index is used directly as the TabList index. This holds only
-					// while the shown pages come first in TabList, in the same order. The hidden
-					// page is added last in InitParamDefine.
 					foreach (ParamBase p in this.SelectedTabDefine.ParamList.Params)
 					{
 						this.Upload(p.WordAddressDec, (uint)p.Word);

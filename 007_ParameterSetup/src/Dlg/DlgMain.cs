@@ -452,8 +452,6 @@ namespace ParameterSetup.Dlg
 			{
 				if (this.currentSlave?.SlaveId > 0)
 				{
-					// The tab position is used as an index into xmlData.TabList. Tab pages and the
-					// list must stay in the same order for this to pick the shown tab.
 					uint wAddress = this.SelectedTabDefine.WordAddressDec;
 					uint wLength = this.SelectedTabDefine.WordLength;
 					this.Upload(wAddress, wLength);
