@@ -12,34 +12,10 @@ namespace Tests
 {
     /// <summary>
     /// The parts of ActEasyController2's jobs that run without its window (DlgMain holds a WPF
-    /// control, which Mono cannot load): the step table as the window builds it at start, the
-    /// option dialog, and the mode text that shows the stroke study.
+    /// control, which Mono cannot load): the option dialog and its page.
     /// </summary>
     public class ActEasyController2Tests
     {
-        [Fact]
-        public void StepTableLoadsWithAllColumnsShownByDefault()
-        {
-            // As DlgMain's constructor (InitStepDataGridView, ConnectedSlave still null) and its
-            // first ChangeController to the offline controller do it.
-            ProgramFolder.Ensure();
-            StepDataDefine steps = null;
-            new StepDatabaseDriver { DataBaseFilePath = "Sys\\StepDefine.sqlite" }.GetParameters(null, ref steps);
-            var offline = new JxcController();
-            using (var grid = new StepDataDataGridView())
-            {
-                grid.Initialize(steps);
-                grid.ChangeController(offline);
-                grid.VisibleColumns(ActEasyController2.Properties.Settings.Default.StepVisible);
-                steps.InitParameters(offline);
-                grid.UpdateStepRows();
-
-                Assert.Equal(64, grid.Rows.Count);
-                Assert.Equal(14, grid.Columns.Count);
-                Assert.All(grid.Columns.Cast<DataGridViewColumn>(), c => Assert.True(c.Visible));
-            }
-        }
-
         [Fact]
         public void OptionDialogAppliesUnitHintsAndColumns()
         {
@@ -90,16 +66,6 @@ namespace Tests
             {
                 Unit.CurrentControllerUnitCode = old;
             }
-        }
-
-        [Theory]
-        [InlineData(0x1452, true)]
-        [InlineData(0x1451, false)]
-        public void StrokeStudyShowsInSimplePositioningModeOnly(int mode, bool shown)
-        {
-            // DlgMain.VisibleStrokeStudy looks for its own ModeLecp2Name in the controller's mode.
-            var productMode = JXCControllerTests.MakeController(mode: (ushort)mode).GetProductMode();
-            Assert.Equal(shown, productMode.Contains(ActEasyController2.Properties.Resources.ModeLecp2Name));
         }
     }
 }

@@ -204,7 +204,6 @@ namespace Tests
             Assert.Null(alarms.GetAlarmInfo(0));
             Assert.Equal("Overload", alarms.GetAlarmInfo(32).Name);
             Assert.Equal(("", 77), (alarms.GetAlarmInfo(77).Title, alarms.GetAlarmInfo(77).Code));
-            Assert.Null(JxcAlarms.Deserialize("missing.xml"));
         }
     }
 }

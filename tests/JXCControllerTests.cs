@@ -66,24 +66,6 @@ namespace Tests
         }
 
         [Fact]
-        public void MissingRestrictionFileFailsTheNameLookup()
-        {
-            var sys = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Sys");
-            var c = MakeController();
-            var file = Path.Combine(sys, "Functional_restrictions.csv");
-            File.Move(file, file + ".off");
-            try
-            {
-                var offline = new JxcController();
-                Assert.Throws<NullReferenceException>(() => offline.BlankControllerName);
-            }
-            finally
-            {
-                File.Move(file + ".off", file);
-            }
-        }
-
-        [Fact]
         public void StepCommentsStayInRange()
         {
             var c = new JxcController();

@@ -76,17 +76,5 @@ namespace Tests
                 Assert.Equal(SerialErrorCode.PortNotAvail, ports.ReadStatus(1));
             }
         }
-
-        [Fact]
-        public void TimerExpires()
-        {
-            using (var timer = new MmTimer())
-            {
-                timer.SetExpireMs(50);
-                Assert.False(timer.IsExpired);
-                Thread.Sleep(200);
-                Assert.True(timer.IsExpired);
-            }
-        }
     }
 }

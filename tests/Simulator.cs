@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace Tests
 {
@@ -62,7 +63,7 @@ namespace Tests
         /// While the action runs, a file dialog gets the file name (of a file that does not exist
         /// yet, when saving) and its Save/Open button; a message box gets the button with the given
         /// text; a print preview is closed once it has drawn. Returns the texts of the forms it
-        /// answered.
+        /// answered, with their labels and list items.
         /// </summary>
         public static List<string> Answer(Action action, string fileName = null, string button = "OK")
         {
@@ -87,7 +88,7 @@ namespace Tests
                     var target = box != null ? buttons.Find(b => b.Text == "Save" || b.Text == "Open") : buttons.Find(b => b.Text == button);
                     if (target != null && (box == null || fileName != null))
                     {
-                        answered.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)));
+                        answered.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text).Concat(All(form).OfType<ListBox>().SelectMany(l => l.Items.Cast<object>().Select(i => i.ToString())))));
                         if (box != null)
                         {
                             box.Text = fileName;
@@ -106,6 +107,37 @@ namespace Tests
                 timer.Dispose();
             }
             return answered;
+        }
+
+        /// <summary>
+        /// While the action runs, clicks the given buttons in turn, each in the newest modal
+        /// window once it shows that button (a window opened from another one comes first).
+        /// </summary>
+        public static void Press(Action action, params string[] buttons)
+        {
+            var next = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                var target = form == null || next == buttons.Length ? null : All(form).OfType<Button>().FirstOrDefault(b => b.Text == buttons[next]);
+                if (target != null)
+                {
+                    // Clicked from the message loop, not from this tick: a window it opens gets its ticks.
+                    next++;
+                    form.BeginInvoke(new Action(target.PerformClick));
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Assert.Equal(buttons.Length, next);
         }
 
         private static IEnumerable<Control> All(Control control)

@@ -15,13 +15,16 @@ namespace ActController2
 		[STAThread]
 		static void Main()
 		{
-			using (var mutex = new Mutex(true, "ActMain"))
+			using (var mutex = new Mutex(true, "ActMain", out bool isCreated))
 			{
 				Properties.Resources.Culture = Thread.CurrentThread.CurrentUICulture;
 				Application.EnableVisualStyles();
 				Application.SetCompatibleTextRenderingDefault(false);
 				Application.Run(new Dlg.DlgMain());
-				mutex.ReleaseMutex();
+				if (isCreated)
+				{
+					mutex.ReleaseMutex();
+				}
 			}
 		}
 	}

@@ -799,7 +799,7 @@ namespace ActEasyController2.Dlg
         /// <param name="info">スレーブ情報</param>
         private SerialErrorCode ReadInit(SlaveInfo info)
         {
-            // Stays NoController when the slave is not Ok or was already initialized at this baud
+            // Stays IllegalArgumentError when the slave is not Connected or was already initialized at this baud
             // rate.
             var ret = SerialErrorCode.IllegalArgumentError;
             if (info.Status == SlaveInfo.SlaveStatus.Connected && !ports.IsControllerInitDone(info.SlaveId, info.BaudRate))
@@ -1321,7 +1321,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void InitComboSlave()
         {
-            // slaveInfos keeps id 0 entries, but only Ok, searched slaves are bound to the combo.
+            // slaveInfos keeps id 0 entries, but only Connected, searched slaves are bound to the combo.
             // When none qualify, the combo keeps its previous items.
             slaveInfos = new ObservableCollection<SlaveInfo>(ports.GetSlaveInfo()
                 .Where(i => (i.Status == SlaveInfo.SlaveStatus.Connected && i.IsSearch) || i.SlaveId == 0));
@@ -2237,7 +2237,7 @@ namespace ActEasyController2.Dlg
                 }
             }
 
-            // Counts Ok entries in the list rebuilt by InitToolStripCtrl.
+            // Counts Connected entries in the list rebuilt by InitToolStripCtrl.
             return (slaveInfos?.ToList().Where(item => item.Status == SlaveInfo.SlaveStatus.Connected).ToList().Count ?? 0) > 0;
         }
 

@@ -10,16 +10,12 @@ namespace ActController2.Dlg
     {
         private const string HelpText =
             "1. Connect the controller to a COM port and switch it on. At start the program searches the ports " +
-            "for controllers; the scan menu searches again. When none is found, the communication setup asks " +
-            "for the COM port and the baud rates to search. The setup menu sets the language, the unit, the " +
-            "columns shown and the hints.\r\n\r\n" +
-            "2. Select the controller in the list at the top. Its steps are shown in the table: an edited value " +
-            "is sent to the controller at once. The edit menu cuts, copies, pastes and clears whole steps.\r\n\r\n" +
-            "3. Select a step and press the test button to run it. JOG and inching move the actuator at the " +
-            "speed set with the slider; the teaching button stores the current position in the selected step.\r\n\r\n" +
-            "4. The alarm button shows the current alarms and the alarm history; reset clears an alarm once its " +
+            "for controllers; the scan menu searches again, and the communication setup sets the COM port and " +
+            "the baud rates to search.\r\n\r\n" +
+            "2. Select the controller: the program's windows show and edit its data.\r\n\r\n" +
+            "3. The alarm window shows the current alarms and the alarm history; reset clears an alarm once its " +
             "cause has been removed.\r\n\r\n" +
-            "5. The file menu saves the controller's data to a backup file and loads it back.";
+            "4. The file menu saves the controller's data to a backup file.";
 
         public DlgHelp()
         {

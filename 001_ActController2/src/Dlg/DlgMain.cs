@@ -37,8 +37,8 @@ namespace ActController2.Dlg
 		private readonly ToolStrip driveBar = new ToolStrip { Visible = false };
 		private readonly ToolStripComboBox comboSlave = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
 		private readonly ToolStripBlinkButton btnAlarm = new ToolStripBlinkButton { Text = Resources.MenuViewAlarm };
-		private readonly ToolStripNumericUpDown numStepNo = new ToolStripNumericUpDown { Minimum = 0, Maximum = JxcController.StepMax - 1 };
-		private readonly ToolStripEllipseButton btnDrive = new ToolStripEllipseButton { Text = Resources.MenuViewDrive, RadiusLeft = 8, RadiusRight = 8 };
+		private readonly ToolStripNumericUpDown numStepNo = new ToolStripNumericUpDown { Minimum = 0, Maximum = JxcController.StepMax - 1, Enabled = true, AutoSize = false, Width = 60 };
+		private readonly ToolStripEllipseButton btnDrive = new ToolStripEllipseButton { Text = Resources.MenuViewDrive.Replace("&", ""), RadiusLeft = 8, RadiusRight = 8, AutoSize = false, Width = 80 };
 		private readonly DlgAlarm dlgAlarm;
 		private readonly Form commLog = new Form { Text = Resources.MenuViewCommLog.Replace("&", ""), Size = new Size(640, 360) };
 		private readonly ListBox commLogList = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
@@ -57,7 +57,7 @@ namespace ActController2.Dlg
 			driveBar.Items.AddRange(new ToolStripItem[] { comboSlave, btnAlarm, new ToolStripSeparator(), numStepNo, btnDrive });
 			comboSlave.SelectedIndexChanged += (s, e) => SelectSlave((comboSlave.SelectedItem as SlaveItem)?.Info.SlaveId ?? 0);
 			btnAlarm.Click += (s, e) => ShowAlarmWindow(true);
-			btnDrive.Click += (s, e) => DriveStep((int)numStepNo.Value);
+			btnDrive.Control.Click += (s, e) => DriveStep((int)numStepNo.Value);
 
 			slaveList.LedColorList = new[] { Color.LimeGreen, Color.Gainsboro, Color.OrangeRed, Color.Gold };
 			slaveList.CreateList();
@@ -72,8 +72,8 @@ namespace ActController2.Dlg
 			menuCommLog.Click += (s, e) => ShowCommLog(!commLog.Visible);
 
 			dlgAlarm = new DlgAlarm(this, null);
-			dlgAlarm.ClearAlarm += (s, e) => ClearAlarm();
-			dlgAlarm.ResetAlarm += (s, e) => WriteCoil(ConnectedSlave.SlaveId, 69, true, false);
+			dlgAlarm.ClearAlarm += (s, e) => ClearAlarm(68);
+			dlgAlarm.ResetAlarm += (s, e) => ClearAlarm(69);
 			dlgAlarm.VisibleChanged += (s, e) => { if (menu != null) menu.MenuViewAlarm.Checked = dlgAlarm.Visible; };
 
 			LoadPlugins();
@@ -380,11 +380,11 @@ namespace ActController2.Dlg
 					break;
 				}
 			}
+			InitToolStripCtrl();
 			if (ret != SerialErrorCode.Success)
 			{
 				slaveList.SetSlaveNoResponse(slaveId);
 			}
-			InitToolStripCtrl();
 			StartTimer();
 			return ret;
 		}
@@ -527,10 +527,6 @@ namespace ActController2.Dlg
 			commLog.BeginInvoke(new MethodInvoker(() =>
 			{
 				commLogList.Items.Add($"{eventData.Date}  {eventData.Function}  {eventData.Data}");
-				while (commLogList.Items.Count > 1000)
-				{
-					commLogList.Items.RemoveAt(0);
-				}
 				commLogList.TopIndex = commLogList.Items.Count - 1;
 			}));
 		}
@@ -548,13 +544,14 @@ namespace ActController2.Dlg
 
 		#region Menu jobs
 
-		private void ClearAlarm()
+		/// <summary>Pulses the alarm window's coil (68 clear, 69 reset) and reads the alarm tables again.</summary>
+		private void ClearAlarm(byte coil)
 		{
 			var slaveId = ConnectedSlave.SlaveId;
-			var ret = WriteCoil(slaveId, 68, true, false);
+			var ret = WriteCoil(slaveId, coil, true, false);
 			if (ret == SerialErrorCode.Success)
 			{
-				ret = WriteCoil(slaveId, 68, false, false);
+				ret = WriteCoil(slaveId, coil, false, false);
 			}
 			if (ret == SerialErrorCode.Success)
 			{
@@ -580,8 +577,7 @@ namespace ActController2.Dlg
 		/// <summary>Saves the selected controller's parameters and steps to a backup file.</summary>
 		private void SaveBackup()
 		{
-			if (!(ConnectedSlave is JxcController controller) || controller.SlaveId == 0
-				|| (IsPluginEditingParameters() && MessageBox.Show(this, Resources.MsgConfirmBackup, Resources.MsgInfoTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK))
+			if (!(ConnectedSlave is JxcController controller) || controller.SlaveId == 0)
 			{
 				return;
 			}
@@ -652,13 +648,14 @@ namespace ActController2.Dlg
 				buttonComm.Click += (s, e) =>
 				{
 					StopTimer();
+					DialogResult result;
 					using (var comm = new DlgCommSetup(ports))
 					{
-						comm.ShowDialog(dialog);
+						result = comm.ShowDialog(dialog);
 					}
 					ports.InitSearchBaudrateList();
-					InitToolStripCtrl();
-					StartTimer();
+					// OK has searched the ports; after Cancel they are closed and searched here.
+					ReadAllWithProgress(result != DialogResult.OK);
 				};
 				var buttonOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(128, 136), Size = new Size(80, 26) };
 				var buttonCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(212, 136), Size = new Size(80, 26) };

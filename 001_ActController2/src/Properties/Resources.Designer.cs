@@ -84,7 +84,6 @@ namespace ActController2.Properties {
         internal static string ToolTipTextPage => ResourceManager.GetString("ToolTipTextPage", resourceCulture);
         internal static string MenuViewCommLog => ResourceManager.GetString("MenuViewCommLog", resourceCulture);
         internal static string ToolTipMenuViewCommLog => ResourceManager.GetString("ToolTipMenuViewCommLog", resourceCulture);
-        internal static string MsgConfirmBackup => ResourceManager.GetString("MsgConfirmBackup", resourceCulture);
         internal static string SetupInch => ResourceManager.GetString("SetupInch", resourceCulture);
         internal static string SetupToolTipHint => ResourceManager.GetString("SetupToolTipHint", resourceCulture);
         internal static string SetupUpDownloadMessage => ResourceManager.GetString("SetupUpDownloadMessage", resourceCulture);

@@ -706,7 +706,7 @@ namespace Teaching.Dlg
             }
 
             // The allocation register is written only after the jog table was accepted. If the
-            // pressed jog button was disabled, errorCode stays CONNECT_ERROR and nothing is sent.
+            // pressed jog button was disabled, errorCode stays PortNotAvail and nothing is sent.
             if (errorCode == SerialProtocol.SerialErrorCode.Success)
             {
                 //JOG_MOVE目標移動要求ビット 1:発令
