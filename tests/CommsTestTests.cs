@@ -164,6 +164,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AddWithTheCursorBelowTheDefaultRowsAddsTheCommand()
+        {
+            using (var main = NewMainWindow())
+            {
+                var (dlg, edit, tree) = Open(main);
+                edit.ComboFunction.SelectedValue = FunctionCode.WriteMultipleRegisters;
+                var grid = edit.GetGridObject();
+                Edit(grid, 5, "2");
+                // Enter on the last word moves the cursor to CRC Lo, past the 11 rows of a new command.
+                grid.CurrentCell = grid.Rows[11].Cells[1];
+                Click(dlg, "BtnSet_Click");
+                Assert.Single(tree.Nodes[6].Nodes);
+                Assert.Equal(11, grid.Rows.Count);
+            }
+        }
+
+        [Fact]
         public void CommandListIsSavedLoadedAndKeptForTheNextStart()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");

@@ -60,6 +60,8 @@ namespace CommsTest.Ctrl
         {
             Command = command;
             Command.InitEditFrame();
+            // The current row may lie past the new frame's rows: back to the first one before rebinding.
+            ListDatas.Position = 0;
             ListDatas.DataSource = Command.SendFrame.EditFrames;
         }
 
