@@ -181,6 +181,22 @@ namespace Tests
         }
 
         [Fact]
+        public void DuplicateKeepsTheReplyLengths()
+        {
+            using (var main = NewMainWindow())
+            {
+                var (dlg, edit, tree) = Open(main);
+                edit.ComboFunction.SelectedValue = FunctionCode.ReadMultipleRegisters;
+                Edit(edit.GetGridObject(), 5, "3");
+                Click(dlg, "BtnSet_Click");
+                tree.SelectedNode = tree.Nodes[2].Nodes[0];
+                Click(dlg, "BtnDuplicate_Click");
+                Click(dlg, "BtnSet_Click");
+                Assert.Equal(new[] { 11, 11 }, tree.GetFileData().CommandList.Select(c => c.RecvDataLength));
+            }
+        }
+
+        [Fact]
         public void CommandListIsSavedLoadedAndKeptForTheNextStart()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");

@@ -188,9 +188,10 @@ public class CommsEditCtrl : UserControl
 		TestCommand command = GetGridObject().Command;
 		// The edited frames are copied before InitCommand, which resets every grid's command and
 		// clears the title. They are then put back into the fresh command, so the duplicate gets
-		// an empty title.
+		// an empty title; the boxes take the original's lengths back for UpdateOriginalData.
 		List<TestFrame> editFrames = command.DuplicateEditFrames();
 		InitCommand();
+		UpdateCommsLength(command);
 		command = GetGridObject().Command;
 		command.SendFrame.EditFrames = editFrames;
 		UpdateOriginalData();
