@@ -124,5 +124,18 @@ namespace Tests
                 Assert.Equal(isRefused, Save(menu) == null);
             });
         }
+
+        /// <summary>A read refused after a good one (servo turned on) leaves no log: File > Save writes nothing.</summary>
+        [Fact]
+        public void SaveAfterARefusedReadWritesNothing()
+        {
+            Run(new string[0], (menu, dlg) =>
+            {
+                Assert.False(dlg.GetLog());
+                ((ActController2.Plugin.IMain)menu.FindForm()).WriteCoil(1, 0x19, true);
+                Assert.Single(Ui.Answer(() => Assert.True(dlg.GetLog())));
+                Assert.Null(Save(menu));
+            });
+        }
     }
 }

@@ -292,9 +292,6 @@ namespace DataLogViewer.Dlg
 
             Cursor.Current = Cursors.WaitCursor;
             var logRecv = mainInterface.SendRawData(logCommand, totalLength, 5); // respData: 快速応答16バイトデータ + 快速応答(128byte × 2 × 64 = 16384byte) + CRC 2byte = 0x4012byte
-            // Cleared after the precondition checks and before parsing, so Export refuses until a
-            // complete reply has been shown.
-            isGetLog = false;
             
             // ログ取得＆セットし直し
             if (logRecv?.RecvData?.Count == totalLength)
@@ -413,6 +410,7 @@ namespace DataLogViewer.Dlg
         {
             // Everything shown is cleared first, so nothing from an earlier read or controller
             // survives a refused or failed one. The button stays disabled while the read runs.
+            isGetLog = false;
             TextMainteDataCount.Text = string.Empty;
             TextInfo0.Text = string.Empty;
             TextInfo1.Text = string.Empty;
