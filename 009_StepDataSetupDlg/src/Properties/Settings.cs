@@ -83,12 +83,12 @@ namespace StepDataSetup.Properties {
         }
         
         /// <summary>
-        /// "0, 0, 1100, 680" parses as X 0, Y 0, width 1100 and height 680. This is the first-run
+        /// "0, 0, 760, 680" parses as X 0, Y 0, width 760 and height 680. This is the first-run
         /// placement until SaveIniFile stores real bounds.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 1100, 680")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 760, 680")]
         public global::System.Drawing.Rectangle WindowRect {
             get {
                 return ((global::System.Drawing.Rectangle)(this["WindowRect"]));
