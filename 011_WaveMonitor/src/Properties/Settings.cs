@@ -83,12 +83,12 @@ namespace WaveMonitor.Properties {
         }
         
         /// <summary>
-        /// "0, 0, 1060, 600" parses as X 0, Y 0, width 1060 and height 600. This is the first-run
+        /// "0, 0, 760, 600" parses as X 0, Y 0, width 760 and height 600. This is the first-run
         /// placement until SaveIniFile stores real bounds.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 1060, 600")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0, 760, 600")]
         public global::System.Drawing.Rectangle WindowRect {
             get {
                 return ((global::System.Drawing.Rectangle)(this["WindowRect"]));
