@@ -156,7 +156,7 @@ namespace Tests
                 Ui.Answer(Menu(main, Wave.MenuFileMonitorDataSave).PerformClick, csv);
                 var lines = File.ReadAllLines(csv);
                 Assert.Equal(2, lines.Length);
-                Assert.StartsWith($"#,{Wave.DataGridMonitorTime},{Wave.CurrentPosition}[mm],", lines[0]);
+                Assert.StartsWith($"#,{Wave.DataGridMonitorTime},Position[mm],Speed[mm/s],Torque[%],", lines[0]);
                 Assert.StartsWith("1,0,40,7,30,", lines[1]);
 
                 var bmp = NewFile("bmp");

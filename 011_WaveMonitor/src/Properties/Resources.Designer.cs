@@ -87,7 +87,7 @@ namespace WaveMonitor.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Speed (mm/s).
+        ///   Looks up a localized string similar to Speed.
         /// </summary>
         internal static string CurrentSpeed {
             get {
@@ -96,7 +96,7 @@ namespace WaveMonitor.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Torque (%).
+        ///   Looks up a localized string similar to Torque.
         /// </summary>
         internal static string CurrentTorque {
             get {
@@ -304,7 +304,7 @@ namespace WaveMonitor.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 背景色変更(&amp;B).
+        ///   Looks up a localized string similar to Change background color(&amp;B).
         /// </summary>
         internal static string MenuActionColorBackColor {
             get {
@@ -313,7 +313,7 @@ namespace WaveMonitor.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 文字色変更(&amp;F).
+        ///   Looks up a localized string similar to Change text color(&amp;F).
         /// </summary>
         internal static string MenuActionColorForeColor {
             get {
