@@ -72,24 +72,40 @@ namespace Tests
 
         private void Write() => Menu("Action", "Step Data", "Write changed steps").PerformClick();
 
-        /// <summary>File > Load > Step Data with a file of the dialog's given file type (0 .bkp, 1 .dat).</summary>
-        private void Load(string file, int type)
+        /// <summary>Runs the action while each modal form it opens is answered by the given one.</summary>
+        private void Answer(Action action, Action<Form> answer)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                {
-                    var boxes = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
-                    boxes[0].SelectedIndex = type;
-                    boxes[1].Text = file;
-                    form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                }
-            };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(answer);
             timer.Start();
-            Menu("File", "Load", "Step Data").PerformClick();
+            action();
             timer.Dispose();
         }
+
+        /// <summary>File > Load > Step Data with a file of the dialog's given file type (0 .bkp, 1 .dat).</summary>
+        private void Load(string file, int type) => Answer(Menu("File", "Load", "Step Data").PerformClick, form =>
+        {
+            var boxes = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
+            boxes[0].SelectedIndex = type;
+            boxes[1].Text = file;
+            form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+        });
+
+        /// <summary>A .dat file of the given step rows, loaded through File > Load.</summary>
+        private void LoadDat(params string[] rows)
+        {
+            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dat");
+            File.WriteAllText(file, $"[ACT Controller Drive Data]\r\nVersion=1.0\r\nINCH=0\r\nStepNum={rows.Length}\r\n" + string.Join("\r\n", rows));
+            Load(file, 1);
+            File.Delete(file);
+        }
+
+        /// <summary>Option > Setup with lengths in inch on or off, then OK.</summary>
+        private void Inch(bool on) => Answer(Menu("Option", "Setup").PerformClick, form =>
+        {
+            form.Controls.OfType<CheckBox>().First().Checked = on;
+            form.AcceptButton.PerformClick();
+        });
 
         /// <summary>Lets the log take the frames sent so far (it is filled through BeginInvoke).</summary>
         private void Settle()
@@ -210,16 +226,46 @@ namespace Tests
         [Fact]
         public void DriveDataFileFillsAllStepsForWriting()
         {
-            var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dat");
-            var rows = Enumerable.Range(0, 64).Select(i => $"Step{i}=ABS,{100 + i},{i}.5,1000,1000,0,0,10,100,0,0,0.5,c{i}");
-            File.WriteAllText(file, "[ACT Controller Drive Data]\r\nVersion=1.0\r\nINCH=0\r\nStepNum=64\r\n" + string.Join("\r\n", rows));
-            Load(file, 1);
+            // 40.05 and 0.57 have no exact double: their hundredths must round, not truncate.
+            LoadDat(Enumerable.Range(0, 64).Select(i => $"Step{i}=ABS,{100 + i},{35 + i}.05,1000,1000,0,0,10,100,0,0,0.57,c{i}").ToArray());
 
-            Assert.Equal(new[] { "5 Positioning", "ABS", "105", "5.50", "10", "c5" }, new[] { Col.StepNo, Col.MoveMode, Col.Speed, Col.Position, Col.PushingSpeed, Col.Comment }.Select(c => Cell(c, 5)));
+            Assert.Equal(new[] { "5 Positioning", "ABS", "105", "40.05", "10", "0.57", "c5" }, new[] { Col.StepNo, Col.MoveMode, Col.Speed, Col.Position, Col.PushingSpeed, Col.PositionWidth, Col.Comment }.Select(c => Cell(c, 5)));
             Write();
-            Assert.Equal((1, 105), (Device(0x0450), Device(0x0451)));
+            Assert.Equal((1, 105, 0x0FA5, 0x39), (Device(0x0450), Device(0x0451), Device(0x0453), Device(0x045F)));
             Assert.False(main.IsPluginEditingParameters());
-            File.Delete(file);
+        }
+
+        [Fact]
+        public void DriveDataFileOfTwoStepsChangesThoseStepsOnly()
+        {
+            main.WriteParameter(1, 0x0420, 2, new List<byte> { 0, 1, 0, 0x64 });
+            Menu("Action", "Step Data", "Read all steps").PerformClick();
+            Edit(Col.Comment, 2, "kept");
+            LoadDat("Step0=ABS,200,10,1000,1000,0,0,10,100,0,0,0.5,a", "Step1=INC,300,20,1000,1000,0,0,10,100,0,0,0.5,b");
+            Assert.Equal(new[] { "a", "b", "kept" }, Enumerable.Range(0, 3).Select(i => Cell(Col.Comment, i)));
+            Write();
+            Assert.Equal((2, 300, 1, 100), (Device(0x0410), Device(0x0411), Device(0x0420), Device(0x0421)));
+        }
+
+        [Fact]
+        public void InchOnAndOffLeavesTheStepsUnchanged()
+        {
+            var steps = new[] { Col.Speed, Col.Position, Col.Accel, Col.Decel, Col.PositionWidth };
+            try
+            {
+                Inch(true);
+                Assert.Equal(new[] { "3.9", "1.969", "39.4", "39.4", "0.020" }, steps.Select(c => Cell(c, 1)));
+                Inch(false);
+            }
+            finally
+            {
+                ActController2.Calveto.Unit.IsInch = false;
+            }
+            Assert.Equal(new[] { "100", "50.00", "1000", "1000", "0.50" }, steps.Select(c => Cell(c, 1)));
+            Assert.False(main.IsPluginEditingParameters());
+            ClearLog();
+            Write();
+            Assert.Empty(Sent("10"));
         }
     }
 }

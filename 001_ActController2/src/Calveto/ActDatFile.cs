@@ -21,7 +21,8 @@ namespace ActController2.Calveto
         public ActDatFile() : base() { }
 
         /// <summary>
-        /// Does nothing unless the edit buffer is a JxcController.
+        /// Writes the file's steps into the buffer of a JxcController, or into the reference buffer
+        /// and comments of a StepDataDefine; any other edit buffer is left as it is.
         /// </summary>
         public override void ReadStepDataFile(string filePath, object editBuffer)
         {
@@ -31,15 +32,15 @@ namespace ActController2.Calveto
             // バッファーへの書き込み
             if (controller != null) ReadStepData(Read(filePath, controller, true, false), controller);
 
-            // A step editing buffer takes the steps into its reference buffer, as JxcBackupFile
-            // does, through a controller image that only holds them.
+            // A step editing buffer takes the file's steps, and only those, into its reference
+            // buffer, as JxcBackupFile does, through a controller image that holds them.
             if (editBuffer is StepDataDefine stepData)
             {
                 var image = new JXCController.JxcController();
                 if (ReadStepData(Read(filePath, image, true, false), image) == stepMax)
                 {
-                    stepData.LimitRefBuffer.Write(1024, 1024, image.ReadBufferData(1024, 1024));
-                    stepData.StepList.ForEach(step => step.EditComment = image.GetStepComment((uint)step.StepNo));
+                    stepData.LimitRefBuffer.Write(1024, (uint)(16 * stepMax), image.ReadBufferData(1024, (uint)(16 * stepMax)));
+                    stepData.StepList.Take(stepMax).ToList().ForEach(step => step.EditComment = image.GetStepComment((uint)step.StepNo));
                 }
             }
         }

@@ -658,14 +658,14 @@ namespace ActController2.Calveto
         }
 
         /// <summary>
-        /// Parses the value with the invariant culture and scales it. In inch mode it also
-        /// multiplies by 25.4 and rounds. For example, 0.5 in with shift 100 gives round(1270) =
-        /// 1270.
+        /// Parses the value with the invariant culture, scales it and rounds. In inch mode it also
+        /// multiplies by 25.4. For example, 0.5 in with shift 100 gives round(1270) = 1270, and
+        /// 40.05 mm with shift 100 gives 4005 rather than 4004.99...
         /// </summary>
         protected virtual double ToMm(string data, int shift = 1)
         {
             double.TryParse(data, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var result);
-            return inchEnable ? Math.Round(result * InchCoef * shift) : result * shift;
+            return inchEnable ? Math.Round(result * InchCoef * shift) : Math.Round(result * shift);
         }
 
         /// <summary>

@@ -692,6 +692,13 @@ namespace ActController2.Calveto
             // unit code is not 0; same-unit switches change nothing.
             if (AllowEnterInch && decimal.TryParse(StrEdit, out decimal inch) && from.UnitCode != 0)
             {
+                // An item the user hasn't changed shows its controller value in the new unit; its
+                // text, already rounded, would drift a step on each conversion.
+                if (Status.Equals(EditStatus.NotChanged))
+                {
+                    SetStrEdit(RawCtrl);
+                    return;
+                }
                 if (!from.IsInch && to.IsInch)
                 {
                     StrEdit = Calveto.Unit.RoundMmToInch(CurrentShift, inch).ToString();
