@@ -1,15 +1,13 @@
 // Stand-in for the Chart control of the framework's System.Windows.Forms.DataVisualization.Charting
-// (Mono's assembly is a non-working placeholder). It keeps the areas, series, legends, titles and
+// (Mono's assembly is a non-working placeholder). It keeps the areas, series, legends and
 // annotations its callers give it and draws each area as a frame with grid, labels and axis titles,
-// each series as a plain polyline in its colour, line annotations as lines. SaveImage renders the
-// same drawing into a file; HitTest and the mouse (cursor clicks, dragging movable annotations)
-// work on the same layout. The real chart repaints on every change of its elements; this one
-// repaints a few times a second instead.
+// each series as a plain polyline in its colour, the X cursor and line annotations as lines. The
+// mouse drags movable annotations on the same layout. The real chart repaints on every change of
+// its elements; this one repaints a few times a second instead.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Linq;
 
@@ -35,7 +33,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartAreaCollection ChartAreas { get; } = new ChartAreaCollection();
         public SeriesCollection Series { get; } = new SeriesCollection();
         public LegendCollection Legends { get; } = new LegendCollection();
-        public TitleCollection Titles { get; } = new TitleCollection();
         public AnnotationCollection Annotations { get; } = new AnnotationCollection();
         public AntiAliasingStyles AntiAliasing { get; set; } = AntiAliasingStyles.All;
         public TextAntiAliasingQuality TextAntiAliasingQuality { get; set; }
@@ -45,9 +42,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         /// <summary>Sender: the chart. The annotation then takes the (possibly changed) new location.</summary>
         public event EventHandler<AnnotationPositionChangingEventArgs> AnnotationPositionChanging;
-        /// <summary>Sender: the annotation, when the drag ends.</summary>
-        public event EventHandler AnnotationPositionChanged;
-        public event EventHandler<CursorEventArgs> CursorPositionChanged;
 
         public void BeginInit()
         {
@@ -55,46 +49,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void EndInit()
         {
-        }
-
-        public void SaveImage(string imageFileName, ChartImageFormat format)
-        {
-            using (var bmp = new Bitmap(Math.Max(1, Width), Math.Max(1, Height)))
-            {
-                using (var g = Graphics.FromImage(bmp))
-                {
-                    Render(g, new Rectangle(0, 0, bmp.Width, bmp.Height));
-                }
-                bmp.Save(imageFileName, format == ChartImageFormat.Png ? ImageFormat.Png : ImageFormat.Bmp);
-            }
-        }
-
-        public HitTestResult HitTest(int x, int y)
-        {
-            var areas = Layout(ClientRectangle);
-            var pt = new PointF(x, y);
-            Annotation annotation = AnnotationAt(pt);
-            if (annotation != null)
-                return new HitTestResult { ChartElementType = ChartElementType.Annotation, Object = annotation };
-            for (int a = areas.Count - 1; a >= 0; a--)
-            {
-                foreach (Series s in SeriesOf(areas[a]))
-                {
-                    Axis ay = YAxis(areas[a], s);
-                    for (int i = 0; i < s.Points.Count; i++)
-                    {
-                        var p = new PointF(areas[a].AxisX.ToPixel(s.Points[i].XValue), ay.ToPixel(s.Points[i].YValues[0]));
-                        if (areas[a].Plot.Contains(p) && Math.Abs(p.X - x) <= 4 && Math.Abs(p.Y - y) <= 4)
-                            return new HitTestResult { ChartElementType = ChartElementType.DataPoint, ChartArea = areas[a], Series = s, PointIndex = i, Object = s.Points[i] };
-                    }
-                }
-            }
-            for (int a = areas.Count - 1; a >= 0; a--)
-            {
-                if (areas[a].Plot.Contains(pt))
-                    return new HitTestResult { ChartElementType = ChartElementType.PlottingArea, ChartArea = areas[a], Object = areas[a] };
-            }
-            return new HitTestResult();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -108,18 +62,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left)
                 return;
-            var hit = HitTest(e.X, e.Y);
-            if (hit.Object is Annotation a && a.AllowMoving)
+            if (AnnotationAt(e.Location) is Annotation a && a.AllowMoving)
             {
                 dragged = a;
                 dragFrom = e.Location;
                 dragX = double.IsNaN(a.X) ? 0 : a.X;
                 dragY = double.IsNaN(a.Y) ? 0 : a.Y;
-            }
-            else if (hit.ChartArea != null)
-            {
-                MoveCursor(hit.ChartArea, hit.ChartArea.CursorX, hit.ChartArea.AxisX, e.X);
-                MoveCursor(hit.ChartArea, hit.ChartArea.CursorY, hit.ChartArea.AxisY, e.Y);
             }
         }
 
@@ -149,12 +97,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (dragged != null)
-            {
-                var a = dragged;
-                dragged = null;
-                AnnotationPositionChanged?.Invoke(a, EventArgs.Empty);
-            }
+            dragged = null;
         }
 
         protected override void Dispose(bool disposing)
@@ -164,18 +107,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             base.Dispose(disposing);
         }
 
-        void MoveCursor(ChartArea area, Cursor cursor, Axis axis, float pixel)
-        {
-            if (!cursor.IsUserEnabled)
-                return;
-            double value = axis.FromPixel(pixel);
-            if (cursor.Interval > 0)
-                value = Math.Round(value / cursor.Interval) * cursor.Interval;
-            cursor.Position = value;
-            CursorPositionChanged?.Invoke(this, new CursorEventArgs(area, axis, value));
-            Invalidate();
-        }
-
         // ---- layout ----
 
         IEnumerable<Series> SeriesOf(ChartArea area)
@@ -183,31 +114,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return Series.Where(s => s.Enabled && (s.ChartArea == area.Name || ChartAreas.FindByName(s.ChartArea) == null && ChartAreas.IndexOf(area) == 0));
         }
 
-        static Axis YAxis(ChartArea area, Series s)
-        {
-            return s.YAxisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
-        }
-
-        bool ShowsY2(ChartArea area)
-        {
-            return area.AxisY2.Enabled == AxisEnabled.True || area.AxisY2.Enabled == AxisEnabled.Auto && SeriesOf(area).Any(s => s.YAxisType == AxisType.Secondary);
-        }
-
         List<Series> LegendEntries()
         {
             return Series.Where(s => s.Enabled && s.IsVisibleInLegend && (Legends.FindByName(s.Legend) ?? Legends.FirstOrDefault())?.Enabled == true).ToList();
         }
 
-        /// <summary>The chart less its titles (top) and legend (right): where auto areas go.</summary>
+        /// <summary>The chart less its legend (right): where auto areas go.</summary>
         RectangleF FreeSpace(Rectangle bounds, List<Series> legend)
         {
             RectangleF free = bounds;
-            foreach (Title t in Titles)
-            {
-                float h = (t.Font ?? Font).Height + 4;
-                free.Y += h;
-                free.Height -= h;
-            }
             if (legend.Count > 0)
                 free.Width -= legend.Max(s => TextRenderer.MeasureText(s.Name, Font).Width) + 34;
             return free;
@@ -232,7 +147,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 a.Rect = r;
                 if (a.InnerPlotPosition.Auto)
                 {
-                    float left = r.Left + (a.AxisY.Title != "" ? 66 : 50), right = r.Right - (ShowsY2(a) ? (a.AxisY2.Title != "" ? 66 : 50) : 12);
+                    float left = r.Left + (a.AxisY.Title != "" ? 66 : 50), right = r.Right - 12;
                     float top = r.Top + 8, bottom = r.Bottom - (a.AxisX.Title != "" ? 38 : 22);
                     a.Plot = new RectangleF(left, top, Math.Max(1, right - left), Math.Max(1, bottom - top));
                 }
@@ -240,36 +155,30 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 {
                     a.Plot = Percent(a.InnerPlotPosition, r);
                 }
-                Scale(a, a.AxisX, s => true, true);
-                Scale(a, a.AxisY, s => s.YAxisType == AxisType.Primary, false);
-                Scale(a, a.AxisY2, s => s.YAxisType == AxisType.Secondary, false);
+                Scale(a, a.AxisX, true);
+                Scale(a, a.AxisY, false);
 
                 ChartArea align = ChartAreas.FindByName(a.AlignWithChartArea);
-                if (align != null && align != a && areas.IndexOf(align) < areas.IndexOf(a) && (a.AlignmentOrientation & AreaAlignmentOrientations.Vertical) != 0)
+                if (align != null && align != a && areas.IndexOf(align) < areas.IndexOf(a))
                 {
-                    if ((a.AlignmentStyle & AreaAlignmentStyles.PlotPosition) != 0)
-                        a.Plot = new RectangleF(align.Plot.X, a.Plot.Y, align.Plot.Width, a.Plot.Height);
-                    if ((a.AlignmentStyle & AreaAlignmentStyles.AxesView) != 0)
-                    {
-                        a.AxisX.ViewMin = align.AxisX.ViewMin;
-                        a.AxisX.ViewMax = align.AxisX.ViewMax;
-                    }
-                    if ((a.AlignmentStyle & AreaAlignmentStyles.Cursor) != 0)
-                        a.CursorX.Position = align.CursorX.Position;
+                    a.Plot = new RectangleF(align.Plot.X, a.Plot.Y, align.Plot.Width, a.Plot.Height);
+                    a.AxisX.ViewMin = align.AxisX.ViewMin;
+                    a.AxisX.ViewMax = align.AxisX.ViewMax;
+                    a.CursorX.Position = align.CursorX.Position;
                 }
                 a.AxisX.PixMin = a.Plot.Left;
                 a.AxisX.PixMax = a.Plot.Right;
-                a.AxisY.PixMin = a.AxisY2.PixMin = a.Plot.Bottom;
-                a.AxisY.PixMax = a.AxisY2.PixMax = a.Plot.Top;
+                a.AxisY.PixMin = a.Plot.Bottom;
+                a.AxisY.PixMax = a.Plot.Top;
             }
             return areas;
         }
 
-        /// <summary>Shown range: the scale view when zoomed, else Minimum/Maximum, NaN ones from the data.</summary>
-        void Scale(ChartArea area, Axis axis, Func<Series, bool> uses, bool x)
+        /// <summary>Shown range: Minimum/Maximum, NaN ones from the data.</summary>
+        void Scale(ChartArea area, Axis axis, bool x)
         {
             double min = double.PositiveInfinity, max = double.NegativeInfinity;
-            foreach (Series s in SeriesOf(area).Where(uses))
+            foreach (Series s in SeriesOf(area))
             {
                 foreach (DataPoint p in s.Points)
                 {
@@ -285,11 +194,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             double step = max > min ? Axis.NiceStep(max - min) : 1;
             min = !double.IsNaN(axis.Minimum) ? axis.Minimum : double.IsInfinity(min) ? 0 : Math.Floor(min / step) * step;
             max = !double.IsNaN(axis.Maximum) ? axis.Maximum : double.IsInfinity(max) ? min + 1 : Math.Ceiling(max / step) * step;
-            if (axis.ScaleView.IsZoomed)
-            {
-                min = double.IsNaN(axis.ScaleView.Position) ? min : axis.ScaleView.Position;
-                max = min + axis.ScaleView.Size;
-            }
             axis.ViewMin = min;
             axis.ViewMax = max > min ? max : min + 1;
         }
@@ -333,14 +237,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             foreach (ChartArea a in areas)
                 DrawArea(g, a);
 
-            float top = bounds.Top;
-            foreach (Title t in Titles)
-            {
-                Font font = t.Font ?? Font;
-                Text(g, t.Text, font, t.ForeColor, new RectangleF(bounds.X, top, bounds.Width, font.Height + 4), StringAlignment.Center);
-                top += font.Height + 4;
-            }
-
             var legend = LegendEntries();
             if (legend.Count > 0)
             {
@@ -378,7 +274,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         void DrawArea(Graphics g, ChartArea a)
         {
             RectangleF p = a.Plot;
-            bool y2 = ShowsY2(a);
             if (a.BackColor.A > 0)
                 using (var b = new SolidBrush(a.BackColor))
                     g.FillRectangle(b, p);
@@ -396,29 +291,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 Color color = SeriesColor(s);
                 if (s.Points.Count < 2 || color.A == 0 || s.BorderWidth <= 0)
                     continue;
-                Axis ay = YAxis(a, s);
-                PointF[] points = s.Points.Select(d => new PointF(a.AxisX.ToPixel(d.XValue), ay.ToPixel(d.YValues[0]))).ToArray();
+                PointF[] points = s.Points.Select(d => new PointF(a.AxisX.ToPixel(d.XValue), a.AxisY.ToPixel(d.YValues[0]))).ToArray();
                 using (var pen = new Pen(color, s.BorderWidth))
                     g.DrawLines(pen, points);
             }
             if (!double.IsNaN(a.CursorX.Position))
                 Line(g, a.CursorX.LineColor, a.CursorX.LineWidth, a.AxisX.ToPixel(a.CursorX.Position), p.Top, a.AxisX.ToPixel(a.CursorX.Position), p.Bottom);
-            if (!double.IsNaN(a.CursorY.Position))
-                Line(g, a.CursorY.LineColor, a.CursorY.LineWidth, p.Left, a.AxisY.ToPixel(a.CursorY.Position), p.Right, a.AxisY.ToPixel(a.CursorY.Position));
             g.Clip = clip;
 
             Line(g, a.AxisX.LineColor, a.AxisX.LineWidth, p.Left, p.Bottom, p.Right, p.Bottom);
             Line(g, a.AxisY.LineColor, a.AxisY.LineWidth, p.Left, p.Top, p.Left, p.Bottom);
-            if (y2)
-                Line(g, a.AxisY2.LineColor, a.AxisY2.LineWidth, p.Right, p.Top, p.Right, p.Bottom);
             if (a.BorderColor.A > 0)
                 using (var pen = new Pen(a.BorderColor))
                     g.DrawRectangle(pen, p.X, p.Y, p.Width, p.Height);
 
             Labels(g, a, a.AxisX, 0);
             Labels(g, a, a.AxisY, 1);
-            if (y2)
-                Labels(g, a, a.AxisY2, 2);
         }
 
         static void Grid(Graphics g, ChartArea a, Axis axis, Grid grid, bool x)
@@ -439,7 +327,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
         }
 
-        /// <summary>Labels at the major interval and the axis title; side 0 bottom, 1 left, 2 right.</summary>
+        /// <summary>Labels at the major interval and the axis title; side 0 bottom, 1 left.</summary>
         void Labels(Graphics g, ChartArea a, Axis axis, int side)
         {
             if (axis.Enabled == AxisEnabled.False)
@@ -455,23 +343,20 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 float px = axis.ToPixel(value);
                 if (side == 0)
                     Text(g, text, font, style.ForeColor, new RectangleF(px - 40, p.Bottom + 2, 80, font.Height + 2), StringAlignment.Center);
-                else if (side == 1)
-                    Text(g, text, font, style.ForeColor, new RectangleF(p.Left - 80, px - font.Height / 2f - 1, 77, font.Height + 2), StringAlignment.Far);
                 else
-                    Text(g, text, font, style.ForeColor, new RectangleF(p.Right + 3, px - font.Height / 2f - 1, 77, font.Height + 2), StringAlignment.Near);
+                    Text(g, text, font, style.ForeColor, new RectangleF(p.Left - 80, px - font.Height / 2f - 1, 77, font.Height + 2), StringAlignment.Far);
             }
             if (axis.Title == "")
                 return;
-            Font titleFont = axis.TitleFont ?? Font;
             if (side == 0)
             {
-                Text(g, axis.Title, titleFont, axis.TitleForeColor, new RectangleF(p.Left, p.Bottom + font.Height + 4, p.Width, titleFont.Height + 4), StringAlignment.Center);
+                Text(g, axis.Title, Font, axis.TitleForeColor, new RectangleF(p.Left, p.Bottom + font.Height + 4, p.Width, Font.Height + 4), StringAlignment.Center);
                 return;
             }
             GraphicsState state = g.Save();
-            g.TranslateTransform(side == 1 ? r.Left + 2 : r.Right - 2, p.Top + p.Height / 2);
-            g.RotateTransform(side == 1 ? -90 : 90);
-            Text(g, axis.Title, titleFont, axis.TitleForeColor, new RectangleF(-p.Height / 2, 0, p.Height, titleFont.Height + 4), StringAlignment.Center);
+            g.TranslateTransform(r.Left + 2, p.Top + p.Height / 2);
+            g.RotateTransform(-90);
+            Text(g, axis.Title, Font, axis.TitleForeColor, new RectangleF(-p.Height / 2, 0, p.Height, Font.Height + 4), StringAlignment.Center);
             g.Restore(state);
         }
 

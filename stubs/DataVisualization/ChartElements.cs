@@ -1,21 +1,16 @@
 // Stand-in for the element classes of the framework's System.Windows.Forms.DataVisualization.Charting
 // (Mono's assembly is a non-working placeholder): plain holders of what the callers set, which
-// Chart (Chart.cs) reads when it draws, hit-tests and saves an image.
+// Chart (Chart.cs) reads when it draws and drags annotations.
 using System.Collections.ObjectModel;
 using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum SeriesChartType { Line, FastLine }
-    public enum AxisType { Primary, Secondary }
     public enum AxisEnabled { Auto, True, False }
-    public enum ChartElementType { Nothing, PlottingArea, DataPoint, Annotation }
-    public enum ChartImageFormat { Png, Bmp }
     [Flags] public enum AntiAliasingStyles { None = 0, Text = 1, Graphics = 2, All = 3 }
     public enum TextAntiAliasingQuality { Normal }
     public enum BorderSkinStyle { None, Raised }
-    [Flags] public enum AreaAlignmentOrientations { None = 0, Vertical = 1, Horizontal = 2, All = 3 }
-    [Flags] public enum AreaAlignmentStyles { None = 0, Position = 1, PlotPosition = 2, AxesView = 4, Cursor = 8, All = 15 }
 
     public class ChartElement
     {
@@ -58,36 +53,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
     }
 
-    public class AxisScaleView
-    {
-        public double Position { get; set; } = double.NaN;
-        public double Size { get; set; } = double.NaN;
-        public bool IsZoomed => !double.IsNaN(Size);
-        public bool Zoomable { get; set; } = true;
-
-        public void Zoom(double viewStart, double viewEnd)
-        {
-            Position = viewStart;
-            Size = viewEnd - viewStart;
-        }
-
-        public void ZoomReset()
-        {
-            Position = Size = double.NaN;
-        }
-
-        public void Scroll(double newPosition)
-        {
-            Position = newPosition;
-        }
-    }
-
-    public class AxisScrollBar
-    {
-        public bool Enabled { get; set; } = true;
-        public bool IsPositionedInside { get; set; } = true;
-    }
-
     public class Axis
     {
         public AxisEnabled Enabled { get; set; }
@@ -98,15 +63,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double Interval { get; set; }
         public string Title { get; set; } = "";
         public Color TitleForeColor { get; set; } = Color.Black;
-        public Font TitleFont { get; set; }
         public Color LineColor { get; set; } = Color.Black;
         public int LineWidth { get; set; } = 1;
         public LabelStyle LabelStyle { get; set; } = new LabelStyle();
         public Grid MajorGrid { get; set; } = new Grid();
         public Grid MinorGrid { get; set; } = new Grid { Enabled = false };
         public TickMark MajorTickMark { get; set; } = new TickMark();
-        public AxisScaleView ScaleView { get; set; } = new AxisScaleView();
-        public AxisScrollBar ScrollBar { get; set; } = new AxisScrollBar();
 
         // Shown range and its pixel ends, set by Chart's layout.
         internal double ViewMin, ViewMax;
@@ -116,11 +78,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             double p = PixMin + (value - ViewMin) / (ViewMax - ViewMin) * (PixMax - PixMin);
             return (float)Math.Max(-1e6, Math.Min(1e6, p));
-        }
-
-        internal double FromPixel(float pixel)
-        {
-            return ViewMin + (pixel - PixMin) / (PixMax - PixMin) * (ViewMax - ViewMin);
         }
 
         internal double MajorInterval()
@@ -144,9 +101,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double Interval { get; set; } = 1;
         public Color LineColor { get; set; } = Color.Red;
         public int LineWidth { get; set; } = 1;
-        /// <summary>A left click in the plot then moves the cursor there.</summary>
-        public bool IsUserEnabled { get; set; }
-        public bool IsUserSelectionEnabled { get; set; }
     }
 
     public class ChartArea : ChartNamedElement
@@ -162,9 +116,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public Axis AxisX { get; } = new Axis();
         public Axis AxisY { get; } = new Axis();
-        public Axis AxisY2 { get; } = new Axis();
         public Cursor CursorX { get; } = new Cursor();
-        public Cursor CursorY { get; } = new Cursor();
         /// <summary>Auto: the chart's free height is split evenly between the auto areas.</summary>
         public ElementPosition Position { get; set; } = new ElementPosition();
         public ElementPosition InnerPlotPosition { get; set; } = new ElementPosition();
@@ -174,8 +126,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public bool Visible { get; set; } = true;
         /// <summary>Name of the area whose plot left/width, X view and X cursor this one takes.</summary>
         public string AlignWithChartArea { get; set; } = "";
-        public AreaAlignmentOrientations AlignmentOrientation { get; set; } = AreaAlignmentOrientations.Vertical;
-        public AreaAlignmentStyles AlignmentStyle { get; set; } = AreaAlignmentStyles.All;
 
         // Set by Chart's layout, in pixels.
         internal RectangleF Rect, Plot;
@@ -256,7 +206,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public int ShadowOffset { get; set; }
         public bool IsVisibleInLegend { get; set; } = true;
         public string Legend { get; set; } = "";
-        public AxisType YAxisType { get; set; }
         public bool Enabled { get; set; } = true;
         public DataPointCollection Points { get; } = new DataPointCollection();
     }
@@ -277,22 +226,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color BackColor { get; set; } = Color.Empty;
     }
 
-    public class Title : ChartNamedElement
-    {
-        public Title()
-        {
-        }
-
-        public Title(string text)
-        {
-            Text = text;
-        }
-
-        public string Text { get; set; } = "";
-        public Color ForeColor { get; set; } = Color.Black;
-        public Font Font { get; set; }
-    }
-
     public class BorderSkin : ChartElement
     {
         public Color PageColor { get; set; } = Color.White;
@@ -308,7 +241,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double Height { get; set; } = double.NaN;
         public Color LineColor { get; set; } = Color.Black;
         public int LineWidth { get; set; } = 1;
-        /// <summary>The line can then be dragged with the mouse (AnnotationPositionChanging/Changed).</summary>
+        /// <summary>The line can then be dragged with the mouse (AnnotationPositionChanging).</summary>
         public bool AllowMoving { get; set; }
         public bool Visible { get; set; } = true;
     }
@@ -362,22 +295,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
     }
 
-    public class TitleCollection : ChartNamedElementCollection<Title>
-    {
-    }
-
     public class AnnotationCollection : ChartNamedElementCollection<Annotation>
     {
-    }
-
-    public class HitTestResult
-    {
-        public ChartElementType ChartElementType { get; set; }
-        public ChartArea ChartArea { get; set; }
-        public Series Series { get; set; }
-        public int PointIndex { get; set; } = -1;
-        /// <summary>The DataPoint, ChartArea or Annotation hit.</summary>
-        public object Object { get; set; }
     }
 
     public class AnnotationPositionChangingEventArgs : EventArgs
@@ -385,19 +304,5 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Annotation Annotation { get; set; }
         public double NewLocationX { get; set; }
         public double NewLocationY { get; set; }
-    }
-
-    public class CursorEventArgs : EventArgs
-    {
-        public CursorEventArgs(ChartArea chartArea, Axis axis, double newPosition)
-        {
-            ChartArea = chartArea;
-            Axis = axis;
-            NewPosition = newPosition;
-        }
-
-        public ChartArea ChartArea { get; }
-        public Axis Axis { get; }
-        public double NewPosition { get; }
     }
 }
