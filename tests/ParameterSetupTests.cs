@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -165,6 +166,25 @@ namespace Tests
             // Read all shows what the controller holds.
             Ui.Answer(((ToolStripMenuItem)Item(menu, Resources.Name, Resources.MenuActionUploadAll)).PerformClick);
             Assert.Equal(new object[] { "50", "1500" }, new[] { Cell(operation, "JOG speed", 4).FormattedValue, Cell(operation, "JOG Accel", 4).FormattedValue });
+        });
+
+        [Fact]
+        public void WriteBasicWithValidEditsLeavesAnEditAboveMaxMarkedAndUnsent() => Run((main, menu) =>
+        {
+            var window = Open<ParameterSetup.Dlg.DlgMain>(menu);
+            var basic = Grid(window, "Basic");
+            Cell(basic, "Max force").Value = "500";
+            Cell(basic, "Max speed").Value = "400";
+            Cell(basic, "ORIG speed").Value = "30";
+
+            // Write Basic (the button raises Click on a left mouse click). The image's other values lie inside their ranges.
+            var answered = Ui.Answer(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(All(window).Single(c => c.Name == "BtnDownload"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+            Assert.True(Ui.WaitFor(() => Writes().Count > 1));
+            Assert.Equal(new[] { "0006:0190", "0022:001E" }, Writes().Distinct());
+            Assert.Contains(answered, a => a.StartsWith(Resources.MsgErrorTitle));
+            Assert.Equal("500", Cell(basic, "Max force").FormattedValue);
+            Assert.Equal(new[] { "Max force" }, basic.Params.Where(p => p.EditStatus == ParamBase.StatusType.UpperLimitError || p.EditStatus == ParamBase.StatusType.LowerLimitError).Select(p => p.Name));
         });
 
         [Theory]

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace ParameterSetup.Calveto
@@ -126,7 +127,13 @@ namespace ParameterSetup.Calveto
             foreach (ParamBase item in list)
             {
                 uint index = item.ByteAddress - num;
-                item.ToStrEdit(editFrom, index);
+                // An edit out of range stays while the buffer holds the bytes it was stored as:
+                // read back, they would give a value in range that the next write sends.
+                if ((item.EditStatus != ParamBase.StatusType.UpperLimitError && item.EditStatus != ParamBase.StatusType.LowerLimitError)
+                    || !item.EditToByteList().SequenceEqual(editFrom.GetRange((int)index, item.Byte)))
+                {
+                    item.ToStrEdit(editFrom, index);
+                }
                 item.ToStrCtrl(ctrlFrom, index);
             }
         }
