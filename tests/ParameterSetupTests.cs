@@ -174,17 +174,19 @@ namespace Tests
             var window = Open<ParameterSetup.Dlg.DlgMain>(menu);
             var basic = Grid(window, "Basic");
             Cell(basic, "Max force").Value = "500";
-            Cell(basic, "Max speed").Value = "400";
+            Cell(basic, "ACC/DEC pattern").Value = "S-motion";
+            Cell(basic, "S-motion rate").Value = "150";
             Cell(basic, "ORIG speed").Value = "30";
 
-            // Write Basic (the button raises Click on a left mouse click). The image's other values lie inside their ranges.
+            // Write Basic (the button raises Click on a left mouse click). The image's other values lie inside their ranges;
+            // word 0001h goes with the controller's S-motion rate.
             var answered = Ui.Answer(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(All(window).Single(c => c.Name == "BtnDownload"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
             Assert.True(Ui.WaitFor(() => Writes().Count > 1));
-            Assert.Equal(new[] { "0006:0190", "0022:001E" }, Writes().Distinct());
+            Assert.Equal(new[] { "0001:0100", "0022:001E" }, Writes().Distinct());
             Assert.Contains(answered, a => a.StartsWith(Resources.MsgErrorTitle));
             Assert.Equal("500", Cell(basic, "Max force").FormattedValue);
-            Assert.Equal(new[] { "Max force" }, basic.Params.Where(p => p.EditStatus == ParamBase.StatusType.UpperLimitError || p.EditStatus == ParamBase.StatusType.LowerLimitError).Select(p => p.Name));
+            Assert.Equal(new[] { "S-motion rate", "Max force" }, basic.Params.Where(p => p.EditStatus == ParamBase.StatusType.UpperLimitError || p.EditStatus == ParamBase.StatusType.LowerLimitError).Select(p => p.Name));
         });
 
         [Theory]

@@ -734,6 +734,16 @@ namespace ParameterSetup.Dlg
 									prms.Add(this.currentSlave.ReadBufferData(updateParam[0] + (uint)(prms.Count >> 1), 1)[1]);
 								}
 							}
+							// An edit out of range is not sent: the controller's own bytes take its
+							// place, so a valid edit sharing its word is still written.
+							foreach (var p in this.xmlData.SelectParamBaseList(updateParam[0], updateParam[1]).Where(i =>
+								i.EditStatus == ActController2.Calveto.ParamBase.StatusType.UpperLimitError ||
+								i.EditStatus == ActController2.Calveto.ParamBase.StatusType.LowerLimitError))
+							{
+								int index = (int)(p.ByteAddress - (updateParam[0] << 1));
+								prms.RemoveRange(index, p.Byte);
+								prms.InsertRange(index, this.currentSlave.ReadEeprom(updateParam[0], updateParam[1]).GetRange(index, p.Byte));
+							}
 
 							status = this.mainInterface.WriteParameter(this.currentSlave.SlaveId, updateParam[0], updateParam[1], prms);
 							if (status != SerialProtocol.SerialErrorCode.Success)
@@ -745,6 +755,9 @@ namespace ParameterSetup.Dlg
 					if (status == SerialProtocol.SerialErrorCode.Success)
 					{
 						this.mainInterface.InitToolStripCtrl();
+						// The write left the bytes sent in the buffer; the edits go back in, so an
+						// edit out of range is not reloaded as the controller's value.
+						this.SavePreviousControllerValue();
 						this.mainInterface.UpdateConnectedSlave();
 						resetNeed = Convert.ToInt32(this.ShowNeedResetMessage(updateList));
 					}
