@@ -187,6 +187,12 @@ namespace Tests
             Assert.Contains(answered, a => a.StartsWith(Resources.MsgErrorTitle));
             Assert.Equal("500", Cell(basic, "Max force").FormattedValue);
             Assert.Equal(new[] { "S-motion rate", "Max force" }, basic.Params.Where(p => p.EditStatus == ParamBase.StatusType.UpperLimitError || p.EditStatus == ParamBase.StatusType.LowerLimitError).Select(p => p.Name));
+
+            // Extend > Write all raises the protect word and puts it back with the controller's Max force.
+            Open<ParameterSetup.Dlg.DlgExtend>(menu);
+            Ui.Answer(((ToolStripMenuItem)Item(menu, Resources.NameExtend, Resources.MenuActionDownloadAll)).PerformClick);
+            Assert.True(Ui.WaitFor(() => Writes().LastOrDefault() == "000C:6401"));
+            Assert.Equal(new[] { "000C:6464", "000C:6401" }, Writes().Distinct().Skip(2));
         });
 
         [Theory]

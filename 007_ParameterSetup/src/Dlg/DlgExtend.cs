@@ -515,9 +515,9 @@ namespace ParameterSetup.Dlg
 			}
 			if (result)
 			{
-				var ref_E0000C = this.currentSlave?.ReadBufferData(0xc, 1);
+				var ref_E0000C = this.currentSlave?.ReadEeprom(0xc, 1);
 				var SerialError = SerialProtocol.SerialErrorCode.Success;
-				// ReadBufferData returns two bytes per word. The second byte of word 0xc is raised
+				// ReadEeprom returns two bytes per word. The second byte of word 0xc is raised
 				// to 100 for the download, and the first byte is kept. The word as read is written
 				// back at 496.
 				if (ref_E0000C != null && ref_E0000C[1] < 100)
@@ -580,7 +580,7 @@ namespace ParameterSetup.Dlg
 			}
 			if (result)
 			{
-				var ref_E0000C = this.currentSlave?.ReadBufferData(0xc, 1);
+				var ref_E0000C = this.currentSlave?.ReadEeprom(0xc, 1);
 				var SerialError = SerialProtocol.SerialErrorCode.Success;
 				// Same handling of word 0xc as in DownloadAll, limited to the selected tab.
 				if (ref_E0000C != null && ref_E0000C[1] < 100)
