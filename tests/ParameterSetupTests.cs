@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -165,6 +166,33 @@ namespace Tests
             // Read all shows what the controller holds.
             Ui.Answer(((ToolStripMenuItem)Item(menu, Resources.Name, Resources.MenuActionUploadAll)).PerformClick);
             Assert.Equal(new object[] { "50", "1500" }, new[] { Cell(operation, "JOG speed", 4).FormattedValue, Cell(operation, "JOG Accel", 4).FormattedValue });
+        });
+
+        [Fact]
+        public void WriteBasicWithValidEditsLeavesAnEditAboveMaxMarkedAndUnsent() => Run((main, menu) =>
+        {
+            var window = Open<ParameterSetup.Dlg.DlgMain>(menu);
+            var basic = Grid(window, "Basic");
+            Cell(basic, "Max force").Value = "500";
+            Cell(basic, "ACC/DEC pattern").Value = "S-motion";
+            Cell(basic, "S-motion rate").Value = "150";
+            Cell(basic, "ORIG speed").Value = "30";
+
+            // Write Basic (the button raises Click on a left mouse click). The image's other values lie inside their ranges;
+            // word 0001h goes with the controller's S-motion rate.
+            var answered = Ui.Answer(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(All(window).Single(c => c.Name == "BtnDownload"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+            Assert.True(Ui.WaitFor(() => Writes().Count > 1));
+            Assert.Equal(new[] { "0001:0100", "0022:001E" }, Writes().Distinct());
+            Assert.Contains(answered, a => a.StartsWith(Resources.MsgErrorTitle));
+            Assert.Equal("500", Cell(basic, "Max force").FormattedValue);
+            Assert.Equal(new[] { "S-motion rate", "Max force" }, basic.Params.Where(p => p.EditStatus == ParamBase.StatusType.UpperLimitError || p.EditStatus == ParamBase.StatusType.LowerLimitError).Select(p => p.Name));
+
+            // Extend > Write all raises the protect word and puts it back with the controller's Max force.
+            Open<ParameterSetup.Dlg.DlgExtend>(menu);
+            Ui.Answer(((ToolStripMenuItem)Item(menu, Resources.NameExtend, Resources.MenuActionDownloadAll)).PerformClick);
+            Assert.True(Ui.WaitFor(() => Writes().LastOrDefault() == "000C:6401"));
+            Assert.Equal(new[] { "000C:6464", "000C:6401" }, Writes().Distinct().Skip(2));
         });
 
         [Theory]
