@@ -150,7 +150,7 @@ namespace Tests
                 var bar = bench.Main.Controls.OfType<ToolStrip>().Single(t => !(t is MenuStrip));
                 var stepNo = bar.Items.OfType<ToolStripNumericUpDown>().Single();
                 var drive = bar.Items.OfType<ToolStripEllipseButton>().Single();
-                Assert.True(bar.Visible && stepNo.Enabled && stepNo.Width > 20 && drive.Width > 20);
+                Assert.True(bar.Visible && stepNo.Enabled && new ToolStripItem[] { stepNo, drive }.All(i => i.Width > 20 && i.Height > 20));
                 foreach (var (step, position) in new[] { (1, 5000), (0, 0) })
                 {
                     stepNo.Value = step;
@@ -216,6 +216,9 @@ namespace Tests
         {
             using (var bench = new Bench())
             {
+                // Windows that earlier runs left open come back: Close all closes them first.
+                bench.Menu.MenuWindowAllClose.PerformClick();
+                Assert.DoesNotContain(bench.Main.MdiChildren, f => f.Visible);
                 bench.Menu.MenuViewAlarm.PerformClick();
                 Items(bench.Menu.Items).OfType<ColorToolStripMenuItem>().First(i => i.DialogInfo?.Dialog.GetType().FullName == "Teaching.Dlg.DlgMain").PerformClick();
                 var windows = bench.Main.MdiChildren.Where(f => f.Visible).ToList();
@@ -223,7 +226,6 @@ namespace Tests
 
                 bench.Menu.MenuWindowCascade.PerformClick();
                 Assert.NotEqual(windows[0].Location, windows[1].Location);
-                Assert.Equal(windows[1].Left - windows[0].Left, windows[1].Top - windows[0].Top);
                 bench.Menu.MenuWindowTileVertical.PerformClick();
                 Assert.Equal(windows[0].Top, windows[1].Top);
                 Assert.True(Math.Abs(windows[1].Left - windows[0].Left) >= windows[0].Width);

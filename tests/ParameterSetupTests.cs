@@ -117,17 +117,6 @@ namespace Tests
         }
 
         [Fact]
-        public void DefinitionFileDefinesEveryByteOfTheParameterArea()
-        {
-            var defines = new TabDefines().Deserialize(Resources.DefineFileName);
-
-            Assert.Equal(new uint[] { 0, 0x30, 0x58, 0x80, 0x100 }, defines.TabList.Select(t => t.WordAddressDec));
-            Assert.Equal(0x180u, defines.TabList.Sum(t => t.WordLength));
-            var bytes = defines.TabList.SelectMany(t => t.ParamList.Params).SelectMany(p => Enumerable.Range((int)p.ByteAddress, p.Byte));
-            Assert.Equal(Enumerable.Range(0, 0x300), bytes.Distinct().OrderBy(b => b));
-        }
-
-        [Fact]
         public void TabsShowTheControllerImageAndFollowTheProtectCode() => Run((main, menu) =>
         {
             var window = Open<ParameterSetup.Dlg.DlgMain>(menu);

@@ -37,8 +37,8 @@ namespace ActController2.Dlg
 		private readonly ToolStrip driveBar = new ToolStrip { Visible = false };
 		private readonly ToolStripComboBox comboSlave = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
 		private readonly ToolStripBlinkButton btnAlarm = new ToolStripBlinkButton { Text = Resources.MenuViewAlarm };
-		private readonly ToolStripNumericUpDown numStepNo = new ToolStripNumericUpDown { Minimum = 0, Maximum = JxcController.StepMax - 1, Enabled = true, AutoSize = false, Width = 60 };
-		private readonly ToolStripEllipseButton btnDrive = new ToolStripEllipseButton { Text = Resources.MenuViewDrive.Replace("&", ""), RadiusLeft = 8, RadiusRight = 8, AutoSize = false, Width = 80 };
+		private readonly ToolStripNumericUpDown numStepNo = new ToolStripNumericUpDown { Minimum = 0, Maximum = JxcController.StepMax - 1, Enabled = true, Control = { MinimumSize = new Size(60, 24) } };
+		private readonly ToolStripEllipseButton btnDrive = new ToolStripEllipseButton { Text = Resources.MenuViewDrive.Replace("&", ""), RadiusLeft = 8, RadiusRight = 8, MouseOverForeColor = SystemColors.ControlText, Control = { MinimumSize = new Size(80, 24) } };
 		private readonly DlgAlarm dlgAlarm;
 		private readonly Form commLog = new Form { Text = Resources.MenuViewCommLog.Replace("&", ""), Size = new Size(640, 360) };
 		private readonly ListBox commLogList = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };

@@ -519,7 +519,7 @@ namespace ParameterSetup.Dlg
 				var SerialError = SerialProtocol.SerialErrorCode.Success;
 				// ReadEeprom returns two bytes per word. The second byte of word 0xc is raised
 				// to 100 for the download, and the first byte is kept. The word as read is written
-				// back at 496.
+				// back after the download.
 				if (ref_E0000C != null && ref_E0000C[1] < 100)
 				{
 					SerialError = this.mainInterface.WriteParameter(this.currentSlave.SlaveId, 0xc, 1, new List<byte>() { ref_E0000C[0], 100 });
