@@ -72,8 +72,8 @@ namespace ActController2.Dlg
 			menuCommLog.Click += (s, e) => ShowCommLog(!commLog.Visible);
 
 			dlgAlarm = new DlgAlarm(this, null);
-			dlgAlarm.ClearAlarm += (s, e) => ClearAlarm(68);
-			dlgAlarm.ResetAlarm += (s, e) => ClearAlarm(69);
+			dlgAlarm.ClearAlarm += (s, e) => PulseAlarmCoil(68);
+			dlgAlarm.ResetAlarm += (s, e) => PulseAlarmCoil(69);
 			dlgAlarm.VisibleChanged += (s, e) => { if (menu != null) menu.MenuViewAlarm.Checked = dlgAlarm.Visible; };
 
 			LoadPlugins();
@@ -545,7 +545,7 @@ namespace ActController2.Dlg
 		#region Menu jobs
 
 		/// <summary>Pulses the alarm window's coil (68 clear, 69 reset) and reads the alarm tables again.</summary>
-		private void ClearAlarm(byte coil)
+		private void PulseAlarmCoil(byte coil)
 		{
 			var slaveId = ConnectedSlave.SlaveId;
 			var ret = WriteCoil(slaveId, coil, true, false);
