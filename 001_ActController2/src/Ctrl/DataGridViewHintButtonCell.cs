@@ -107,8 +107,9 @@ namespace ActController2.Ctrl
                     bounds.Height
                     );
                 using (var hintBrush = new SolidBrush(iconText))
+                using (var bold = new Font(DataGridView.Font, FontStyle.Bold))
                 {
-                    graphics.DrawString((string)formattedValue, new Font(DataGridView.Font, FontStyle.Bold), hintBrush, hintTextBounds);
+                    graphics.DrawString((string)formattedValue, bold, hintBrush, hintTextBounds);
                 }
             }
         }

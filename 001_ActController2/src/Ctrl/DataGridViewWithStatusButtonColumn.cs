@@ -127,8 +127,9 @@ namespace ActController2.Ctrl {
                     area.X + ((area.Width - textSize.Width) >> 1), 
                     area.Y + ((area.Height - textSize.Height) >> 1),
                     area.Width, area.Height);
-                using (Brush foreground = new SolidBrush(textColor)) {
-                    graphics.DrawString(text, new Font(this.DataGridView.Font, FontStyle.Bold), foreground, rectText);
+                using (Brush foreground = new SolidBrush(textColor))
+                using (var bold = new Font(this.DataGridView.Font, FontStyle.Bold)) {
+                    graphics.DrawString(text, bold, foreground, rectText);
                 }
             }
         }
