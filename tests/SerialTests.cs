@@ -76,5 +76,23 @@ namespace Tests
                 Assert.Equal(SerialErrorCode.PortNotAvail, ports.ReadStatus(1));
             }
         }
+
+        [Fact]
+        public void TimerSetAgainAsItExpiresExpiresAgain()
+        {
+            // As the protocol's reply wait and WaveMonitor's sampling do, with the shortest interval.
+            using (var timer = new MmTimer())
+            {
+                for (var i = 0; i < 500; i++)
+                {
+                    timer.SetExpireMs(1);
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    while (!timer.IsExpired)
+                    {
+                        Assert.True(watch.ElapsedMilliseconds < 1000, $"round {i}");
+                    }
+                }
+            }
+        }
     }
 }

@@ -238,23 +238,24 @@ namespace ActController2.Calveto
 		/// </summary>
 		private void TimerProc(uint id, uint msg, ref uint userCtx, uint rsv1, uint rsv2)
 		{
-			// Callbacks from a timer ID that is not current are ignored.
-			if (id == timerID)
+			// Callbacks from a timer ID that is not current are ignored. The flag and the handlers
+			// run under the lock that SetExpireMs holds, so a late handler cannot stop a restarted timer.
+			lock (lockObj)
 			{
-				lock (lockObj)
+				if (id == timerID)
 				{
 					IsExpired = true;
-				}
-				//デッドロック回避。暴走コードを実行するときにコントローラー内部をクリティカルセクションにセットする。
-				InitializeCriticalSection(out criticalSection);
-				EnterCriticalSection(ref criticalSection);
-				try
-				{
-					onTimer?.Invoke();
-				}
-				finally
-				{
-					LeaveCriticalSection(ref criticalSection);
+					//デッドロック回避。暴走コードを実行するときにコントローラー内部をクリティカルセクションにセットする。
+					InitializeCriticalSection(out criticalSection);
+					EnterCriticalSection(ref criticalSection);
+					try
+					{
+						onTimer?.Invoke();
+					}
+					finally
+					{
+						LeaveCriticalSection(ref criticalSection);
+					}
 				}
 			}
 		}
@@ -274,25 +275,25 @@ namespace ActController2.Calveto
 			// Returns 1 when ms is zero and starts no timer; otherwise returns 0.
 			int iErr = 0;
 			// The timer is stopped and the flag cleared before starting the new interval.
-			Enabled = false;							//無効
 			lock (lockObj)
 			{
+				Enabled = false;							//無効
 				IsExpired = false;							//初期化
-			}
-			if (ms <= 0)
-			{
-				iErr = 1;								//エラー
-			}
-			else
-			{
-				Interval = ms;							//ミリ秒引数のセット
-				Enabled = true;							//タイマー開始
-				// A handler that disables the timer is added on every call, so the first tick
-				// stops the periodic timer. Handlers build up over repeated calls.
-				onTimer += new OnTimerDelegate(() =>
-				{//ここで用いるメモリはスタック上に確保されるため、文脈をメソッドから抜ける際に自動的に削除されます。
-					Enabled = false;
-				});
+				if (ms <= 0)
+				{
+					iErr = 1;								//エラー
+				}
+				else
+				{
+					Interval = ms;							//ミリ秒引数のセット
+					Enabled = true;							//タイマー開始
+					// A handler that disables the timer is added on every call, so the first tick
+					// stops the periodic timer. Handlers build up over repeated calls.
+					onTimer += new OnTimerDelegate(() =>
+					{//ここで用いるメモリはスタック上に確保されるため、文脈をメソッドから抜ける際に自動的に削除されます。
+						Enabled = false;
+					});
+				}
 			}
 			return iErr;
 		}
