@@ -71,7 +71,8 @@ namespace Tests
         [Fact]
         public void MonitoringAddsTheControllersValuesAndPlotsThem()
         {
-            // Step 1 at 10 mm/s: 5 s from 0 to 50 mm, so several samples fall inside the move.
+            // Step 1 at 5 mm/s: 10 s from 0 to 50 mm, so samples fall inside the move even when the
+            // monitor stalls for a few seconds as the drive starts on a loaded machine.
             Run((main, wave) =>
             {
                 var page = Page(wave);
@@ -83,14 +84,14 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => grid.Rows.Count > 2 && Column(grid, 2).Last() == 50));
                 Assert.False(page.Chart_KeyDown(Keys.E));
 
-                // Rows: #, time, position [mm], speed, torque; under way at 10 mm/s.
+                // Rows: #, time, position [mm], speed, torque; under way at 5 mm/s.
                 var rows = grid.Rows.Cast<DataGridViewRow>().ToList();
-                Assert.Contains(rows, r => (double)r.Cells[3].Value == 10 && (double)r.Cells[2].Value > 0 && (double)r.Cells[2].Value < 50);
+                Assert.Contains(rows, r => (double)r.Cells[3].Value == 5 && (double)r.Cells[2].Value > 0 && (double)r.Cells[2].Value < 50);
                 var position = page.ChartTabPage.Chart.Series[Wave.CurrentPosition + "[mm]"];
                 Assert.Equal(Column(grid, 2), position.Points.Select(p => p.YValues[0]));
                 Assert.Equal(Column(grid, 1), position.Points.Select(p => p.XValue));
                 Assert.Equal(Column(grid, 3), page.ChartTabPage.Chart.Series[Wave.CurrentSpeed + "[mm/s]"].Points.Select(p => p.YValues[0]));
-            }, "R 0411 000A");
+            }, "R 0411 0005");
         }
 
         [Fact]
