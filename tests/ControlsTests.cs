@@ -26,6 +26,10 @@ namespace Tests
                 var item = menu.Items.Cast<ToolStripItem>().OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ColorToolStripMenuItem>())
                     .First(i => i.DialogInfo != null);
                 var dialog = item.DialogInfo.Dialog;
+                // Closed, whatever an earlier run left open in the settings: a click on the item of
+                // the open, active window hides it.
+                dialog.Hide();
+                item.Checked = false;
 
                 item.PerformClick();
                 Assert.True(dialog.Visible && item.Checked);

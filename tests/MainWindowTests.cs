@@ -153,7 +153,8 @@ namespace Tests
                 Assert.True(bar.Visible && stepNo.Enabled && new ToolStripItem[] { stepNo, drive }.All(i => i.Width > 20 && i.Height > 20));
                 foreach (var (step, position) in new[] { (1, 5000), (0, 0) })
                 {
-                    stepNo.Value = step;
+                    // Typed, without Return.
+                    stepNo.NumericUpDown.Text = $"{step}";
                     Click(drive.Control);
                     Assert.True(Ui.WaitFor(() => bench.Position == position));
                 }

@@ -151,8 +151,8 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(false, 1.00, 100, "1.00", "mm")]
-        [InlineData(true, 0.100, 254, "0.100", "in")]
+        [InlineData(false, 2.00, 200, "6.00", "mm")]
+        [InlineData(true, 0.100, 254, "0.300", "in")]
         public void InchingMovesByTheDistanceAndEndsOnInp(bool isInch, double distance, int units, string shown, string unit)
         {
             // The origin is set (SETON).
@@ -162,11 +162,15 @@ namespace Tests
                 {
                     Unit.IsInch = isInch;
                     bench.Window.UpdateUnit();
-                    bench.Control<NumericUpDown>("NumMove").Value = (decimal)distance;
-                    Assert.True(Ui.WaitFor(() => bench.Control<ControlEllipse>("BtnMoveP").Enabled));
-                    Assert.InRange(bench.Run("BtnMoveP"), 0, 2000);
-                    Assert.True(bench.Slave.ReadInData(0x4B, 1)[0]);
-                    Assert.Equal(units, bench.Slave.ReadStatus().CurrentPosition);
+                    // Typed without Return, twice: the entry after one the window has read was lost.
+                    foreach (var (typed, position) in new[] { (distance, units), (2 * distance, 3 * units) })
+                    {
+                        bench.Control<NumericUpDown>("NumMove").Text = $"{typed}";
+                        Assert.True(Ui.WaitFor(() => bench.Control<ControlEllipse>("BtnMoveP").Enabled));
+                        Assert.InRange(bench.Run("BtnMoveP"), 0, 2000);
+                        Assert.True(bench.Slave.ReadInData(0x4B, 1)[0]);
+                        Assert.Equal(position, bench.Slave.ReadStatus().CurrentPosition);
+                    }
                     Assert.True(Ui.WaitFor(() => bench.Control<Label>("LblPosition").Text == shown));
                     Assert.Equal(unit, bench.Control<Label>("LblPosUnit").Text);
                 }
