@@ -51,12 +51,14 @@ namespace ActController2.Calveto
         private int ReadStepData(List<List<string>> fileDatas, JXCController.JxcController controller)
         {
             // 有効ステップ数を求めるためにデータを取得する
-            var datas = GetStepDatas(fileDatas);
+            var datas = new List<List<string>>();
 
-            // Any exception during parsing or writing is swallowed, so a bad field can leave the
-            // buffer partly written with no message shown.
+            // Any exception during parsing or writing shows the invalid-file message and returns
+            // zero, though the buffer may already be partly written.
             try
             {
+                datas = GetStepDatas(fileDatas);
+
                 // GetStepDatas clears the list when its count differs from the step count, so a
                 // short or long file ends up here with Count zero.
                 if (datas.Count != stepMax)
@@ -99,6 +101,8 @@ namespace ActController2.Calveto
             }
             catch (Exception)
             {
+                MessageBox.Show(Resources.MsgFileInvalid, Resources.MsgErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return 0;
             }
 
             // Returns zero whenever the file was rejected.
