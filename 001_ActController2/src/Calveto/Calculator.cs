@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -15,10 +16,10 @@ namespace ActController2.Calveto {
 
     /// <summary>Shiftを表示桁数に変換します</summary>
     internal static double ShiftFormat(double shift) {
-      // The display digit count is the negated base-10 log of shift, floored at zero: shift 0.01
-      // gives log -2, so 2 decimals, and any shift of 1 or more gives 0.
+      // The display digit count is the negated base-10 log of shift, rounded up and floored at zero:
+      // shift 0.01 gives log -2, so 2 decimals, and any shift of 1 or more gives 0.
       var c = Math.Log10(shift);
-      return Math.Abs(Math.Min(0, c));
+      return Math.Ceiling(Math.Abs(Math.Min(0, c)));
     }
 
     /// <summary>丸め処理を行います</summary>
@@ -135,13 +136,28 @@ namespace ActController2.Calveto {
         if ( m.Count == 1 ) {
           var bracketText = m[0].Groups["ref"].Value;
           // Every identical bracketed group is replaced with its computed value in a single pass.
-          str = str.Replace( "(" + bracketText + ")", Calculation<T>( client, editData , bracketText ) );
+          var bracketValue = Calculation<T>( client, editData , bracketText );
+          if ( typeof( T ) != typeof( bool ) ) {
+            bracketValue = EvalBracket( bracketValue );
+          }
+          str = str.Replace( "(" + bracketText + ")", bracketValue );
         }
         else {
           break;
         }
       }
       return str;
+    }
+
+    private static string EvalBracket(string exp) {
+      try {
+        using (var dt = new DataTable()) {
+          return Convert.ToDouble(dt.Compute("1.0 * " + exp, string.Empty)).ToString("R", CultureInfo.InvariantCulture);
+        }
+      }
+      catch (Exception) {
+        return exp;
+      }
     }
 
     private static string Calculation<T>(Slave client, EepromDatas editData , string text) where T : struct {
@@ -478,7 +494,7 @@ namespace ActController2.Calveto {
     /// <summary>一時バッファ内のひとつなぎになっているレジスタ領域に、任意サイズのデータを適切なバイト数で書き込む</summary>
     internal static void SetEditData(EepromDatas editData, uint wordAddress, Length length, long value) {
       var data = ValueToByteList( wordAddress, length, value );
-      editData.Write(wordAddress, (uint) Math.Min(1, data.Count >> 1), data);
+      editData.Write(wordAddress, (uint)(data.Count >> 1), data);
     }
 
     internal static List<byte> ValueToByteList(uint wordAddress, Length length, long value) {
@@ -487,9 +503,9 @@ namespace ActController2.Calveto {
         case Length.B1:
         case Length.S0:
         case Length.S1: {
-          // byte.Parse accepts only 0 to 255. A negative S0/S1 value, or any value above 255,
-          // throws OverflowException.
-          return new List<byte>() { byte.Parse(value.ToString()) };
+          // B0/B1 accept only 0 to 255 and S0/S1 only -128 to 127. Values outside throw
+          // OverflowException.
+          return new List<byte>() { length == Length.S0 || length == Length.S1 ? unchecked((byte)sbyte.Parse(value.ToString())) : byte.Parse(value.ToString()) };
         }
         case Length.W0: {
           // The value is cast and its high bits are dropped, so 70000 becomes 4464. Bytes are
@@ -539,8 +555,8 @@ namespace ActController2.Calveto {
       var buf = string.Empty;
       if ( text.Contains( logicalFlg ) ) {
         // For & the accumulator starts with every bit set except the sign bit, so "0x0F&0x3C"
-        // folds to 12.
-        var dat = long.MaxValue;
+        // folds to 12. For | it starts at zero.
+        var dat = logicalFlg == '|' ? 0L : long.MaxValue;
         var sText = text.Split( logicalFlg );
         // buf rebuilds the operand chain with its operators, so that the exact original span can
         // be replaced by the result.
