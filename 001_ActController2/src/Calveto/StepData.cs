@@ -30,7 +30,8 @@ namespace ActController2.Calveto
             {
                 // VisibleItemList is indexed by the ParamTypes value, which works because slot 0
                 // is the padding item and MoveMode starts at 1.
-                if (VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce].Status != EditStatus.UpperLimitError
+                if (VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce] != null
+                    && VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce].Status != EditStatus.UpperLimitError
                     && VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce].Status != EditStatus.LowerLimitError
                     && VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce].Status != EditStatus.NotNumericError
                     && 0 < VisibleItemList[(int)StepDatabaseDriver.ParamTypes.PushingForce].RawEdit)
@@ -207,9 +208,9 @@ namespace ActController2.Calveto
             }
             set
             {
-                // Throws when the list has fewer than two entries, for example for a step that is
+                // Ignored when the list has fewer than two entries, for example for a step that is
                 // not required.
-                if (VisibleItemList[1] != null)
+                if (1 < VisibleItemList.Count && VisibleItemList[1] != null)
                 {
                     SetItems(StepDatabaseDriver.ParamTypes.MoveMode, value ?? "0");
                     // Changing the move mode can switch editability, so it is recalculated right
