@@ -135,30 +135,30 @@ namespace ActController2.Calveto
                     break;
                 case Length.HiNibbleBit:
                     {
-                        // Keeps only the low four bits of the current byte and ANDs the new value
-                        // with them, so the upper four bits always end up 0.
+                        // Keeps only the low four bits of the current byte and ORs the new value
+                        // into them, so the upper four bits come from the new value.
                         var mask = this.LimitRefBuffer.ReadHiByte(wAddress) & 0b_0000_1111;
-                        this.LimitRefBuffer.WriteHiByte(wAddress, (byte)((value[0]) & mask));
+                        this.LimitRefBuffer.WriteHiByte(wAddress, (byte)((value[0]) | mask));
                     }
                     break;
                 case Length.HiNibbleBitInverted:
                     {
-                        // Keeps only the high four bits of the current byte and ANDs the new value
-                        // with them, so the lower four bits always end up 0.
+                        // Keeps only the high four bits of the current byte and ORs the new value
+                        // into them, so the lower four bits come from the new value.
                         var mask = this.LimitRefBuffer.ReadHiByte(wAddress) & 0b_1111_0000;
-                        this.LimitRefBuffer.WriteHiByte(wAddress, (byte)((mask) & value[0]));
+                        this.LimitRefBuffer.WriteHiByte(wAddress, (byte)((mask) | value[0]));
                     }
                     break;
                 case Length.LoNibbleBit:
                     {
                         var mask = this.LimitRefBuffer.ReadLoByte(wAddress) & 0b_0000_1111;
-                        this.LimitRefBuffer.WriteLoByte(wAddress, (byte)((value[0]) & mask));
+                        this.LimitRefBuffer.WriteLoByte(wAddress, (byte)((value[0]) | mask));
                     }
                     break;
                 case Length.LoNibbleBitInverted:
                     {
                         var mask = this.LimitRefBuffer.ReadLoByte(wAddress) & 0b_1111_0000;
-                        this.LimitRefBuffer.WriteLoByte(wAddress, (byte)((mask) & value[0]));
+                        this.LimitRefBuffer.WriteLoByte(wAddress, (byte)((mask) | value[0]));
                     }
                     break;
             }
