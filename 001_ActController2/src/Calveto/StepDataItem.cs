@@ -42,6 +42,9 @@ namespace ActController2.Calveto
             MinimumText = param.MinimumText;
             AvailableText = param.AvailableText;
             DefalutText = param.DefalutText;
+            Text = new List<string>(param.Text);
+            Info = new List<string>(param.Info);
+            Unit = new List<string>(param.Unit);
             // Text items use no scaling, so Shift is forced to 1 whatever the definition held.
             Shift = 1;
         }
@@ -475,14 +478,14 @@ namespace ActController2.Calveto
                 {
                     foreach (var value in AvailableValues)
                     {
-                        result.Add(Calveto.Unit.MmToInch(CurrentShift, value));
+                        result.Add(Calveto.Unit.MmToInch(CurrentShift, value * Shift));
                     }
                 }
                 else
                 {
                     foreach (var value in AvailableValues)
                     {
-                        result.Add(value);
+                        result.Add(value * Shift);
                     }
                 }
                 return result;
@@ -775,9 +778,8 @@ namespace ActController2.Calveto
                     combo = ComboBox[0];
                 }
                 _strEdit = combo.CurrentText;
-                // long.Parse on the decimal text throws if the converted value has a fractional
-                // part.
-                this.RawEdit = long.Parse(valueDecimal.ToString());
+                // The converted value is rounded to the nearest whole raw value.
+                this.RawEdit = (long)Math.Round(valueDecimal, MidpointRounding.AwayFromZero);
             }
         }
         /// <summary>
@@ -791,7 +793,7 @@ namespace ActController2.Calveto
             {
                 // The raw device value is the entered value divided by the scale and rounded.
                 // Example: Shift 0.01 and input 12.34 give 1234.
-                var valueRaw = (long)Math.Round(valueDecimal / CurrentShift);
+                var valueRaw = (long)Math.Round(valueDecimal / CurrentShift, MidpointRounding.AwayFromZero);
                 if (AllowEnterInch && Calveto.Unit.IsInch)
                 { // 入力単位が「インチ」
                     valueRaw = (long)(Calveto.Unit.InchToMm(CurrentShift, valueDecimal) / Shift);
