@@ -76,10 +76,9 @@ namespace ActController2.Calveto
         private void InitVisibleList()
         {
             VisibleList.Clear();
-            // One entry per distinct address, length and protect code; items sharing address and
-            // length but differing in protect code yield separate passes, so the same slot can be
-            // added more than once.
-            foreach (var define in this.Select(i => new { i.WordAddress, i.Length, i.RequiredProtectCode }).Distinct())
+            // One entry per distinct address and length; items sharing address and length but
+            // differing in protect code are handled in a single pass, so each slot is added once.
+            foreach (var define in this.Select(i => new { i.WordAddress, i.Length }).Distinct())
             {
                 var item = this.FindAll(i => i.WordAddress == define.WordAddress && i.Length == define.Length);
                 { // 「必須」の項目を検索
