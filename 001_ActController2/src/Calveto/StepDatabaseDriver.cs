@@ -157,6 +157,7 @@ namespace ActController2.Calveto
 
                 // GetFileVersion closes the shared connection in its finally block, so this call
                 // must stay after all other reads.
+                CloseDataBase();
                 parameters.FileVersion = GetFileVersion();
             }
             catch (Exception)
