@@ -23,7 +23,10 @@ namespace ActController2.Ctrl
                     enabled = value;
                     // Only a real change repaints, so setting the same value repeatedly costs
                     // nothing.
-                    DataGridView.Invalidate();
+                    if (DataGridView != null)
+                    {
+                        DataGridView.Invalidate();
+                    }
                 }
             }
         }
