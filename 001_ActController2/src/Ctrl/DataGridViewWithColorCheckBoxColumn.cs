@@ -27,9 +27,14 @@ namespace ActController2.Ctrl
             Size size = new Size(16, 16);
             Point pt = new Point(cellBounds.X + ((cellBounds.Width - size.Width) / 2), cellBounds.Y + ((cellBounds.Height - size.Height) / 2));
             Rectangle rect = new Rectangle(pt, size);
-            // Null counts as unchecked. A value whose text is not "True" or "False" makes
-            // Boolean.Parse throw.
-            if (Boolean.Parse(value != null ? value.ToString() : "False"))
+            // Null counts as unchecked. A value whose text is not "True" or "False" counts as
+            // unchecked; a CheckState counts as checked only when Checked.
+            bool isChecked;
+            if (value is CheckState)
+                isChecked = (CheckState)value == CheckState.Checked;
+            else
+                Boolean.TryParse(value != null ? value.ToString() : "False", out isChecked);
+            if (isChecked)
             {
                 graphics.FillRectangle(new SolidBrush(Color.FromArgb(0, 116, 190)), rect);
                 // The checkmark is drawn 2 px in from the left and narrowed by 2 px, with white on
