@@ -52,7 +52,7 @@ namespace ActController2.Ctrl
 				// The markup is wrapped after the RTF header, and ReplaceCrlf turns each CR, LF or
 				// CRLF into a paragraph break. It also closes the outer group, so "a\r\nb" becomes
 				// "{\rtf1\ansi a\Par b \Par }".
-				var rtf = this.ReplaceCrlf($@"{rtfHeaderString}{value}");
+				var rtf = this.ReplaceCrlf($@"{rtfHeaderString}{(value ?? "").Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}")}");
 				rtf = ReplaceTextDecorations(rtf);
 				// Font tags have to be replaced before images, because ReplaceFont injects the
 				// colour table right after the header string.
@@ -230,9 +230,10 @@ namespace ActController2.Ctrl
 			if (image==null)
 			{ return string.Empty; }
 
-            using (var graphics = Graphics.FromImage(image))
+            using (var reference = new Bitmap(image))
+            using (var graphics = Graphics.FromImage(reference))
 			{
-				// The image's own DC is used as the reference device for the new metafile.
+				// A full-colour copy of the image provides the reference device for the new metafile.
 				var hDC = graphics.GetHdc();
                 //1番目がイメージを描画するReferanceDeviceContext
                 metafile = new Metafile(hDC, EmfType.EmfOnly);
@@ -368,10 +369,10 @@ namespace ActController2.Ctrl
 		{ return ReplaceTextDecoration(text, StrikeTagName, @"\strike", @"\strike0"); }
 
 		private static string ReplaceCenter(string text)
-		{ return ReplaceTextDecoration(text, CenterTagName, @"\qc", @"\par"); }
+		{ return ReplaceTextDecoration(text, CenterTagName, @"\qc", @"\par\ql"); }
 
 		private static string ReplaceRight(string text)
-		{ return ReplaceTextDecoration(text, RightTagName, @"\qr", @"\par"); }
+		{ return ReplaceTextDecoration(text, RightTagName, @"\qr", @"\par\ql"); }
 
 		/// <summary>
 		/// Each &lt;Font ...&gt;...&lt;/Font&gt; span is replaced with its own colour index and
