@@ -12,6 +12,9 @@ namespace ActController2.Ctrl {
         }
 
         [Localizable(true)]
-        public Font Font { get; set; }
+        public new Font Font {
+            get { return base.Font; }
+            set { base.Font = value; }
+        }
     }
 }
