@@ -12,10 +12,10 @@ namespace ActController2.Ctrl
     public class ToolStripToggleButton : ToolStripButton
     {
         /// <summary>
-        /// Captured in the constructor, so an image set after construction is replaced when the
-        /// button is next unchecked.
+        /// Captured when the button is checked, so the image shown while unchecked is restored
+        /// when the button is next unchecked.
         /// </summary>
-        private readonly Image uncheckedBackgroundImage;
+        private Image uncheckedBackgroundImage;
 
         public Image CheckedBackgroundImage { get; set; }
 
@@ -67,6 +67,7 @@ namespace ActController2.Ctrl
         public void SetBackColor(bool isChecked)
         {
             // A null CheckedBackgroundImage clears the background while checked.
+            if (isChecked && this.BackgroundImage != this.CheckedBackgroundImage) this.uncheckedBackgroundImage = this.BackgroundImage;
             if (isChecked) this.BackgroundImage = this.CheckedBackgroundImage;
             else this.BackgroundImage = this.uncheckedBackgroundImage;
         }
