@@ -390,7 +390,7 @@ namespace ActController2.Plugin
                 var column = child as ColorToolStripMenuItem;
                 if (column != null)
                 {
-                    if (column.DialogInfo != null)
+                    if (column.DialogInfo != null && column.HasDropDownItems == false)
                     {
                         column.Click += new EventHandler(ShowWindow);
                     }
