@@ -376,11 +376,11 @@ namespace ActController2.Serial
                 // it is only cleared.
                 if (controller?.ReadOutData(48, 1)[0] == true)
                 {
-                    // Called off the UI thread, the safe-exit runs through BeginInvoke and is not
-                    // awaited, so ClearController below can run before the coils are written.
+                    // Called off the UI thread, the safe-exit runs through Invoke and is awaited,
+                    // so the coils are written before ClearController below runs.
                     if (parent?.InvokeRequired == true)
                     {
-                        parent.BeginInvoke(new MethodInvoker(() =>
+                        parent.Invoke(new MethodInvoker(() =>
                         {
                             SafeExitActuator(controller, parent);
                         }));
