@@ -353,7 +353,8 @@ namespace ActController2.Serial.Protocol
                     }
                     // Bits are packed least significant first, coil i going to bit i % 8. The OR
                     // relies on these data bytes starting at zero.
-                    SendData[ 7 + bIdx ] |= (byte)( Convert.ToByte( isOns[ i ] ) << ( i % 8 ) );
+                    // States not supplied are sent as off.
+                    SendData[ 7 + bIdx ] |= (byte)( Convert.ToByte( i < isOns.Count && isOns[ i ] ) << ( i % 8 ) );
                 }
                 var crc = SendDataSum;
                 // The CRC goes straight after the variable-length data, so its position moves with
@@ -708,7 +709,7 @@ namespace ActController2.Serial.Protocol
                 {
                     // The reply carries no coil states, so the stored outputs are updated from the
                     // packed bytes that were sent.
-                    cmd.SerialSlave.WriteOutDatas( bAddress, bLength, cmd.SendData.GetRange( 7, cmd.SendData[ 6 ] ) );
+                    cmd.SerialSlave.WriteOutDatas( bAddress, cmd.SendData[ 5 ], cmd.SendData.GetRange( 7, cmd.SendData[ 6 ] ) );
                 }
                 cmd.RecvData.Clear();
                 cmd.SendData.Clear();
@@ -742,7 +743,7 @@ namespace ActController2.Serial.Protocol
                     }
                     // sendData is indexed in bytes, so the register offset into it is doubled. For
                     // example, the second block starts at byte 224.
-                    List<byte> writeData = sendData.GetRange( (int)( dwAddress - wAddress ) << 1, (int)dwLen << 1);
+                    List<byte> writeData = sendData.Skip( (int)( dwAddress - wAddress ) << 1 ).Take( (int)dwLen << 1 ).ToList();
                     cmd?.SetData( dwAddress, (byte)dwLen, writeData );
 
                     result = DeliverMessage( cmd, isOnce );
@@ -887,6 +888,7 @@ namespace ActController2.Serial.Protocol
             }
             catch( Exception err )
             {
+                result = SerialErrorCode.ReplyTimeoutError;
                 Console.WriteLine( err );
             }
 
