@@ -235,6 +235,7 @@ namespace ActController2.Ctrl
 		{
 			// The region depends on size and radii, so it is rebuilt on every resize.
 			this.Region = GetRegion();
+			base.OnResize(e);
 		}
 		#endregion
 
@@ -267,7 +268,7 @@ namespace ActController2.Ctrl
 			if (Checked)
 			{
 				// チェック状態
-				workColor = CheckedBackColor;
+				workColor = CheckedBackColor != Color.Empty ? CheckedBackColor : this.BackColor;
 				if (this.Enabled == false)
 				{
 					// 背景色を淡色にする。
@@ -304,7 +305,7 @@ namespace ActController2.Ctrl
 			if (this.BorderSize > 0)
 			{
 				Color workBorderColor = this.BorderColor;
-				if (Checked)
+				if (Checked && CheckedBorderColor != Color.Empty)
 				{
 					workBorderColor = CheckedBorderColor;
 				}
@@ -435,7 +436,7 @@ namespace ActController2.Ctrl
 					{
 						Color colorCurrent = res.GetPixel(i, j);
 						Color colorNew = Color.Transparent;
-						if (colorCurrent != Color.Transparent && colorCurrent != Color.Empty && colorCurrent != Color.FromArgb(0) && colorCurrent != BackColor)
+						if (colorCurrent != Color.Transparent && colorCurrent != Color.Empty && colorCurrent != Color.FromArgb(0) && colorCurrent.ToArgb() != BackColor.ToArgb())
 						{
 							if (isDisabled)
 							{
@@ -555,6 +556,26 @@ namespace ActController2.Ctrl
 		{
 			base.OnTextChanged(e);
 			this.Refresh();
+		}
+
+		protected override void OnBackgroundImageChanged(EventArgs e)
+		{
+			ResetTransImages();
+			base.OnBackgroundImageChanged(e);
+		}
+
+		protected override void OnBackColorChanged(EventArgs e)
+		{
+			ResetTransImages();
+			base.OnBackColorChanged(e);
+		}
+
+		private void ResetTransImages()
+		{
+			transBackgroundImage?.Dispose();
+			transBackgroundImage = null;
+			disabledBackgroundImage?.Dispose();
+			disabledBackgroundImage = null;
 		}
 		#endregion
 
