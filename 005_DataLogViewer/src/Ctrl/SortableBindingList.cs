@@ -99,6 +99,10 @@ namespace DataLogViewer.Ctrl
             // 値が同じ場合はNoの昇順になるようにする
             if (lhsValue.Equals(rhsValue))
             {
+                if (((LogDataGridView.MainteData)(object)lhs).No == ((LogDataGridView.MainteData)(object)rhs).No)
+                {
+                    return 0;
+                }
                 if (((LogDataGridView.MainteData)(object)lhs).No > ((LogDataGridView.MainteData)(object)rhs).No)
                 {
                     return sortDirection == ListSortDirection.Ascending ? 1 : -1;
