@@ -26,7 +26,7 @@ namespace JXCController.Datas
             int iEnd = bAddress + bLength;
 
             //コピー元の方が小さい場合は、耐える長さまで
-            if (iEnd > data.Count)
+            if (bLength > data.Count)
             {
                 // Like the byte version, the end is clipped by the data count plus the start, so a
                 // short source list never indexes past its end.
@@ -103,7 +103,7 @@ namespace JXCController.Datas
             int iEnd = bAddress + bLength;
 
             //コピー元の方が小さい場合は、耐える長さまで
-            if (iEnd > source.Count)
+            if (bLength > source.Count)
             {
                 // The source is unpacked from whole bytes, so a length that is not a multiple of 8
                 // is still limited by bLength.
