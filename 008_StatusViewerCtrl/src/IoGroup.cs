@@ -170,9 +170,10 @@ namespace StatusViewer.Ctrl {
         /// </summary>
         /// <param name="controller"></param>
         public virtual void ChangeController(Slave controller) {
-            // Only the bit values are refreshed here. The lamps are built and named on the first
-            // call, when no lamp exists yet.
+            // The lamps are rebuilt and named from the new controller, then the bit values are
+            // refreshed.
             currentController = controller;
+            InitControls();
             SetIoControl();
         }
         /// <summary>
