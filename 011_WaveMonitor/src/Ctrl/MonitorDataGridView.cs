@@ -144,11 +144,11 @@ namespace WaveMonitor.Ctrl
                 tbl.Columns.Add("No", typeof(long));
                 tbl.Columns.Add("Time", typeof(long));
 
-                // Adds one double column for each series column, named "0", "1", and so on, to
+                // Adds one double column for each series column, named by the series item index, to
                 // match the DataPropertyName set in InitUserColumnHeadder.
                 for (int i = 2; i < this.Columns.Count; i++)
                 {
-                    tbl.Columns.Add((i - 2).ToString(), typeof(double));
+                    tbl.Columns.Add(this.Columns[i].DataPropertyName, typeof(double));
                 }
 
                 this.chartGridDataTable = tbl;

@@ -436,8 +436,8 @@ namespace WaveMonitor.Dlg
         public void AddDataTableRow(System.Collections.Generic.List<double> data, int time)
         {
             // The table holds "No" and "Time" plus one column per value. A row is added only when
-            // data has at least one value per value column. Value columns are addressed by their
-            // index as a string.
+            // data has at least one value per value column. Value columns are named by their
+            // series item's index.
             if (dataTable.Columns.Count > data.Count + 2)
             {
                 return;
@@ -451,9 +451,13 @@ namespace WaveMonitor.Dlg
             row["No"] = count + 1;
             row["Time"] = time;
 
-            for (int i = 0; i < data.Count && i < row.ItemArray.Length; i++)
+            for (int i = 0; i < data.Count; i++)
             {
-                row[i.ToString()] = data[i];
+                // A series item without an axis name has no column.
+                if (dataTable.Columns.Contains(i.ToString()))
+                {
+                    row[i.ToString()] = data[i];
+                }
             }
 
             dataTable.Rows.Add(row);
