@@ -158,7 +158,7 @@ namespace WaveMonitor.Ctrl
             {
                 if (columnIndex == 3)
                 {
-                    this.SetUniqueAxisYTitle(rowIndex, this.SeriesDataGridView.Rows[rowIndex].Cells[3].Value.ToString(), this.SeriesDataGridView.Rows[rowIndex].Cells[2].Value?.ToString() ?? string.Empty);
+                    this.SetUniqueAxisYTitle(rowIndex, this.SeriesDataGridView.Rows[rowIndex].Cells[3].Value?.ToString() ?? string.Empty, this.SeriesDataGridView.Rows[rowIndex].Cells[2].Value?.ToString() ?? string.Empty);
                 }
 
                 this.SeriesUpdateEvent?.Invoke(this.MonitorSeries);
