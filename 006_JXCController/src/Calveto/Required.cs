@@ -652,8 +652,8 @@ namespace JXCController.Calveto
             if (text.Contains(logicalFlg))
             {
                 // Starting from all ones makes the first '&' operand become the result. For '|'
-                // the start value already has every bit set, so the result is long.MaxValue.
-                long res = long.MaxValue;
+                // it starts at zero.
+                long res = logicalFlg == '|' ? 0L : long.MaxValue;
                 var rets = text.Split(new char[] { logicalFlg });
                 for (int pos = 0; pos < rets.Length; pos++)
                 {
