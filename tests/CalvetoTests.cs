@@ -53,6 +53,7 @@ namespace Tests
         [InlineData("D0020[W0]+1", 0x1235)]
         [InlineData("D0020[B0]*2", 0x24)]
         [InlineData("D0020[W0]:7", 0x1234)]
+        [InlineData("(D0020[B0]+1)*2", 0x26)]
         public void CalculatorEvaluatesNumbers(string text, long expected)
         {
             Assert.Equal(expected, Calculator.Eval<long>(Image(), null, text));
@@ -62,6 +63,7 @@ namespace Tests
         [InlineData("D0020[B0]=18&&D0020[B1]!=0", true)]
         [InlineData("D0020[B0]>18||D0020[B1]<0", false)]
         [InlineData("D0020[W0]&0xFF=52", true)]
+        [InlineData("D0020[B1]|0x01=0x35", true)]
         public void CalculatorEvaluatesConditions(string text, bool expected)
         {
             Assert.Equal(expected, Calculator.Eval<bool>(Image(), null, text));

@@ -83,6 +83,7 @@ namespace Tests
         [InlineData("D008E[BL]=1&&D00EE[W]>0", Required.RequiredTypes.Required)]
         [InlineData("D008E[BL]=2||D00EE[W]<1", Required.RequiredTypes.NotRequired)]
         [InlineData("D008E[W]&0xFF=1", Required.RequiredTypes.Required)]
+        [InlineData("D008E[BL]|0x02=3", Required.RequiredTypes.Required)]
         [InlineData("D00EE[W]=1:D00EE[W]=0", Required.RequiredTypes.Required)]
         public void JudgeRequiredEvaluatesExpressions(string text, Required.RequiredTypes expected)
         {

@@ -86,6 +86,10 @@ namespace Tests
         private void Load(string file, int type) => Answer(Menu("File", "Load", "Step Data").PerformClick, form =>
         {
             var boxes = form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToList();
+            if (boxes.Count < 2)
+            {
+                return;
+            }
             boxes[0].SelectedIndex = type;
             boxes[1].Text = file;
             form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
@@ -245,6 +249,24 @@ namespace Tests
             Assert.Equal(new[] { "a", "b", "kept" }, Enumerable.Range(0, 3).Select(i => Cell(Col.Comment, i)));
             Write();
             Assert.Equal((2, 300, 1, 100), (Device(0x0410), Device(0x0411), Device(0x0420), Device(0x0421)));
+        }
+
+        [Fact]
+        public void DriveDataFileWithABadStepIsRefused()
+        {
+            var speeds = new[] { Cell(Col.Speed, 0), Cell(Col.Speed, 1) };
+            Assert.Equal(new[] { "Error: " }, Ui.Answer(() => LoadDat("Step0=ABS,200,10,1000,1000,0,0,10,100,0,0,0.5,a", "Step1=INC,300")));
+            Assert.Equal(speeds, new[] { Cell(Col.Speed, 0), Cell(Col.Speed, 1) });
+            Assert.False(main.IsPluginEditingParameters());
+        }
+
+        [Fact]
+        public void AnEntryBetweenHundredthsIsWrittenAsShown()
+        {
+            Edit(Col.Position, 1, "12.345");
+            Assert.Equal("12.35", Cell(Col.Position, 1));
+            Write();
+            Assert.Equal(1235, Device(0x0413));
         }
 
         [Fact]
