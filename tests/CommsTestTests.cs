@@ -17,7 +17,7 @@ using MainWindow = ActController2.Dlg.DlgMain;
 namespace Tests
 {
     /// <summary>
-    /// The CommsTest plug-in (004) in the main window: Modbus test frames built per function,
+    /// The CommsTest plug-in in the main window: Modbus test frames built per function,
     /// edited in the grid, sent to the controller and logged, kept in a command list that is saved,
     /// loaded and restored at the next start.
     /// </summary>

@@ -13,7 +13,7 @@ using Setup = ActController2.Calveto.Setup;
 namespace Tests
 {
     /// <summary>
-    /// The step data window (009) in the main program against the simulator: the program scans,
+    /// The step data window in the main program against the simulator: the program scans,
     /// selects the controller and hands it to the plug-in; the tests use the program's menus and
     /// the window's grid, and read the frames sent in the program's comm log.
     /// </summary>
