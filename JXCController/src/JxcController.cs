@@ -595,7 +595,7 @@ public class JxcController : Slave
         {
             // The byte in word 0 is 1-based, and each port holds 32 bytes of codes, so a value of
             // 2 gives an offset of 32.
-            var portNumber = (uint)((Eeprom!.Read(0, 1)[1] - 1) * 32);
+            var portOffset = (uint)((Eeprom!.Read(0, 1)[1] - 1) * 32);
             // The input count, capped at 32, is also the number of names built.
             var ioSize = Eeprom!.Read(148, 1)![1];
             if (ioSize > maxIoSize)
@@ -606,20 +606,20 @@ public class JxcController : Slave
             var result = new List<string>(ioSize); // 最大32個
             // Two codes are packed in each word, so the count is rounded up to whole words and
             // trimmed back to the exact byte count; for example, 5 codes read 3 words.
-            var buf = Eeprom!.Read(0x100 + portNumber, (ioSize + 1u) >> 1).GetRange(0, (int)ioSize);
+            var buf = Eeprom!.Read(0x100 + portOffset, (ioSize + 1u) >> 1).GetRange(0, (int)ioSize);
             var num = 0;
             foreach (var u in buf)
             {
                 // Treated as signed: a negative code names the same signal and adds a "*" mark,
                 // and codes outside the table give a blank name.
-                var u2 = (sbyte)u;
-                if (Math.Abs(u2) < inName.Count)
+                var signedCode = (sbyte)u;
+                if (Math.Abs(signedCode) < inName.Count)
                 {
-                    var sign = u2 < 0 ? "*" : string.Empty;
-                    result.Add(string.Format(inName[Math.Abs(u2)], num) + sign);
+                    var sign = signedCode < 0 ? "*" : string.Empty;
+                    result.Add(string.Format(inName[Math.Abs(signedCode)], num) + sign);
                     // The running number goes up only for numbered generic entries, so named
                     // signals do not take up a number.
-                    num += Convert.ToInt32(inName[Math.Abs(u2)].Contains("{0}"));
+                    num += Convert.ToInt32(inName[Math.Abs(signedCode)].Contains("{0}"));
                 }
                 else
                 {
@@ -651,7 +651,7 @@ public class JxcController : Slave
         get
         {
             // Output codes for the same port start 8 words after the input codes.
-            var portNumber = (uint)((Eeprom!.Read(0, 1)[1] - 1) * 32);
+            var portOffset = (uint)((Eeprom!.Read(0, 1)[1] - 1) * 32);
             var ioSize = Eeprom!.Read(149, 1)![1];
             if (ioSize > maxIoSize)
             {
@@ -660,16 +660,16 @@ public class JxcController : Slave
 
             var result = new List<string>(ioSize); // 最大32個
             // The words are packed the same way as the input codes.
-            var buf = Eeprom!.Read(0x108 + portNumber, (ioSize + 1u) >> 1).GetRange(0, (int)ioSize);
+            var buf = Eeprom!.Read(0x108 + portOffset, (ioSize + 1u) >> 1).GetRange(0, (int)ioSize);
             var num = 0;
             foreach (var u in buf)
             {
-                var u2 = (sbyte)u;
-                if (Math.Abs(u2) < outName.Count)
+                var signedCode = (sbyte)u;
+                if (Math.Abs(signedCode) < outName.Count)
                 {
-                    var sign = u2 < 0 ? "*" : string.Empty;
-                    result.Add(string.Format(outName[Math.Abs(u2)], num) + sign);
-                    num += Convert.ToInt32(outName[Math.Abs(u2)].Contains("{0}"));
+                    var sign = signedCode < 0 ? "*" : string.Empty;
+                    result.Add(string.Format(outName[Math.Abs(signedCode)], num) + sign);
+                    num += Convert.ToInt32(outName[Math.Abs(signedCode)].Contains("{0}"));
                 }
                 else
                 {

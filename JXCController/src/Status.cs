@@ -15,13 +15,13 @@ namespace JXCController
         /// </summary>
         public static double ToInch(double data, double shift = 1)
         {
-            double tmp = shift / 10;
-            return Math.Round(data * shift / InchCoef / tmp) * tmp;
+            double step = shift / 10;
+            return Math.Round(data * shift / InchCoef / step) * step;
         }
         public double ToMm(double data, double shift = 1)
         {
-            double tmp = shift / 10;
-            return Math.Round(data * shift * InchCoef / tmp) * tmp;
+            double step = shift / 10;
+            return Math.Round(data * shift * InchCoef / step) * step;
         }
         public int CurrentPosition { get; private set; }
         public int CurrentPositionInch { get { return (int)ToInch(CurrentPosition, 10); } }

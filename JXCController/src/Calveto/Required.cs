@@ -654,26 +654,26 @@ namespace JXCController.Calveto
                 // Starting from all ones makes the first '&' operand become the result. For '|'
                 // it starts at zero.
                 long res = logicalFlg == '|' ? 0L : long.MaxValue;
-                var rets = text.Split(new char[] { logicalFlg });
-                for (int pos = 0; pos < rets.Length; pos++)
+                var operands = text.Split(new char[] { logicalFlg });
+                for (int pos = 0; pos < operands.Length; pos++)
                 {
-                    string regX = rets[pos];
+                    string operand = operands[pos];
 
                     switch (logicalFlg)
                     {
                         case '&':
-                            res &= StrToLong(regX);
+                            res &= StrToLong(operand);
                             break;
 
                         case '|':
-                            res |= StrToLong(regX);
+                            res |= StrToLong(operand);
                             break;
 
                         default:
                             continue;
                     }
 
-                    calcedText += string.Format("{0}{1}", regX, logicalFlg);
+                    calcedText += string.Format("{0}{1}", operand, logicalFlg);
                 }
 
                 // Rebuilds the original operand text and replaces it with the computed number.
