@@ -254,9 +254,8 @@ namespace JXCController.Calveto
         private static string EvalLogicalOpetatorsText(string text)
         {
             bool res = false;
-            string target = text;
             string[] separator = new string[] { "&&", "||" };
-            var parameters = target.Split(separator, StringSplitOptions.None);
+            var parameters = text.Split(separator, StringSplitOptions.None);
 
             for (int index = 0, pos = 0; (index < text.Length) && (pos < parameters.Length); index += parameters[pos].Length, pos++)
             {
