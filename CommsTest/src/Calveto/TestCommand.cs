@@ -13,7 +13,7 @@ namespace CommsTest.Calveto
     public class TestCommand
     {
         // ファンクションコード
-        public virtual FunctionCode FunctionCode => 0;
+        public virtual FunctionCode FunctionCode => FunctionCode.None;
 
         // コマンド名
         public virtual string Title { get; set; }
@@ -210,7 +210,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Read Coils"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)1;
+        public override FunctionCode FunctionCode => FunctionCode.ReadCoils;
 
         // データ長
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] + 7 >> 3) ?? 0;
@@ -270,7 +270,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Read Input Discretes"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)2;
+        public override FunctionCode FunctionCode => FunctionCode.ReadInputDiscretes;
 
         // データ長
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] + 7 >> 3) ?? 0;
@@ -328,7 +328,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Read Multiple Registers"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)3;
+        public override FunctionCode FunctionCode => FunctionCode.ReadMultipleRegisters;
 
         // データ長
         public override int ByteLength => (SendFrame.GetEditDatas(TestFrames.DataType.Data1Lo)?[0] << 1) ?? 0;
@@ -383,7 +383,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Write Coil"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)5;
+        public override FunctionCode FunctionCode => FunctionCode.WriteCoil;
 
         // Formattedアドレス
         public override string FormattedAddress => $"Y{JXCController.Calveto.Required.MakeWord(SendFrame.GetInitDatas(TestFrames.DataType.Data0Hi)?[0] ?? 0, SendFrame.GetInitDatas(TestFrames.DataType.Data0Lo)?[0] ?? 0):X2}";
@@ -446,7 +446,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Diagnostics"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)8;
+        public override FunctionCode FunctionCode => FunctionCode.Diagnostics;
 
         // フレームの定義初期値を設定
         protected override void InitFrameDefines()
@@ -484,7 +484,7 @@ namespace CommsTest.Calveto
         public override string CommandName { get => "Force Multiple Coils"; }
 
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)15;
+        public override FunctionCode FunctionCode => FunctionCode.ForceMultipleCoils;
 
         // デフォルトByte数
         private readonly byte defaultByteLength = 1;

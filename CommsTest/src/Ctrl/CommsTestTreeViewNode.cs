@@ -15,7 +15,7 @@ namespace CommsTest.Ctrl
         public virtual int SortIndex { get; set; } = 0;
 
         // ファンクションコード
-        public virtual FunctionCode FunctionCode => 0;
+        public virtual FunctionCode FunctionCode => FunctionCode.None;
 
         // デフォルトのコマンド名
         public virtual string DefaultTitle => $"{((TestCommand)Tag).CommandName} ({((TestCommand)Tag).FormattedAddress} / {((TestCommand)Tag).FormattedLength})";
@@ -27,7 +27,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeReadCoils : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)1;
+        public override FunctionCode FunctionCode => FunctionCode.ReadCoils;
 
         //----------------------------------------------
         // 外部IF
@@ -49,7 +49,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeReadInputDiscretes : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)2;
+        public override FunctionCode FunctionCode => FunctionCode.ReadInputDiscretes;
 
         //----------------------------------------------
         // 外部IF
@@ -69,7 +69,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeReadMultipleRegisters : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)3;
+        public override FunctionCode FunctionCode => FunctionCode.ReadMultipleRegisters;
 
         //----------------------------------------------
         // 外部IF
@@ -89,7 +89,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeWriteCoil : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)5;
+        public override FunctionCode FunctionCode => FunctionCode.WriteCoil;
 
         // デフォルトのコマンド名
         public override string DefaultTitle => $"{((TestCommandWriteCoil)Tag).CommandName} ({((TestCommandWriteCoil)Tag).FormattedAddress} => {((TestCommandWriteCoil)Tag).FormattedData})";
@@ -113,7 +113,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeDiagnostics : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)8;
+        public override FunctionCode FunctionCode => FunctionCode.Diagnostics;
 
         // デフォルトのコマンド名
         public override string DefaultTitle => $"{((TestCommandDiagnostics)Tag).CommandName} (Data: {((TestCommandDiagnostics)Tag).FormattedData}h)";
@@ -137,7 +137,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeForceMultipleCoils : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)15;
+        public override FunctionCode FunctionCode => FunctionCode.ForceMultipleCoils;
 
         //----------------------------------------------
         // 外部IF
@@ -157,7 +157,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeWriteMultipleRegisters : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => (FunctionCode)16;
+        public override FunctionCode FunctionCode => FunctionCode.WriteMultipleRegisters;
 
         // デフォルトのコマンド名
         public override string DefaultTitle => $"{((TestCommandWriteMultipleRegisters)Tag).CommandName} ({((TestCommandWriteMultipleRegisters)Tag).FormattedAddress} / {((TestCommandWriteMultipleRegisters)Tag).FormattedLength})";
@@ -181,7 +181,7 @@ namespace CommsTest.Ctrl
     public class CommsTestTreeViewNodeOriginal : CommsTestTreeViewNode
     {
         // ファンクションコード
-        public override FunctionCode FunctionCode => 0;
+        public override FunctionCode FunctionCode => FunctionCode.None;
 
         // デフォルトのコマンド名
         public override string DefaultTitle => $"{((TestCommandOriginal)Tag).CommandName} (Data: {((TestCommandOriginal)Tag).FormattedData})";
