@@ -743,9 +743,9 @@ namespace CommsTest.Calveto
                 {
                     // The low bit is read before the shift. If it was set, the polynomial is XORed
                     // in after shifting.
-                    bool bf = Convert.ToBoolean(crc & 1);
+                    bool carry = Convert.ToBoolean(crc & 1);
                     crc >>= 1;
-                    if (bf)
+                    if (carry)
                     {
                         crc ^= 0xa001;
                     }

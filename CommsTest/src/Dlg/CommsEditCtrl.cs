@@ -379,10 +379,10 @@ public class CommsEditCtrl : UserControl
 			// The CRC covers every row from the lowest to the highest selected index, including
 			// unselected rows in between. For example, selecting rows 2 and 5 takes GetRange(2,
 			// 4), which is rows 2 to 5.
-			List<int> list = SortedRowIndexList(commsEditDataGridView.SelectedRows);
-			int num = list[0];
-			int num2 = list[list.Count - 1];
-			result = commsEditDataGridView.Command.SendFrame.GetCrc16(commsEditDataGridView.Command.SendFrame.EditFrames.GetRange(num, num2 - num + 1));
+			List<int> rowIndexes = SortedRowIndexList(commsEditDataGridView.SelectedRows);
+			int firstRow = rowIndexes[0];
+			int lastRow = rowIndexes[rowIndexes.Count - 1];
+			result = commsEditDataGridView.Command.SendFrame.GetCrc16(commsEditDataGridView.Command.SendFrame.EditFrames.GetRange(firstRow, lastRow - firstRow + 1));
 		}
 		return result;
 	}
@@ -390,27 +390,27 @@ public class CommsEditCtrl : UserControl
 	private string GetSelectedText(string div = "")
 	{
 		string result = "";
-		List<byte> list = new List<byte>();
+		List<byte> bytes = new List<byte>();
 		CommsEditDataGridView commsEditDataGridView = (CommsEditDataGridView)PanelDataGrid.Controls[ComboFunction.SelectedIndex];
 		if (commsEditDataGridView.SelectedRows.Count > 0)
 		{
-			List<int> list2 = SortedRowIndexList(commsEditDataGridView.SelectedRows);
-			int num = list2[0];
-			int num2 = list2[list2.Count - 1];
-			foreach (TestFrame item in commsEditDataGridView.Command.SendFrame.EditFrames.GetRange(num, num2 - num + 1))
+			List<int> rowIndexes = SortedRowIndexList(commsEditDataGridView.SelectedRows);
+			int firstRow = rowIndexes[0];
+			int lastRow = rowIndexes[rowIndexes.Count - 1];
+			foreach (TestFrame item in commsEditDataGridView.Command.SendFrame.EditFrames.GetRange(firstRow, lastRow - firstRow + 1))
 			{
 				// Only the low byte of each value is shown. For example, 0x1A5 appears as A5.
-				list.Add((byte)(item.DecValue & 0xFFu));
+				bytes.Add((byte)(item.DecValue & 0xFFu));
 			}
 			// ASCII text is used only for the Original function with Ascii checked, and it ignores
 			// div.
 			if (commsEditDataGridView.Command.FunctionCode == JxcSerialProtocol.FunctionCode.None && RadioAscii.Checked)
 			{
-				result = ListAccess.ListToAsciiString(list, "");
+				result = ListAccess.ListToAsciiString(bytes, "");
 			}
 			else
 			{
-				result = ListAccess.ListToHexString(list, div);
+				result = ListAccess.ListToHexString(bytes, div);
 			}
 		}
 		return result;
@@ -433,11 +433,11 @@ public class CommsEditCtrl : UserControl
 
 	private void MenuCalcCrc_Click(object sender, EventArgs e)
 	{
-		int num = CalcCrc();
-		if (num >= 0)
+		int crc = CalcCrc();
+		if (crc >= 0)
 		{
 			string selectedText = GetSelectedText(" ");
-			MessageBox.Show(Resources.CalcCrcTest + ": " + selectedText + "\r\nCRC16: " + num.ToString("X4"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(Resources.CalcCrcTest + ": " + selectedText + "\r\nCRC16: " + crc.ToString("X4"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
 	}
 
@@ -494,8 +494,8 @@ public class CommsEditCtrl : UserControl
 		CommsEditDataGridView commsEditDataGridView = GetGridObject();
 		if (commsEditDataGridView.SelectedRows.Count > 0)
 		{
-			List<int> list = SortedRowIndexList(commsEditDataGridView.SelectedRows);
-			EditOriginalRows(list[list.Count - 1] - list[0] + 1, new List<byte>());
+			List<int> rowIndexes = SortedRowIndexList(commsEditDataGridView.SelectedRows);
+			EditOriginalRows(rowIndexes[rowIndexes.Count - 1] - rowIndexes[0] + 1, new List<byte>());
 		}
 	}
 
