@@ -210,7 +210,7 @@ public class CommsEditCtrl : UserControl
 		}
 		if (dialogResult == DialogResult.Yes)
 		{
-			((DlgMain)ParentForm).SendRowData(command.SendFrame.GetEditDatas(), (int)NumericRecvLen.Value, (int)NumericRecvNgLen.Value);
+			((DlgMain)ParentForm).SendRawData(command.SendFrame.GetEditDatas(), (int)NumericRecvLen.Value, (int)NumericRecvNgLen.Value);
 		}
 	}
 

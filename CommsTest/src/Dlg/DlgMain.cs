@@ -152,7 +152,7 @@ namespace CommsTest.Dlg
         /// <param name="recvLen">受信電文長</param>
         /// <param name="recvNgLen">NG時の受信電文長</param>
         /// <returns>シリアル通信情報</returns>
-        public SerialProtocol.SerialCommand SendRowData(List<byte> sendData, int recvLen, int recvNgLen)
+        public SerialProtocol.SerialCommand SendRawData(List<byte> sendData, int recvLen, int recvNgLen)
         {
             var cmd = this.mainInterface.SendRawData(sendData, recvLen, recvNgLen, true);
             // SetLogText ignores a null result, so a send that returns null leaves the log
