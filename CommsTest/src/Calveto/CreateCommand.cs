@@ -14,7 +14,7 @@ namespace CommsTest.Calveto
         {
             // The new() constraint guarantees a public parameterless constructor, so
             // CreateInstance<T> cannot fail for lack of one.
-            return (T)Activator.CreateInstance<T>(); // ファクトリメソッドを使用してインスタンスを生成
+            return Activator.CreateInstance<T>(); // ファクトリメソッドを使用してインスタンスを生成
         }
     }
 }
