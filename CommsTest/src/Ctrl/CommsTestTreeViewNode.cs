@@ -237,10 +237,7 @@ namespace CommsTest.Ctrl
                 // node with 2 comes first.
                 return tx.SortIndex - ty.SortIndex;
             }
-            string txOrder = tx.Text;
-            string tyOrder = ty.Text;
-
-            return (string.Compare(txOrder, tyOrder));
+            return (string.Compare(tx.Text, ty.Text));
         }
     }
 }

@@ -500,8 +500,7 @@ namespace CommsTest.Dlg
                 return false;
             }
 
-            string characters = value;
-            foreach (var character in characters)
+            foreach (var character in value)
             {
                 if (!Uri.IsHexDigit(character))
                 {
