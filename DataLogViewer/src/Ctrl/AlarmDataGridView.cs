@@ -75,7 +75,7 @@ namespace DataLogViewer.Ctrl
         /// <returns>変換したデータ</returns>
         protected override List<MainteData> ConvertDatasType0(int nextAddress, int dataCount, List<byte> datas, PowerTypes powerType)
         {
-            List<MainteData> lists = new List<MainteData>(this.MaxRowCount);
+            List<MainteData> rows = new List<MainteData>(this.MaxRowCount);
 
             // A trailing partial record (fewer than 16 bytes) is dropped by the integer division.
             int dataLength = datas.Count / blockSize;
@@ -87,13 +87,13 @@ namespace DataLogViewer.Ctrl
                 int no = i + 1;
                 int address = startAddress + i * blockSize;
                 uint operatingTime = 0;
-                int no14 = 0;
-                int power = 0;
-                int temp = 0;
+                int alarmNo = 0;
+                int torque = 0;
+                int input = 0;
                 int i1 = 0;
                 int i2 = 0;
-                int i3 = 0;
-                int i4 = 0;
+                int powerSupply = 0;
+                int temperature = 0;
                 // Slots past the received data stay as zero rows; UpdateBindingList filters them
                 // out by No.
                 if (i < dataLength)
@@ -106,29 +106,29 @@ namespace DataLogViewer.Ctrl
                     // Record layout: bytes 0-3 run time, 4 alarm number, 5 torque, 6-7 input, 8-9
                     // and 10-11 currents, 12-13 supply, 14-15 temperature.
                     operatingTime = JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize, 4));
-                    no14 = datas.GetRange(i * blockSize + 4, 1)[0];
-                    power = datas.GetRange(i * blockSize + 5, 1)[0];
-                    temp = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 6, 2));
+                    alarmNo = datas.GetRange(i * blockSize + 4, 1)[0];
+                    torque = datas.GetRange(i * blockSize + 5, 1)[0];
+                    input = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 6, 2));
                     i1 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 8, 2));
                     i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 10, 2));
-                    i3 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
-                    i4 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 14, 2));
+                    powerSupply = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                    temperature = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 14, 2));
                 }
-                lists.Add(new MainteData() {
+                rows.Add(new MainteData() {
                     PowerType = powerType,
                     No = no,
                     Address = address,
                     OperatingTime = operatingTime,
-                    AlarmNo = no14,
-                    Torque = power,
-                    Input = temp,
+                    AlarmNo = alarmNo,
+                    Torque = torque,
+                    Input = input,
                     CurrentValueA = i1,
                     CurrentValueB = i2,
-                    PowerSupply = i3,
-                    Temperature = i4
+                    PowerSupply = powerSupply,
+                    Temperature = temperature
                 });
             }
-            return lists;
+            return rows;
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace DataLogViewer.Ctrl
         /// <returns>変換したデータ</returns>
         protected override List<MainteData> ConvertDatasType1(int nextAddress, int dataCount, List<byte> datas, PowerTypes powerType)
         {
-            List<MainteData> lists = new List<MainteData>(this.MaxRowCount);
+            List<MainteData> rows = new List<MainteData>(this.MaxRowCount);
 
             int dataLength = datas.Count / blockSize;
             int startIndex = (nextAddress - this.startAddress) / blockSize;
@@ -149,13 +149,13 @@ namespace DataLogViewer.Ctrl
                 int no = i + 1;
                 int address = startAddress + i * blockSize;
                 uint operatingTime = 0;
-                int no14 = 0;
-                int power = 0;
-                int temp = 0;
+                int alarmNo = 0;
+                int torque = 0;
+                int input = 0;
                 int pos = 0;
-                int i2 = 0;
-                int i3 = 0;
-                int i4 = 0;
+                int speed = 0;
+                int powerSupply = 0;
+                int temperature = 0;
                 if (i < dataLength)
                 {
                     if (dataCount > this.MaxRowCount)
@@ -165,33 +165,33 @@ namespace DataLogViewer.Ctrl
                     // LogRead layout: bytes 0-3 run time, 4 alarm, 5 torque, 6 input, 8-11
                     // position, 12-13 speed, 14 supply, 15 temperature; byte 7 is not read.
                     operatingTime = JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize, 4));
-                    no14 = datas.GetRange(i * blockSize + 4, 1)[0];
-                    power = datas.GetRange(i * blockSize + 5, 1)[0];
-                    temp = datas.GetRange(i * blockSize + 6, 1)[0];
+                    alarmNo = datas.GetRange(i * blockSize + 4, 1)[0];
+                    torque = datas.GetRange(i * blockSize + 5, 1)[0];
+                    input = datas.GetRange(i * blockSize + 6, 1)[0];
                     // The 32-bit value goes through a string round trip and is masked, so the cast
                     // to int turns values of 0x80000000 and above into negatives. For example,
                     // 0xFFFFFF9C gives -100.
                     string posStr = long.Parse(JXCController.Calveto.Required.MakeDWord(datas.GetRange(i * blockSize + 8, 4)).ToString()).ToString();
                     pos = (int)(long.Parse(posStr) & 0xFFFFFFFF);
-                    i2 = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
-                    i3 = datas.GetRange(i * blockSize + 14, 1)[0];
-                    i4 = datas.GetRange(i * blockSize + 15, 1)[0];
+                    speed = JXCController.Calveto.Required.MakeWord(datas.GetRange(i * blockSize + 12, 2));
+                    powerSupply = datas.GetRange(i * blockSize + 14, 1)[0];
+                    temperature = datas.GetRange(i * blockSize + 15, 1)[0];
                 }
-                lists.Add(new MainteData() {
+                rows.Add(new MainteData() {
                     PowerType = powerType,
                     No = no,
                     Address = address,
                     OperatingTime = operatingTime,
-                    AlarmNo = no14,
-                    Torque = power,
-                    Input = temp,
+                    AlarmNo = alarmNo,
+                    Torque = torque,
+                    Input = input,
                     Position = pos,
-                    Speed = i2,
-                    PowerSupply = i3,
-                    Temperature = i4
+                    Speed = speed,
+                    PowerSupply = powerSupply,
+                    Temperature = temperature
                 });
             }
-            return lists;
+            return rows;
         }
         #endregion
 

@@ -64,7 +64,7 @@ namespace DataLogViewer.Ctrl
         /// <returns>変換したデータ</returns>
         protected override List<MainteData> ConvertDatasType0(int nextAddress, int dataCount, List<byte> datas, PowerTypes powerType)
         {
-            List<MainteData> lists = new List<MainteData>(this.MaxRowCount);
+            List<MainteData> rows = new List<MainteData>(this.MaxRowCount);
 
             int dataLength = datas.Count / blockSize;
             int startIndex = (nextAddress - this.startAddress) / blockSize;
@@ -103,7 +103,7 @@ namespace DataLogViewer.Ctrl
                         overCurrent = datas.GetRange(i * blockSize + 14, 1)[0];
                         posTorque = datas.GetRange(i * blockSize + 15, 1)[0];
                     }
-                    lists.Add(new MainteData() {
+                    rows.Add(new MainteData() {
                         PowerType = powerType,
                         No = no,
                         Address = address,
@@ -119,7 +119,7 @@ namespace DataLogViewer.Ctrl
                     });
                 }
             }
-            return lists;
+            return rows;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace DataLogViewer.Ctrl
         /// <returns>変換したデータ</returns>
         protected override List<MainteData> ConvertDatasType1(int nextAddress, int dataCount, List<byte> datas, PowerTypes powerType)
         {
-            List<MainteData> lists = new List<MainteData>(this.MaxRowCount);
+            List<MainteData> rows = new List<MainteData>(this.MaxRowCount);
 
             int dataLength = datas.Count / blockSize;
             int startIndex = (nextAddress - this.startAddress) / blockSize;
@@ -168,7 +168,7 @@ namespace DataLogViewer.Ctrl
                         // column is bound to "Reserved" instead.
                         posTorque = datas.GetRange(i * blockSize + 15, 1)[0];
                     }
-                    lists.Add(new MainteData() {
+                    rows.Add(new MainteData() {
                         PowerType = powerType,
                         No = no,
                         Address = address,
@@ -184,7 +184,7 @@ namespace DataLogViewer.Ctrl
                     });
                 }
             }
-            return lists;
+            return rows;
         }
         #endregion
 

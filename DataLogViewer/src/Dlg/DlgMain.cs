@@ -211,7 +211,7 @@ namespace DataLogViewer.Dlg
         /// </summary>
         private SerialProtocol.SerialCommand GetLogData()
         {
-            var mode = (((JxcController)currentSlave)?.GetProductMode().Contains(Resources.ModeLecpName) ?? false);
+            var isLecpMode = (((JxcController)currentSlave)?.GetProductMode().Contains(Resources.ModeLecpName) ?? false);
             // コマンドタイプがv0.3～のとき
             // データ開始位置(ヘッダー位置も含む)
             const int headerAreaStartPos = 0;
@@ -228,7 +228,7 @@ namespace DataLogViewer.Dlg
             // The alarm, servo-on and external-stop checks run only for the older command type, or
             // for a product mode that does not contain ModeLecpName. Otherwise the read goes ahead
             // without them. Each refusal returns null before anything is sent.
-            if (currentLogCommandType == LogCommandTypes.CommandType0 || !mode) // = 旧タイプの場合 || レック以外の機種
+            if (currentLogCommandType == LogCommandTypes.CommandType0 || !isLecpMode) // = 旧タイプの場合 || レック以外の機種
             {
                 if (currentSlave?.IsAlarm ?? false)
                 {
@@ -379,18 +379,18 @@ namespace DataLogViewer.Dlg
             // first 16 of the 32 header bytes are read.
             MainteNextAddress = Required.MakeWord(datas.GetRange(0, 2));
 
-            List<byte> b = new(4) { 0 };
-            b.AddRange(datas.GetRange(2, 3));
+            List<byte> paddedBytes = new(4) { 0 };
+            paddedBytes.AddRange(datas.GetRange(2, 3));
             // The count takes three bytes, so a zero is put in front to give MakeDWord the four
             // bytes it reads.
-            MainteCount = (int)Required.MakeDWord(b);
+            MainteCount = (int)Required.MakeDWord(paddedBytes);
 
             AlarmNextAddress = Required.MakeWord(datas.GetRange(5, 2));
             AlarmCount = (int)Required.MakeWord(datas.GetRange(7, 2));
             TextMainteDataCount.Text = MainteCount.ToString();
-            b = new(4) { 0 };
-            b.AddRange(datas.GetRange(9, 3));
-            TextInfo0.Text = Required.MakeDWord(b).ToString();
+            paddedBytes = new(4) { 0 };
+            paddedBytes.AddRange(datas.GetRange(9, 3));
+            TextInfo0.Text = Required.MakeDWord(paddedBytes).ToString();
             TextInfo1.Text = Required.MakeDWord(datas.GetRange(12, 4)).ToString();
             TextAlarmDataCount.Text = AlarmCount.ToString();
         }
