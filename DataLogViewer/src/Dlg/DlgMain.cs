@@ -236,7 +236,7 @@ namespace DataLogViewer.Dlg
                     MessageBox.Show(Resources.MsgErrorAlarm, Resources.MsgInfoTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return null;
                 }
-                if (currentSlave?.ReadOutData(25, 1)[0] ?? false)
+                if (currentSlave?.ReadOutData(DevReg.SignalOut.READY, 1)[0] ?? false)
                 {
                     // サーボON中なら中止
                     MessageBox.Show(Resources.MsgErrorSvon, Resources.MsgInfoTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
