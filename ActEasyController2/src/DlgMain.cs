@@ -247,7 +247,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void OnResetAlarm(object sender, EventArgs e)
         {
-            WriteCoil((uint)(ConnectedSlave?.SlaveId ?? 0), 69, true, false);
+            WriteCoil((uint)(ConnectedSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, true, false);
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace ActEasyController2.Dlg
             // Reads the cached output bit 48 rather than querying the controller. A null
             // ConnectedSlave gives false.
             var slave = ConnectedSlave;
-            if (slave?.ReadOutData(48, 1)[0] ?? false)
+            if (slave?.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] ?? false)
             {
                 return true;
             }
@@ -546,9 +546,9 @@ namespace ActEasyController2.Dlg
                 // 25 is rewritten with its current value before the final Svon write. Each wrapper
                 // restarts the timer unless IsApplicationExit is set.
                 WriteCoil(ConnectedSlave.SlaveId, 49, false, false); //P.RESET=OFF
-                WriteCoil(ConnectedSlave.SlaveId, 48, false, false); //IO Test=OFF
+                WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.TEACHING_REQ, false, false); //IO Test=OFF
                 WriteCoils(ConnectedSlave.SlaveId, 24, 9, portValue.GetRange(24, 9), false); //Hold,CX OFF
-                WriteCoil(ConnectedSlave.SlaveId, 25, false, false); //Svon=OFF
+                WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.READY, false, false); //Svon=OFF
             }
         }
 
@@ -945,9 +945,9 @@ namespace ActEasyController2.Dlg
             isWaitExecDone = false;
             // Clears coil 28. If the write fails, the cached copy is cleared instead so
             // EnableControls stops showing BtnOrig as busy.
-            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, 28, false) != SerialErrorCode.Success)
+            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.ORIGIN_REQ, false) != SerialErrorCode.Success)
             {
-                ConnectedSlave.WriteOutData(28, false);
+                ConnectedSlave.WriteOutData(DevReg.SignalOut.ORIGIN_REQ, false);
             }
         }
 
@@ -958,9 +958,9 @@ namespace ActEasyController2.Dlg
         {
             // Same fallback as CompletedOrig for coil 26. A failed write still clears the cached
             // bit, so the display and the next EnableControls pass treat the move as ended.
-            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, 26, false) != SerialErrorCode.Success)
+            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.TARGET_MOVE_REQ, false) != SerialErrorCode.Success)
             {
-                ConnectedSlave.WriteOutData(26, false);
+                ConnectedSlave.WriteOutData(DevReg.SignalOut.TARGET_MOVE_REQ, false);
             }
 
             // Unchecking raises CheckedChanged on both buttons. They are still disabled because
@@ -1090,11 +1090,11 @@ namespace ActEasyController2.Dlg
             // All bits come from the cache filled by OnTimer: outputs 48, 25 and 28, and inputs
             // 72..75 and 85. A null controller leaves every flag false.
             var isConnect = (controller?.SlaveId ?? 0) != 0;
-            var isIoEnable = controller?.ReadOutData(48, 1)[0] ?? false;
-            var isSvon = controller?.ReadOutData(25, 1)[0] ?? false;
-            var isProgDone = controller?.ReadInData(74, 1)[0] ?? false;
+            var isIoEnable = controller?.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] ?? false;
+            var isSvon = controller?.ReadOutData(DevReg.SignalOut.READY, 1)[0] ?? false;
+            var isProgDone = controller?.ReadInData(DevReg.SignalIn.ORIGIN_DONE, 1)[0] ?? false;
             var isAlarm = controller?.IsAlarm ?? false;
-            var isBusy = controller?.ReadOutData(28, 1)[0] ?? false;
+            var isBusy = controller?.ReadOutData(DevReg.SignalOut.ORIGIN_REQ, 1)[0] ?? false;
             var IsJogDisp = false;
             if (controller != null)
             {
@@ -1115,7 +1115,7 @@ namespace ActEasyController2.Dlg
             ToggleMonitor.Checked = !isIoEnable;
             BtnSeton.Checked = isProgDone;
             BtnSvre.Checked = controller?.ReadInData(73, 1)[0] ?? false;
-            BtnInp.Checked = controller?.ReadInData(75, 1)[0] ?? false;
+            BtnInp.Checked = controller?.ReadInData(DevReg.SignalIn.INPOS, 1)[0] ?? false;
             BtnBusy.Checked = controller?.ReadInData(72, 1)[0] ?? false;
             BtnStudyOut.Checked = controller?.ReadInData(85, 1)[0] ?? false;
 
@@ -1790,13 +1790,13 @@ namespace ActEasyController2.Dlg
                 // Taken from cached EEPROM. Each value is one word, except move amount and move
                 // maximum, which are two-word values.
                 origTimioutSec = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0075, 1));
-                speed = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0030, 1));
-                jogAccel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0031, 1));
-                jogDecel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0032, 1));
-                jogTorque = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0033, 1));
-                moveValue = (int)JXCController.Calveto.Required.MakeDWord(controller.ReadEeprom(0x0034, 2));
+                speed = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0030, 1));
+                jogAccel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0031, 1));
+                jogDecel = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0032, 1));
+                jogTorque = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD0033, 1));
+                moveValue = (int)JXCController.Calveto.Required.MakeDWord(controller.ReadEeprom(EepRom.Parameter.PCMD0034, 2));
                 moveMax = (int)JXCController.Calveto.Required.MakeDWord(controller.ReadEeprom(0x0084, 2));
-                speedMin = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x004E, 1));
+                speedMin = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(EepRom.Parameter.PCMD004E, 1));
                 speedMax = (int)JXCController.Calveto.Required.MakeWord(controller.ReadEeprom(0x0050, 1));
                 // A reversed speed range is swapped so SetTrackValue gets min not above max, e.g.
                 // 500 and 10 become 10 and 500.
@@ -2287,7 +2287,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            if (WriteCoil(ConnectedSlave.SlaveId, 69, true) == SerialErrorCode.Success)
+            if (WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.RESET_REQ, true) == SerialErrorCode.Success)
             {
                 // A successful reset also releases any observer thread waiting on isWaitExecDone.
                 isWaitExecDone = false;
@@ -2316,9 +2316,9 @@ namespace ActEasyController2.Dlg
                 // 0x30 is coil 48 (IO Test) and 0x19 is coil 25 (Svon), and both get the same
                 // value, so leaving test mode also switches the servo off. The servo write happens
                 // only after a successful mode write.
-                if (WriteCoil(ConnectedSlave.SlaveId, 0x30, isSwitchToTest) == SerialErrorCode.Success)
+                if (WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.TEACHING_REQ, isSwitchToTest) == SerialErrorCode.Success)
                 {
-                    WriteCoil(ConnectedSlave.SlaveId, 0x19, isSwitchToTest);
+                    WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.READY, isSwitchToTest);
                 }
             }
             else
@@ -2382,14 +2382,14 @@ namespace ActEasyController2.Dlg
             // then sets coil 25.
             if (isSvon)
             {
-                WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x19, false);
+                WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.READY, false);
                 return;
             }
 
-            WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x30, true);
+            WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.TEACHING_REQ, true);
             // P.RESETは、リモートの場合のみPLCから操作可能のため、ここで操作する。
             WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x33, false);
-            WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x19, true);
+            WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.READY, true);
         }
 
         private void ToggleJog_Click(object sender, EventArgs e)
@@ -2413,7 +2413,7 @@ namespace ActEasyController2.Dlg
                 {
                     // Sends the 16-word block to 0x9102 with the track bar speed, then the word
                     // 0x0001 to 0x9100 to start it.
-                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9102, 16,
+                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_REG, DevReg.ExtendCommand.RANGES_DEPTH,
                         GetJogCommand(MoveCommand.JogM, TrackSpeedValue), false);          //ジョグ運転反転
                 }
             }
@@ -2421,14 +2421,14 @@ namespace ActEasyController2.Dlg
             {
                 if (BtnJogP.Enabled)
                 {
-                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9102, 16,
+                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_REG, DevReg.ExtendCommand.RANGES_DEPTH,
                         GetJogCommand(MoveCommand.JogP, TrackSpeedValue), false);
                 }
             }
 
             if (ret == SerialErrorCode.Success)
             {
-                WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9100, 1,
+                WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG, 1,
                     new List<byte> {0x01, 0x00}, false); //ドライブ正転
             }
         }
@@ -2460,9 +2460,9 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void SendResetCommand()
         {
-            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x45, true) == SerialErrorCode.Success)
+            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.RESET_REQ, true) == SerialErrorCode.Success)
             {
-                WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x45, false);
+                WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.RESET_REQ, false);
             }
         }
 
@@ -2554,7 +2554,7 @@ namespace ActEasyController2.Dlg
 
                 // 0x1a is coil 26. It is cleared, the step number is written to coils 16..23, and
                 // then coil 26 is set again to start the move.
-                ret = WriteCoil(ConnectedSlave.SlaveId, 0x1a, false, false);
+                ret = WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.TARGET_MOVE_REQ, false, false);
                 if (ret == SerialErrorCode.Success)
                 {
                     ret = WriteStepNo(ConnectedSlave.SlaveId, index, false);
@@ -2563,11 +2563,11 @@ namespace ActEasyController2.Dlg
                 if (ret == SerialErrorCode.Success)
                 {
                     // 移動無効なので逆論理。
-                    WriteCoil(ConnectedSlave.SlaveId, 0x1a, true, false);
+                    WriteCoil(ConnectedSlave.SlaveId, DevReg.SignalOut.TARGET_MOVE_REQ, true, false);
                     // isWaitExecDone and the cleared cached input 75 make ObserveMoveDone wait for
                     // a fresh in-position report from the next poll.
                     isWaitExecDone = true;
-                    ConnectedSlave?.WriteInData(75, false);
+                    ConnectedSlave?.WriteInData(DevReg.SignalIn.INPOS, false);
                     Task.Run(() =>
                     {
                         ObserveMoveDone();
@@ -2593,7 +2593,7 @@ namespace ActEasyController2.Dlg
             using (var timer = new MmTimer())
             {
                 timer.SetExpireMs(waitInterval);
-                while (!ConnectedSlave.ReadInData(75, 1)[0])
+                while (!ConnectedSlave.ReadInData(DevReg.SignalIn.INPOS, 1)[0])
                 {
                     if (IsAlarmOrMonitorMode() || !isWaitExecDone)
                     {
@@ -2625,7 +2625,7 @@ namespace ActEasyController2.Dlg
             using(var timer = new MmTimer())
             {
                 timer.SetExpireMs(waitInterval);
-                while (!ConnectedSlave.ReadInData(74, 1)[0])
+                while (!ConnectedSlave.ReadInData(DevReg.SignalIn.ORIGIN_DONE, 1)[0])
                 {
                     if (IsAlarmOrMonitorMode() || !isWaitExecDone)
                     {
@@ -2664,11 +2664,11 @@ namespace ActEasyController2.Dlg
                 // The 16-word command block goes to 0x9102 first, and the start word 0x0001 goes
                 // to 0x9100 only after the block is accepted. The distance is negated for the
                 // minus direction, e.g. 1.25 mm becomes -125.
-                var ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9102, 16,
+                var ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_REG, DevReg.ExtendCommand.RANGES_DEPTH,
                     GetInchingCommand(TrackSpeedValue, (-1) * NumMoveValue), false);    //寸動命令
                 if (ret == SerialErrorCode.Success)
                 {
-                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9100, 1,
+                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG, 1,
                         new List<byte> {0x01, 0x00}, false); //ドライブ正転
                 }
 
@@ -2676,7 +2676,7 @@ namespace ActEasyController2.Dlg
                 {
                     // Clears the cached input 75 so ObserveMoveDone cannot see a stale true from
                     // before the move. It then waits for a fresh poll.
-                    ConnectedSlave?.WriteInData(75, false);
+                    ConnectedSlave?.WriteInData(DevReg.SignalIn.INPOS, false);
                     Task.Run(() =>
                     {
                         ObserveMoveDone();
@@ -2700,17 +2700,17 @@ namespace ActEasyController2.Dlg
             {
                 isWaitExecDone = true;
                 EnableControls(ConnectedSlave);
-                var ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9102, 16,
+                var ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_REG, DevReg.ExtendCommand.RANGES_DEPTH,
                     GetInchingCommand(TrackSpeedValue, NumMoveValue), false);           //寸動命令
                 if (ret == SerialErrorCode.Success)
                 {
-                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, 0x9100, 1,
+                    ret = WriteParameter(ConnectedSlave?.SlaveId ?? 0, DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG, 1,
                         new List<byte> {0x01, 0x00}, false); //ドライブ正転
                 }
 
                 if (ret == SerialErrorCode.Success)
                 {
-                    ConnectedSlave?.WriteInData(75, false);
+                    ConnectedSlave?.WriteInData(DevReg.SignalIn.INPOS, false);
                     Task.Run(() =>
                     {
                         ObserveMoveDone();
@@ -2839,11 +2839,11 @@ namespace ActEasyController2.Dlg
             // isWaitExecDone and EnableControls disable homing, test and move controls before coil
             // 0x1C (28) is set.
             EnableControls(ConnectedSlave);
-            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, 0x1C, true) == SerialErrorCode.Success)
+            if (WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.ORIGIN_REQ, true) == SerialErrorCode.Success)
             {
                 // Input 74 is cleared in the cache so ObserveOrigDone waits for the controller to
                 // report it again.
-                ConnectedSlave?.WriteInData(74, false);
+                ConnectedSlave?.WriteInData(DevReg.SignalIn.ORIGIN_DONE, false);
                 Task.Run(() =>
                 {
                     ObserveOrigDone();
@@ -2892,7 +2892,7 @@ namespace ActEasyController2.Dlg
         {
             // Output 48 off means monitor mode. Either that or an alarm aborts every observer
             // loop.
-            return (!ConnectedSlave.ReadOutData(48, 1)[0] || ConnectedSlave.IsAlarm);
+            return (!ConnectedSlave.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] || ConnectedSlave.IsAlarm);
         }
 
         /// <summary>
