@@ -559,23 +559,23 @@ namespace ActEasyController2.Dlg
         private void ChangeIndexComboSlave(int slaveId = -1)
         {
             // The default slaveId of -1 selects nothing.
-            var index = slaveInfos.ToList()
+            var matchingInfos = slaveInfos.ToList()
                 .Where(i => i.SlaveId == slaveId)
                 .ToList();
 
             if (slaveId >= 0)
             {
-                if (0 < index?.Count)
+                if (0 < matchingInfos?.Count)
                 {
                     if (WindowState == FormWindowState.Minimized)
                     {
                         WindowState = FormWindowState.Normal;
                     }
 
-                    // Clearing first forces a WPF SelectionChanged even when index[0] is already
-                    // selected, so the selection handler runs again.
+                    // Clearing first forces a WPF SelectionChanged even when matchingInfos[0] is
+                    // already selected, so the selection handler runs again.
                     ComboSlave.SelectedItem = null;
-                    ComboSlave.SelectedItem = index[0];
+                    ComboSlave.SelectedItem = matchingInfos[0];
                 }
             }
         }
@@ -1802,10 +1802,10 @@ namespace ActEasyController2.Dlg
                 // 500 and 10 become 10 and 500.
                 if (speedMin > speedMax)
                 {
-                    var tmp = speedMin;
-                    var tmp2 = speedMax;
-                    speedMax = tmp;
-                    speedMin = tmp2;
+                    var oldMin = speedMin;
+                    var oldMax = speedMax;
+                    speedMax = oldMin;
+                    speedMin = oldMax;
                 }
             }
         }
@@ -1923,7 +1923,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void SavePreviousControllerValue()
         {
-            var ecntroller = ConnectedSlave;
+            var controller = ConnectedSlave;
         }
 
         /// <summary>
@@ -3042,10 +3042,10 @@ namespace ActEasyController2.Dlg
             // Same EEPROM test as in ChangeController. Keyboard edits are blocked for those
             // controllers and for pulse-type ones, and only an edit the grid reports as done is
             // downloaded.
-            var IsExProduct = (ConnectedSlave?.ReadEeprom(0x000C, 1)[1] ?? 0) == 0x02;
+            var isExPositioning = (ConnectedSlave?.ReadEeprom(0x000C, 1)[1] ?? 0) == 0x02;
             var IsJogDisp = ((JxcController)ConnectedSlave)?.IsEepPulseType ?? false;
 
-            if (!IsExProduct && !IsJogDisp && DataGridStepList.OnKeyDown(e.KeyCode, e.Control))
+            if (!isExPositioning && !IsJogDisp && DataGridStepList.OnKeyDown(e.KeyCode, e.Control))
             {
                 Download(0x0400, 0x0400);
             }

@@ -148,14 +148,14 @@ namespace ActEasyController2.Dlg
 
         public List<bool> GetVisible()
         {
-            List<bool> v = new List<bool>(Enum.GetValues(typeof(StepDataDataGridView.GridCol)).Length);
+            List<bool> visible = new List<bool>(Enum.GetValues(typeof(StepDataDataGridView.GridCol)).Length);
             // Controls keep the order CreateCheckBoxes added them in, so entry k here matches
             // entry k of the list passed to the constructor.
             foreach(CheckBox item in Panel.Controls)
             {
-                v.Add(item.Checked);
+                visible.Add(item.Checked);
             }
-            return v;
+            return visible;
         }
     }
 }
