@@ -247,7 +247,7 @@ namespace ActEasyController2.Dlg
         /// </summary>
         private void OnResetAlarm(object sender, EventArgs e)
         {
-            WriteCoil((uint)(ConnectedSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, true, false);
+            WriteCoil(ConnectedSlave?.SlaveId ?? 0, DevReg.SignalOut.RESET_REQ, true, false);
         }
 
         /// <summary>
