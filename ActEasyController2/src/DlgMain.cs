@@ -425,8 +425,7 @@ namespace ActEasyController2.Dlg
         {
             // Reads the cached output bit 48 rather than querying the controller. A null
             // ConnectedSlave gives false.
-            var slave = ConnectedSlave;
-            if (slave?.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] ?? false)
+            if (ConnectedSlave?.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] ?? false)
             {
                 return true;
             }
