@@ -202,7 +202,7 @@ namespace DataLogViewer.Ctrl
         private bool[] GetVisibleArray()
         {
             // Level 1 and above sees every column; lower levels see only #, time and alarm code.
-            if((int)Protect.User >= 1)
+            if(Protect.User >= Protect.UserType.Administrator)
             {
                 return new bool[] { false, true, true, true, true, true, true, true, true, true, true };
             }
