@@ -195,7 +195,7 @@ namespace DataLogViewer.Dlg
             // stay as they were.
             if (slave is JxcController controller)
             {
-                currentLogCommandType = controller?.GetLogCommandType() ?? 0;
+                currentLogCommandType = controller?.GetLogCommandType() ?? LogCommandTypes.CommandType0;
                 MainteLabelInfo0.Tag = currentLogCommandType == LogCommandTypes.CommandType1 ? Resources.LabelInfo0Label1 : Resources.LabelInfo0Label0;
                 MainteLabelInfo0.Text = $"{MainteLabelInfo0.Tag}:";
                 MainteLabelInfo1.Tag = currentLogCommandType == LogCommandTypes.CommandType1 ? Resources.LabelInfo1Label1 : Resources.LabelInfo1Label0;
