@@ -101,7 +101,7 @@ namespace ActController2.Ctrl
             foreach (DataGridViewRow row in Rows)
             {
                 var enable = (!string.IsNullOrEmpty(slaveAlarmDatas.List[row.Index].Code));
-                ((DataGridViewHintButtonCell)row.Cells[3]).Enabled = enable;
+                ((DataGridViewHintButtonCell)row.Cells[(int)GridCol.Contermeasure]).Enabled = enable;
             }
         }
 
@@ -114,8 +114,8 @@ namespace ActController2.Ctrl
                 return;
 
             // The Enabled check stops the dialog opening for empty alarm rows.
-            if (e.ColumnIndex == 3 &&
-                ((DataGridViewHintButtonCell)this[3, e.RowIndex]).Enabled)
+            if (e.ColumnIndex == (int)GridCol.Contermeasure &&
+                ((DataGridViewHintButtonCell)this[(int)GridCol.Contermeasure, e.RowIndex]).Enabled)
             {
                 DlgAlarmHint dlg = new DlgAlarmHint(slaveAlarmDatas.List, e.RowIndex);
                 dlg.ShowDialog();
@@ -228,7 +228,7 @@ namespace ActController2.Ctrl
                 DataGridViewColumn column;
                 // The button column has no DataPropertyName; every cell shows the same fixed text
                 // from resources.
-                if (i == 3)
+                if (i == (int)GridCol.Contermeasure)
                 {
                     // Column 3 is Cell is Hint Button
                     column = new DataGridViewButtonColumn()
