@@ -202,16 +202,16 @@ namespace ActController2.Ctrl
         /// </summary>
         public void InitAlarmDataGrid()
         {
-            var th = new String[] {
+            var headerTexts = new String[] {
             "No.", Resources.DataGridAlarmHeaderCode, Resources.DataGridAlarmHeaderComment, Resources.DataGridAlarmHeaderHint
             };
-            var tw = new int[] {
+            var columnWidths = new int[] {
             30, 80, 230, 60
             };
             var paramName = new string[] {
             "No", "Code", "Title", ""
             };
-            var th_align = new DataGridViewContentAlignment[] {
+            var cellAlignments = new DataGridViewContentAlignment[] {
             DataGridViewContentAlignment.MiddleRight, DataGridViewContentAlignment.MiddleCenter,
             DataGridViewContentAlignment.MiddleLeft, DataGridViewContentAlignment.MiddleCenter
             };
@@ -234,7 +234,7 @@ namespace ActController2.Ctrl
                     column = new DataGridViewButtonColumn()
                     {
                         CellTemplate = new DataGridViewHintButtonCell(),
-                        Name = th[i],
+                        Name = headerTexts[i],
                         UseColumnTextForButtonValue = true,
                         Text = Resources.DataGridAlarmButtonHint
                     };
@@ -246,20 +246,20 @@ namespace ActController2.Ctrl
                         CellTemplate = new DataGridViewTextBoxCell(),
                         DataPropertyName = paramName[i],
                         SortMode = DataGridViewColumnSortMode.NotSortable,
-                        HeaderText = th[i]
+                        HeaderText = headerTexts[i]
                     };
                 }
                 // All columns are read-only; the grid only displays alarms.
                 column.ReadOnly = true;
 
                 // 列の長さを固定する
-                column.Width = tw[i];
+                column.Width = columnWidths[i];
 
                 // ヘッダーのテキストを中央詰めにする
                 column.HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                 // 列のテキストを上下左右中央詰めにする
-                column.DefaultCellStyle.Alignment = th_align[i];
+                column.DefaultCellStyle.Alignment = cellAlignments[i];
 
                 Columns.Add(column);
             }
