@@ -327,7 +327,7 @@ namespace ActController2.Ctrl
         private void SlaveDataGridView_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
             // 選択ヘッダーを右クリックしたらメニュー表示
-            if (e.ColumnIndex == 0 && e.RowIndex < 0 && e.Button == MouseButtons.Right)
+            if (e.ColumnIndex == (int)GridCol.IsAvailableSlave && e.RowIndex < 0 && e.Button == MouseButtons.Right)
                 contextMenuStrip1.Show(this, e.X, e.Y);
         }
         
