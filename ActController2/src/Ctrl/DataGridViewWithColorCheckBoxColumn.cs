@@ -46,8 +46,8 @@ namespace ActController2.Ctrl
                 using (SolidBrush brush = new SolidBrush(Color.White))
                     graphics.FillRectangle(brush, rect);
             }
-            using (var ledger = new Pen(Color.Silver, 0.7f) { LineJoin = LineJoin.Round })
-                graphics.DrawRectangle(ledger, rect);//塗りつぶし四角の枠線;
+            using (var borderPen = new Pen(Color.Silver, 0.7f) { LineJoin = LineJoin.Round })
+                graphics.DrawRectangle(borderPen, rect);//塗りつぶし四角の枠線;
         }
     }
 }

@@ -33,9 +33,9 @@ namespace ActController2.Ctrl
             Point pt = new Point(cellBounds.X + ((cellBounds.Width - width) / 2), cellBounds.Y + ((cellBounds.Height - width) / 2));
             Rectangle rect = new Rectangle(pt, new Size(width, width));
             graphics.FillEllipse(new SolidBrush(BackColor), rect);
-            var ledger = new Pen(Color.Silver, 0.7f);
-            graphics.DrawEllipse(ledger, rect);
-            ledger.Dispose();
+            var borderPen = new Pen(Color.Silver, 0.7f);
+            graphics.DrawEllipse(borderPen, rect);
+            borderPen.Dispose();
         }
     }
 }

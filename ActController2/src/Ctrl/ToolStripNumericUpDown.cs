@@ -55,10 +55,10 @@ namespace ActController2.Ctrl {
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
 
-            using (Pen outerBorderColor = new Pen(Color.FromArgb(220, 221, 221))) {
+            using (Pen outerBorderPen = new Pen(Color.FromArgb(220, 221, 221))) {
                 // Width - 1 and Height - 1 keep the one-pixel border inside the bounds; the 1 px
                 // panel padding keeps children from covering it.
-                e.Graphics.DrawRectangle(outerBorderColor, 0, 0, this.Width - 1, this.Height - 1);
+                e.Graphics.DrawRectangle(outerBorderPen, 0, 0, this.Width - 1, this.Height - 1);
             } 
         }
 
