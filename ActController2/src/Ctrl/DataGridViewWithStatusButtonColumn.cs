@@ -11,7 +11,7 @@ namespace ActController2.Ctrl {
     public class DataGridViewWithStatusButtonColumn : DataGridViewButtonColumn {
         public DataGridViewWithStatusButtonColumn()
             : base() {
-            this.CellTemplate = (DataGridViewWithStatusButtonCell)new DataGridViewWithStatusButtonCell();
+            this.CellTemplate = new DataGridViewWithStatusButtonCell();
         }
     }
 
