@@ -38,8 +38,7 @@ namespace ActController2.Ctrl
 
             // A 16 px box at offset 4 reaches y=20, beyond the 16 px default height, so the
             // control must be taller for the whole box to show.
-            var p = new Point(4, 4);
-            var rect = new Rectangle(p, new Size(16, 16));
+            var rect = new Rectangle(new Point(4, 4), new Size(16, 16));
 
             if (this.Checked)
             {
