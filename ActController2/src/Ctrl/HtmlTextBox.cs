@@ -250,10 +250,10 @@ namespace ActController2.Ctrl
 
 			var hEmf = metafile.GetHenhmetafile();
 			// The first call passes a null buffer and only returns the required size. The second
-			// call fills the buffer. 8 is MM_ANISOTROPIC.
-			uint bufferSize = UnsafeNativeMethods.GdipEmfToWmfBits(hEmf, 0, null, 8, UnsafeNativeMethods.EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+			// call fills the buffer.
+			uint bufferSize = UnsafeNativeMethods.GdipEmfToWmfBits(hEmf, 0, null, UnsafeNativeMethods.MM_ANISOTROPIC, UnsafeNativeMethods.EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
 			var buffer = new byte[bufferSize];
-			UnsafeNativeMethods.GdipEmfToWmfBits(hEmf, bufferSize, buffer, 8, UnsafeNativeMethods.EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
+			UnsafeNativeMethods.GdipEmfToWmfBits(hEmf, bufferSize, buffer, UnsafeNativeMethods.MM_ANISOTROPIC, UnsafeNativeMethods.EmfToWmfBitsFlags.EmfToWmfBitsFlagsDefault);
 
 			var widthAndHeight = GetWidthAndHeight(GetFlexibleSize(image, size), dpiX, dpiY);
 			// The WMF bytes are written as uppercase hex with no separators, inside a {\pict ...}
