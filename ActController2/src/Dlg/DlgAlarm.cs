@@ -49,8 +49,8 @@ namespace ActController2.Dlg
             this.AlarmList = Calveto.JxcAlarms.Deserialize("AlarmDefine.xml");
             // Every table is created up front, so indexes 0..15 are always valid before any
             // controller is read.
-            this.SlaveAlarms = new List<AlarmDataGridView.SlaveAlarmDatas>(0x10);
-            for (int i = 0; i < 0x10; i++)
+            this.SlaveAlarms = new List<AlarmDataGridView.SlaveAlarmDatas>(MaxAlarmTable);
+            for (int i = 0; i < MaxAlarmTable; i++)
             {
                 this.SlaveAlarms.Add(new AlarmDataGridView.SlaveAlarmDatas());
             }
@@ -191,7 +191,7 @@ namespace ActController2.Dlg
             this.BtnTop.Enabled = true;
             // On page 16, Next/End are disabled. On page 1, Back/Top are disabled. On any page in
             // between, all four stay enabled.
-            if (page_num == 0x10)
+            if (page_num == MaxAlarmTable)
             {
                 this.BtnNext.Enabled = false;
                 this.BtnEnd.Enabled = false;
@@ -215,12 +215,12 @@ namespace ActController2.Dlg
             // A null slave leaves all tables holding whatever was last read.
             if (slave != null)
             {
-                for (int l = 0; l < 0x10; l++)
+                for (int l = 0; l < MaxAlarmTable; l++)
                 {
                     // Table l starts at 0x380 + l * 4. For example, table 2 reads from 0x388 and
                     // table 15 from 0x3BC.
                     List<byte> bytes = slave.ReadEeprom((uint)(0x380 + (l * 4)), 4u);
-                    for (int i = 0; i < 8; i++)
+                    for (int i = 0; i < AlarmDataGridView.MaxAlarmRow; i++)
                     {
                         // Row numbers are 1-based, so slot 0 shows as No 1.
                         this.SlaveAlarms[l].List[i].No = i + 1;
@@ -275,9 +275,9 @@ namespace ActController2.Dlg
             {
                 nextPage = 1;
             }
-            if (nextPage > 0x10)
+            if (nextPage > MaxAlarmTable)
             {
-                nextPage = 0x10;
+                nextPage = MaxAlarmTable;
             }
             // currentPageNum must be set before UpdateDataGridView, which indexes the history
             // table from it.
@@ -397,9 +397,9 @@ namespace ActController2.Dlg
                     {
                         return 1;
                     }
-                    if (result > 0x10)
+                    if (result > MaxAlarmTable)
                     {
-                        return 0x10;
+                        return MaxAlarmTable;
                     }
                     return result;
                 }
