@@ -46,7 +46,7 @@ namespace ActController2.Dlg
             base.Name = Properties.Resources.MenuViewAlarm;
             this.DataGridCurrentAlarm.InitAlarmDataGrid();
             this.DataGridHistoryAlarm.InitAlarmDataGrid();
-            this.AlarmList = Calveto.JxcAlarms.Deserialize("AlarmDefine.xml");
+            this.AlarmList = Calveto.JxcAlarms.Deserialize(xmlName);
             // Every table is created up front, so indexes 0..15 are always valid before any
             // controller is read.
             this.SlaveAlarms = new List<AlarmDataGridView.SlaveAlarmDatas>(MaxAlarmTable);
