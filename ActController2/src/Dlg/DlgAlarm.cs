@@ -131,7 +131,7 @@ namespace ActController2.Dlg
 
         private List<List<string>> GetExportSource()
         {
-            List<List<string>> str = new List<List<string>>
+            List<List<string>> csvRows = new List<List<string>>
             {
                 new List<string> { "[Current Alarm]" }
             };
@@ -144,28 +144,28 @@ namespace ActController2.Dlg
                     break;
                 }
                 // For example, slot j = 2 becomes "No.03,<code>,<title>".
-                str.Add(new List<string> {
+                csvRows.Add(new List<string> {
                     "No." + (j + 1).ToString("00") + "," + this.SlaveAlarms[0].List[j].Code + "," + this.SlaveAlarms[0].List[j].AlarmInfo.Title
                 });
             }
             // A blank row separates each section in the CSV.
-            str.Add(new List<string> { "" });
+            csvRows.Add(new List<string> { "" });
             for (int i = 0; i < this.SlaveAlarms.Count; i++)
             {
-                str.Add(new List<string> { string.Format("[Alarm History {0}]", i + 1) });
+                csvRows.Add(new List<string> { string.Format("[Alarm History {0}]", i + 1) });
                 for (int j = 0; j < this.SlaveAlarms[i].List.Count; j++)
                 {
                     if (this.SlaveAlarms[i].List[j].Code == string.Empty)
                     {
                         break;
                     }
-                    str.Add(new List<string> {
+                    csvRows.Add(new List<string> {
                         "No." + (j + 1).ToString("00") + "," + this.SlaveAlarms[i].List[j].Code + "," + this.SlaveAlarms[i].List[j].AlarmInfo.Title
                     });
                 }
-                str.Add(new List<string> { "" });
+                csvRows.Add(new List<string> { "" });
             }
-            return str;
+            return csvRows;
         }
 
         public override void UpdateIoStatus(JXCController.Slave slave)
