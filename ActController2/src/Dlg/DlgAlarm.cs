@@ -178,7 +178,7 @@ namespace ActController2.Dlg
         {
             this.currentSlave = slave;
             // A null slave maps to id 0, which shows the offline title.
-            this.UpdateSlaveInfo((uint)((slave != null) ? (int)slave.SlaveId : 0), (slave != null) ? slave.Name : null);
+            this.UpdateSlaveInfo((slave != null) ? slave.SlaveId : 0, (slave != null) ? slave.Name : null);
             this.UpdateAlarmList(slave);
             this.UpdateDataGridView();
         }
