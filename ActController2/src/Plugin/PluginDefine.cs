@@ -281,7 +281,7 @@ namespace ActController2.Plugin
             currentSlave = slave;
             // A null slave is reported as id 0, which SetTitle shows as offline; Description must
             // be non-null, because it is dereferenced here.
-            UpdateSlaveInfo((uint)(slave != null ? slave.SlaveId : 0), Description.Replace("\r\n", string.Empty));
+            UpdateSlaveInfo(slave != null ? slave.SlaveId : 0, Description.Replace("\r\n", string.Empty));
         }
 
         // ** srcDirName フォルダで culture フォルダ(日英のフォルダ)のみを移行する
