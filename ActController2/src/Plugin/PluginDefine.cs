@@ -364,17 +364,17 @@ namespace ActController2.Plugin
             }
             foreach (var child in menuItem.DropDownItems)
             {
-                var column = child as ColorToolStripMenuItem;
-                if (column != null)
+                var childItem = child as ColorToolStripMenuItem;
+                if (childItem != null)
                 {
-                    if (column.DialogInfo != null)
+                    if (childItem.DialogInfo != null)
                     {
-                        column.DialogInfo.Dialog.Tag = column;
-                        column.DialogInfo.Dialog.FormClosing += OnClosingMainForm;
+                        childItem.DialogInfo.Dialog.Tag = childItem;
+                        childItem.DialogInfo.Dialog.FormClosing += OnClosingMainForm;
                     }
-                    if (column.HasDropDownItems == true)
+                    if (childItem.HasDropDownItems == true)
                     {
-                        SetFormClosingEvent(column);
+                        SetFormClosingEvent(childItem);
                     }
                 }
             }                
@@ -387,16 +387,16 @@ namespace ActController2.Plugin
             }
             foreach (var child in menuItem.DropDownItems)
             {
-                var column = child as ColorToolStripMenuItem;
-                if (column != null)
+                var childItem = child as ColorToolStripMenuItem;
+                if (childItem != null)
                 {
-                    if (column.DialogInfo != null && column.HasDropDownItems == false)
+                    if (childItem.DialogInfo != null && childItem.HasDropDownItems == false)
                     {
-                        column.Click += new EventHandler(ShowWindow);
+                        childItem.Click += new EventHandler(ShowWindow);
                     }
-                    if (column.HasDropDownItems == true)
+                    if (childItem.HasDropDownItems == true)
                     {
-                        SetClickEvent(column);
+                        SetClickEvent(childItem);
                     }
                 }
             }                
