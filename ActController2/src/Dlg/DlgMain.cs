@@ -73,7 +73,7 @@ namespace ActController2.Dlg
 
 			dlgAlarm = new DlgAlarm(this, null);
 			dlgAlarm.ClearAlarm += (s, e) => PulseAlarmCoil(68);
-			dlgAlarm.ResetAlarm += (s, e) => PulseAlarmCoil(69);
+			dlgAlarm.ResetAlarm += (s, e) => PulseAlarmCoil(Mac.DevReg.SignalOut.RESET_REQ);
 			dlgAlarm.VisibleChanged += (s, e) => { if (menu != null) menu.MenuViewAlarm.Checked = dlgAlarm.Visible; };
 
 			LoadPlugins();
@@ -563,14 +563,14 @@ namespace ActController2.Dlg
 		private void DriveStep(int stepNo)
 		{
 			var slaveId = ConnectedSlave.SlaveId;
-			var ret = WriteCoil(slaveId, 0x1A, false, false);
+			var ret = WriteCoil(slaveId, Mac.DevReg.SignalOut.TARGET_MOVE_REQ, false, false);
 			if (ret == SerialErrorCode.Success)
 			{
 				ret = WriteStepNo(slaveId, stepNo, false);
 			}
 			if (ret == SerialErrorCode.Success)
 			{
-				WriteCoil(slaveId, 0x1A, true, false);
+				WriteCoil(slaveId, Mac.DevReg.SignalOut.TARGET_MOVE_REQ, true, false);
 			}
 		}
 
