@@ -73,8 +73,8 @@ namespace ActController2.Ctrl
 		/// </summary>
 		public event EventHandler CheckedChanged
 		{
-			add { this._checkedChanged += (value as EventHandler); }
-			remove { this._checkedChanged -= (value as EventHandler); }
+			add { this._checkedChanged += value; }
+			remove { this._checkedChanged -= value; }
 		}
 
 		[Browsable(true), Description("文字列配置"), Category("表示")]
