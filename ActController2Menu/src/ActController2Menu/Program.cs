@@ -20,17 +20,17 @@ namespace ActController2Menu
 			string MUTEX_MAINFORM = "ActMain";
 			string MUTEX_MENUFORM = "ActMenu";
 
-			System.Threading.Mutex menu;
+			System.Threading.Mutex menuMutex;
 
-			bool menuOpen, mainOpen;
+			bool menuCreatedNew, mainCreatedNew;
 
-			menu = new System.Threading.Mutex(true, MUTEX_MENUFORM, out menuOpen);
+			menuMutex = new System.Threading.Mutex(true, MUTEX_MENUFORM, out menuCreatedNew);
 			// Only checks whether the main application holds its mutex. The handle is closed at
 			// once, so this process never keeps it.
-			System.Threading.Mutex wkMain = new System.Threading.Mutex(true, MUTEX_MAINFORM, out mainOpen);
-			wkMain.Close();
+			System.Threading.Mutex mainMutex = new System.Threading.Mutex(true, MUTEX_MAINFORM, out mainCreatedNew);
+			mainMutex.Close();
 
-			if (menuOpen == false || mainOpen == false)
+			if (menuCreatedNew == false || mainCreatedNew == false)
 			{
 				// 二重起動
 				using (Form frm = new Form()
@@ -40,7 +40,7 @@ namespace ActController2Menu
 				{
 					MessageBox.Show(frm, Resources.MsgErrorDoubleStart, "Information", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
-				menu.Close(); // ミューテックス開放
+				menuMutex.Close(); // ミューテックス開放
 				return;
 			}
 			try
@@ -54,8 +54,8 @@ namespace ActController2Menu
 			{
 				// ReleaseMutex must run on the owning thread, which is this thread, before the
 				// handle is closed.
-				menu.ReleaseMutex(); // ミューテックス開放
-				menu.Close();
+				menuMutex.ReleaseMutex(); // ミューテックス開放
+				menuMutex.Close();
 			}
 		}
 	}
