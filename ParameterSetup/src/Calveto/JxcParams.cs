@@ -115,30 +115,30 @@ namespace ParameterSetup.Calveto
 		public List<uint[]> GetListByStatus(uint wAddress, uint wLength, ParamBase.StatusType status)
 		{
 			List<uint[]> list = new List<uint[]>();
-			List<ParamBase> list2 = this.SelectParamBaseList(wAddress, wLength, status);
+			List<ParamBase> selected = this.SelectParamBaseList(wAddress, wLength, status);
 			// A sentinel with No 0 ends each merge run, so the look-ahead at i + 1 is always in
 			// range.
-			list2.Add(new ParamBase
+			selected.Add(new ParamBase
 			{
 				No = 0,
 				WordAddressDec = 0u
 			});
-			if (list2.Count > 1)
+			if (selected.Count > 1)
 			{
-				int num;
-				for (int i = 0; i < list2.Count - 1; i = num)
+				int next;
+				for (int i = 0; i < selected.Count - 1; i = next)
 				{
-					int num2 = 0;
-					uint wordAddressDec = list2[i + num2].WordAddressDec;
-					int num3 = list2[i + num2].Byte;
+					int runLength = 0;
+					uint wordAddressDec = selected[i + runLength].WordAddressDec;
+					int byteCount = selected[i + runLength].Byte;
 					// Runs of touching or overlapping parameters are merged while the byte total
 					// is at most 127. A run can therefore reach about 127 plus one more
 					// parameter's size.
-					while (list2[i + num2].WordAddressDec + list2[i + num2].Word >= list2[i + num2 + 1].WordAddressDec && list2[i + num2 + 1].No > 0 && num3 <= 127)
+					while (selected[i + runLength].WordAddressDec + selected[i + runLength].Word >= selected[i + runLength + 1].WordAddressDec && selected[i + runLength + 1].No > 0 && byteCount <= 127)
 					{
-						num3 += list2[i + num2 + 1].Byte;
-						num2++;
-						if (i + num2 >= list2.Count - 1)
+						byteCount += selected[i + runLength + 1].Byte;
+						runLength++;
+						if (i + runLength >= selected.Count - 1)
 						{
 							break;
 						}
@@ -149,9 +149,9 @@ namespace ParameterSetup.Calveto
 					list.Add(new uint[2]
 					{
 						(ushort)wordAddressDec,
-						(byte)(((num3 + 1) >> 1) & 0xFF)
+						(byte)(((byteCount + 1) >> 1) & 0xFF)
 					});
-					num = i + num2 + 1;
+					next = i + runLength + 1;
 				}
 			}
 

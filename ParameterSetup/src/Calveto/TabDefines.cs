@@ -52,10 +52,10 @@ namespace ParameterSetup.Calveto
                 string path = Path.Combine("Sys", fileName);
                 // A copy in the UI culture's subfolder, such as Sys\ja-JP\, takes precedence over
                 // the plain Sys copy.
-                string path2 = Path.Combine("Sys", CultureInfo.CurrentUICulture.Name, fileName);
-                if (File.Exists(path2))
+                string culturePath = Path.Combine("Sys", CultureInfo.CurrentUICulture.Name, fileName);
+                if (File.Exists(culturePath))
                 {
-                    path = path2;
+                    path = culturePath;
                 }
 
                 if (File.Exists(path))
@@ -123,10 +123,10 @@ namespace ParameterSetup.Calveto
             // Offsets into both buffers are measured from the byte address of wAddress, where the
             // buffers start.
             List<ParamBase> list = SelectParamBaseList(wAddress, wLength);
-            uint num = wAddress << 1;
+            uint startByte = wAddress << 1;
             foreach (ParamBase item in list)
             {
-                uint index = item.ByteAddress - num;
+                uint index = item.ByteAddress - startByte;
                 // An edit out of range stays while the buffer holds the bytes it was stored as:
                 // read back, they would give a value in range that the next write sends.
                 if ((item.EditStatus != ParamBase.StatusType.UpperLimitError && item.EditStatus != ParamBase.StatusType.LowerLimitError)
@@ -189,13 +189,13 @@ namespace ParameterSetup.Calveto
             // applied to such a parameter.
             if (((IntParam<T>)param).MaxRefOfsAddress != null)
             {
-                int num = 1;
+                int ofsSign = 1;
                 if (((IntParam<T>)param).MaxRefOfsAddress.WordAddressDec < 0)
                 {
-                    num = -1;
+                    ofsSign = -1;
                 }
 
-                int adrs = num * ((IntParam<T>)param).MaxRefOfsAddress.WordAddressDec;
+                int adrs = ofsSign * ((IntParam<T>)param).MaxRefOfsAddress.WordAddressDec;
                 ParamBase ofsParam = paramList.Find((ParamBase item) => item.WordAddressDec == adrs);
                 // If the offset parameter is not found, Max is left unchanged.
                 if (ofsParam != null)
@@ -203,38 +203,38 @@ namespace ParameterSetup.Calveto
                     ParamBase paramBase = null;
                     if (((IntParam<T>)param).MaxRefAddress != null)
                     {
-                        int num2 = 1;
+                        int refSign = 1;
                         if (((IntParam<T>)param).MaxRefAddress.WordAddressDec < 0)
                         {
-                            num2 = -1;
+                            refSign = -1;
                         }
 
-                        int refadrs = num2 * ((IntParam<T>)param).MaxRefAddress.WordAddressDec;
+                        int refadrs = refSign * ((IntParam<T>)param).MaxRefAddress.WordAddressDec;
                         paramBase = paramList.Find((ParamBase item) => item.WordAddressDec == refadrs);
                         if (paramBase != null)
                         {
                             if (typeof(T) == typeof(long))
                             {
-                                long num3 = ((IntParam<long>)paramBase).Edit;
+                                long refValue = ((IntParam<long>)paramBase).Edit;
                                 // With IsRefEeprom set, the reference contributes its Ctrl value
                                 // instead of its Edit value. The offset parameter always
                                 // contributes Edit.
                                 if (((IntParam<T>)param).MaxRefAddress.IsRefEeprom)
                                 {
-                                    num3 = ((IntParam<long>)paramBase).Ctrl;
+                                    refValue = ((IntParam<long>)paramBase).Ctrl;
                                 }
 
-                                ((IntParam<long>)param).Max = num2 * num3 + num * ((IntParam<long>)ofsParam).Edit;
+                                ((IntParam<long>)param).Max = refSign * refValue + ofsSign * ((IntParam<long>)ofsParam).Edit;
                             }
                             else
                             {
-                                int num4 = ((IntParam<int>)paramBase).Edit;
+                                int refValue = ((IntParam<int>)paramBase).Edit;
                                 if (((IntParam<T>)param).MaxRefAddress.IsRefEeprom)
                                 {
-                                    num4 = ((IntParam<int>)paramBase).Ctrl;
+                                    refValue = ((IntParam<int>)paramBase).Ctrl;
                                 }
 
-                                ((IntParam<int>)param).Max = num2 * num4 + num * ((IntParam<int>)ofsParam).Edit;
+                                ((IntParam<int>)param).Max = refSign * refValue + ofsSign * ((IntParam<int>)ofsParam).Edit;
                             }
                         }
                     }
@@ -246,11 +246,11 @@ namespace ParameterSetup.Calveto
                     {
                         if (typeof(T) == typeof(long))
                         {
-                            ((IntParam<long>)param).Max = ((((IntParam<long>)param).MaxRefAddress != null) ? ((IntParam<long>)param).MaxRefAddress.OffsetValue : 0) + num * ((IntParam<long>)ofsParam).Edit;
+                            ((IntParam<long>)param).Max = ((((IntParam<long>)param).MaxRefAddress != null) ? ((IntParam<long>)param).MaxRefAddress.OffsetValue : 0) + ofsSign * ((IntParam<long>)ofsParam).Edit;
                         }
                         else
                         {
-                            ((IntParam<int>)param).Max = ((((IntParam<int>)param).MaxRefAddress != null) ? ((IntParam<int>)param).MaxRefAddress.OffsetValue : 0) + num * ((IntParam<int>)ofsParam).Edit;
+                            ((IntParam<int>)param).Max = ((((IntParam<int>)param).MaxRefAddress != null) ? ((IntParam<int>)param).MaxRefAddress.OffsetValue : 0) + ofsSign * ((IntParam<int>)ofsParam).Edit;
                         }
                     }
                 }
@@ -260,15 +260,15 @@ namespace ParameterSetup.Calveto
 
             if (((IntParam<T>)param).MaxRefAddress != null)
             {
-                int num5 = 1;
+                int refSign = 1;
                 if (((IntParam<T>)param).MaxRefAddress.WordAddressDec < 0)
                 {
-                    num5 = -1;
+                    refSign = -1;
                 }
 
-                int adrs = num5 * ((IntParam<T>)param).MaxRefAddress.WordAddressDec;
-                ParamBase item2 = paramList.Find((ParamBase item) => item.WordAddressDec == adrs);
-                if (item2 == null)
+                int adrs = refSign * ((IntParam<T>)param).MaxRefAddress.WordAddressDec;
+                ParamBase refParam = paramList.Find((ParamBase item) => item.WordAddressDec == adrs);
+                if (refParam == null)
                 {
                     return;
                 }
@@ -276,30 +276,30 @@ namespace ParameterSetup.Calveto
                 // Long parameters never use the skip-offset rule and always add OffsetValue.
                 if (typeof(T) == typeof(long))
                 {
-                    ((IntParam<long>)param).Max = ((IntParam<long>)param).MaxRefAddress.OffsetValue + num5 * ((IntParam<long>)item2).Edit;
+                    ((IntParam<long>)param).Max = ((IntParam<long>)param).MaxRefAddress.OffsetValue + refSign * ((IntParam<long>)refParam).Edit;
                     return;
                 }
 
-                bool flag = false;
+                bool offsetSkipped = false;
                 // The skip-offset address is compared only when positive, so -1 and 0 both disable
                 // this rule.
-                int num6 = ((( ((IntParam<int>)param).SkipOffsetRefAddress != null) ? ((IntParam<int>)param).SkipOffsetRefAddress.WordAddressDec : (-1)));
-                if (num6 > 0)
+                int skipAddress = ((( ((IntParam<int>)param).SkipOffsetRefAddress != null) ? ((IntParam<int>)param).SkipOffsetRefAddress.WordAddressDec : (-1)));
+                if (skipAddress > 0)
                 {
-                    ParamBase item3 = paramList.Find((ParamBase item) => item.WordAddressDec == num6);
+                    ParamBase skipParam = paramList.Find((ParamBase item) => item.WordAddressDec == skipAddress);
                     // When the skip parameter reads zero (Ctrl if IsRefEeprom, otherwise Edit),
                     // OffsetValue is dropped. For example, OffsetValue 10 and ref Edit 200 give
                     // Max 200 instead of 210.
-                    if (item3 != null && ((((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)item3).Ctrl == 0) || (!((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)item3).Edit == 0)))
+                    if (skipParam != null && ((((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)skipParam).Ctrl == 0) || (!((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)skipParam).Edit == 0)))
                     {
-                        flag = true;
-                        ((IntParam<int>)param).Max = num5 * ((IntParam<int>)item2).Edit;
+                        offsetSkipped = true;
+                        ((IntParam<int>)param).Max = refSign * ((IntParam<int>)refParam).Edit;
                     }
                 }
 
-                if (!flag)
+                if (!offsetSkipped)
                 {
-                    ((IntParam<int>)param).Max = ((IntParam<int>)param).MaxRefAddress.OffsetValue + num5 * ((IntParam<int>)item2).Edit;
+                    ((IntParam<int>)param).Max = ((IntParam<int>)param).MaxRefAddress.OffsetValue + refSign * ((IntParam<int>)refParam).Edit;
                 }
             }
         }
@@ -312,36 +312,36 @@ namespace ParameterSetup.Calveto
         {
             if (((IntParam<T>)param).MinRefOfsAddress != null)
             {
-                int num = 1;
+                int ofsSign = 1;
                 if (((IntParam<T>)param).MinRefOfsAddress.WordAddressDec < 0)
                 {
-                    num = -1;
+                    ofsSign = -1;
                 }
 
-                int adrs = num * ((IntParam<T>)param).MinRefOfsAddress.WordAddressDec;
+                int adrs = ofsSign * ((IntParam<T>)param).MinRefOfsAddress.WordAddressDec;
                 ParamBase ofsParam = all_params.Find((ParamBase item) => item.WordAddressDec == adrs);
                 if (ofsParam != null)
                 {
                     ParamBase paramBase = null;
                     if (((IntParam<T>)param).MinRefAddress != null)
                     {
-                        int num2 = 1;
+                        int refSign = 1;
                         if (((IntParam<T>)param).MinRefAddress.WordAddressDec < 0)
                         {
-                            num2 = -1;
+                            refSign = -1;
                         }
 
-                        int refadrs = num2 * ((IntParam<T>)param).MinRefAddress.WordAddressDec;
+                        int refadrs = refSign * ((IntParam<T>)param).MinRefAddress.WordAddressDec;
                         paramBase = all_params.Find((ParamBase item) => item.WordAddressDec == refadrs);
                         if (paramBase != null)
                         {
                             if (typeof(T) == typeof(long))
                             {
-                                ((IntParam<long>)param).Min = num2 * ((IntParam<long>)paramBase).Edit + num * ((IntParam<long>)ofsParam).Edit;
+                                ((IntParam<long>)param).Min = refSign * ((IntParam<long>)paramBase).Edit + ofsSign * ((IntParam<long>)ofsParam).Edit;
                             }
                             else
                             {
-                                ((IntParam<int>)param).Min = num2 * ((IntParam<int>)paramBase).Edit + num * ((IntParam<int>)ofsParam).Edit;
+                                ((IntParam<int>)param).Min = refSign * ((IntParam<int>)paramBase).Edit + ofsSign * ((IntParam<int>)ofsParam).Edit;
                             }
                         }
                     }
@@ -350,11 +350,11 @@ namespace ParameterSetup.Calveto
                     {
                         if (typeof(T) == typeof(long))
                         {
-                            ((IntParam<long>)param).Min = ((((IntParam<long>)param).MinRefAddress != null) ? ((IntParam<long>)param).MinRefAddress.OffsetValue : 0) + num * ((IntParam<long>)ofsParam).Edit;
+                            ((IntParam<long>)param).Min = ((((IntParam<long>)param).MinRefAddress != null) ? ((IntParam<long>)param).MinRefAddress.OffsetValue : 0) + ofsSign * ((IntParam<long>)ofsParam).Edit;
                         }
                         else
                         {
-                            ((IntParam<int>)param).Min = ((((IntParam<int>)param).MinRefAddress != null) ? ((IntParam<int>)param).MinRefAddress.OffsetValue : 0) + num * ((IntParam<int>)ofsParam).Edit;
+                            ((IntParam<int>)param).Min = ((((IntParam<int>)param).MinRefAddress != null) ? ((IntParam<int>)param).MinRefAddress.OffsetValue : 0) + ofsSign * ((IntParam<int>)ofsParam).Edit;
                         }
                     }
                 }
@@ -364,40 +364,40 @@ namespace ParameterSetup.Calveto
 
             if (((IntParam<T>)param).MinRefAddress != null)
             {
-                int num3 = 1;
+                int refSign = 1;
                 if (((IntParam<T>)param).MinRefAddress.WordAddressDec < 0)
                 {
-                    num3 = -1;
+                    refSign = -1;
                 }
 
-                int adrs = num3 * ((IntParam<T>)param).MinRefAddress.WordAddressDec;
-                ParamBase item2 = all_params.Find((ParamBase item) => item.WordAddressDec == adrs);
-                if (item2 == null)
+                int adrs = refSign * ((IntParam<T>)param).MinRefAddress.WordAddressDec;
+                ParamBase refParam = all_params.Find((ParamBase item) => item.WordAddressDec == adrs);
+                if (refParam == null)
                 {
                     return;
                 }
 
                 if (typeof(T) == typeof(long))
                 {
-                    ((IntParam<long>)param).Min = ((IntParam<long>)param).MinRefAddress.OffsetValue + num3 * ((IntParam<long>)item2).Edit;
+                    ((IntParam<long>)param).Min = ((IntParam<long>)param).MinRefAddress.OffsetValue + refSign * ((IntParam<long>)refParam).Edit;
                     return;
                 }
 
-                bool flag = false;
-                int num4 = ((( ((IntParam<int>)param).SkipOffsetRefAddress != null) ? ((IntParam<int>)param).SkipOffsetRefAddress.WordAddressDec : (-1)));
-                if (num4 > 0)
+                bool offsetSkipped = false;
+                int skipAddress = ((( ((IntParam<int>)param).SkipOffsetRefAddress != null) ? ((IntParam<int>)param).SkipOffsetRefAddress.WordAddressDec : (-1)));
+                if (skipAddress > 0)
                 {
-                    ParamBase item3 = all_params.Find((ParamBase item) => item.WordAddressDec == num4);
-                    if (item3 != null && ((((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)item3).Ctrl == 0) || (!((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)item3).Edit == 0)))
+                    ParamBase skipParam = all_params.Find((ParamBase item) => item.WordAddressDec == skipAddress);
+                    if (skipParam != null && ((((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)skipParam).Ctrl == 0) || (!((IntParam<int>)param).SkipOffsetRefAddress.IsRefEeprom && ((IntParam<int>)skipParam).Edit == 0)))
                     {
-                        flag = true;
-                        ((IntParam<int>)param).Min = num3 * ((IntParam<int>)item2).Edit;
+                        offsetSkipped = true;
+                        ((IntParam<int>)param).Min = refSign * ((IntParam<int>)refParam).Edit;
                     }
                 }
 
-                if (!flag)
+                if (!offsetSkipped)
                 {
-                    ((IntParam<int>)param).Min = ((IntParam<int>)param).MinRefAddress.OffsetValue + num3 * ((IntParam<int>)item2).Edit;
+                    ((IntParam<int>)param).Min = ((IntParam<int>)param).MinRefAddress.OffsetValue + refSign * ((IntParam<int>)refParam).Edit;
                 }
             }
         }

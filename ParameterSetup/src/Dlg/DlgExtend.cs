@@ -670,27 +670,27 @@ namespace ParameterSetup.Dlg
 					var SerialError = SerialProtocol.SerialErrorCode.Success;
 					foreach (uint[] updateParam in updateList)
 					{
-						var ret2 = this.tabData.ToByteList(updateParam[0], updateParam[1]);
+						var writeData = this.tabData.ToByteList(updateParam[0], updateParam[1]);
 						// The write must cover updateParam[1] words, which is twice that many
 						// bytes. Missing bytes are filled from the controller buffer, and each
 						// one-word read gives two bytes. For example, with address 48, length 3
 						// and 4 bytes from ToByteList, byte 4 is read as ReadBufferData(50, 1)[0]
 						// and byte 5 as [1].
-						while (ret2.Count < updateParam[1] << 1)
+						while (writeData.Count < updateParam[1] << 1)
 						{
-							if (ret2.Count % 2 == 0)
+							if (writeData.Count % 2 == 0)
 							{
-								ret2.Add(this.currentSlave.ReadBufferData(
-									updateParam[0] + (uint)(ret2.Count >> 1), 1)[0]);
+								writeData.Add(this.currentSlave.ReadBufferData(
+									updateParam[0] + (uint)(writeData.Count >> 1), 1)[0]);
 							}
 							else
 							{
-								ret2.Add(this.currentSlave.ReadBufferData(
-									updateParam[0] + (uint)(ret2.Count >> 1), 1)[1]);
+								writeData.Add(this.currentSlave.ReadBufferData(
+									updateParam[0] + (uint)(writeData.Count >> 1), 1)[1]);
 							}
 						}
 						SerialError = this.mainInterface.WriteParameter(this.currentSlave.SlaveId,
-							updateParam[0], updateParam[1], ret2);
+							updateParam[0], updateParam[1], writeData);
 						if (SerialError != SerialProtocol.SerialErrorCode.Success)
 						{
 							break;
