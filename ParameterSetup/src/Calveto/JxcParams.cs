@@ -71,7 +71,7 @@ namespace ParameterSetup.Calveto
 				// Two nibble parameters share one byte: the high nibble comes from this entry and
 				// the low nibble from the next. The pair must be adjacent, and a 4BitHi entry last
 				// in the list throws.
-				if (((object)baseList[i]).GetType() == typeof(Int1ByteHi_4BitHi) || ((object)baseList[i]).GetType() == typeof(Combo1ByteHi_4BitHi) || ((object)baseList[i]).GetType() == typeof(Int1ByteLo_4BitHi) || ((object)baseList[i]).GetType() == typeof(Combo1ByteLo_4BitHi))
+				if (baseList[i].GetType() == typeof(Int1ByteHi_4BitHi) || baseList[i].GetType() == typeof(Combo1ByteHi_4BitHi) || baseList[i].GetType() == typeof(Int1ByteLo_4BitHi) || baseList[i].GetType() == typeof(Combo1ByteLo_4BitHi))
 				{
 					list.Add((byte)(((baseList[i].EditToByteList()[0] & 240) | (baseList[i + 1].EditToByteList()[0] & 15)) & 0xFF));
 					i++;

@@ -165,7 +165,7 @@ namespace ParameterSetup.Dlg
 				{
 					foreach (ParamBase p in page.ParamList.Params)
 					{
-						this.currentSlave.WriteBufferData(p.WordAddressDec, (uint)p.Word, p.EditToByteList());
+						this.currentSlave.WriteBufferData(p.WordAddressDec, p.Word, p.EditToByteList());
 					}
 				}
 			}
@@ -188,7 +188,7 @@ namespace ParameterSetup.Dlg
 						// and a two-word one at 82 is not.
 						if (wAddress < 0 || wAddress <= p.WordAddressDec && p.WordAddressDec + p.Word <= wAddress + wLength)
 						{
-							this.SetControllerValueToList(nextController, p.WordAddressDec, (uint)p.Word);
+							this.SetControllerValueToList(nextController, p.WordAddressDec, p.Word);
 						}
 					}
 				}
@@ -199,8 +199,8 @@ namespace ParameterSetup.Dlg
 				{
 					foreach (ParamBase p in page.ParamList.Params)
 					{
-						page.ParamList.SetDefaultValueToList(p.WordAddressDec, (uint)p.Word);
-						nextController?.WriteBufferData(p.WordAddressDec, (uint)p.Word, page.ParamList.ToByteList(p.WordAddressDec, (uint)p.Word));
+						page.ParamList.SetDefaultValueToList(p.WordAddressDec, p.Word);
+						nextController?.WriteBufferData(p.WordAddressDec, p.Word, page.ParamList.ToByteList(p.WordAddressDec, p.Word));
 					}
 				}
 			}
@@ -299,11 +299,11 @@ namespace ParameterSetup.Dlg
 			{
 				if (dataType == typeof(Int1ByteHi))
 				{
-					return (int)(this.currentSlave.ReadEeprom(wAddress, 1)[0] & 0xf);
+					return this.currentSlave.ReadEeprom(wAddress, 1)[0] & 0xf;
 				}
 				if (dataType == typeof(Int1ByteLo))
 				{
-					return (int)(this.currentSlave.ReadEeprom(wAddress, 1)[0] & 0xf);
+					return this.currentSlave.ReadEeprom(wAddress, 1)[0] & 0xf;
 				}
 			}
 			return 0;
@@ -401,7 +401,7 @@ namespace ParameterSetup.Dlg
 				{
 					foreach (ParamBase p in this.SelectedTabDefine.ParamList.Params)
 					{
-						this.Upload(p.WordAddressDec, (uint)p.Word);
+						this.Upload(p.WordAddressDec, p.Word);
 					}
 					if(this.isShowUpDownloadMessage)
 					{
@@ -465,7 +465,7 @@ namespace ParameterSetup.Dlg
 					{
 						foreach (ParamBase p in page.ParamList.Params)
 						{
-							this.Upload(p.WordAddressDec, (uint)p.Word);
+							this.Upload(p.WordAddressDec, p.Word);
 						}
 					}
 					if(this.isShowUpDownloadMessage)
@@ -646,7 +646,7 @@ namespace ParameterSetup.Dlg
 				{
 					// Each entry is a word address followed by a word length, and Download relies
 					// on that order. Pages that are not Useable never produce updates.
-					updateList.AddRange(page.ParamList.GetUpdatedList(p.WordAddressDec, (uint)p.Word));
+					updateList.AddRange(page.ParamList.GetUpdatedList(p.WordAddressDec, p.Word));
 				}
 			}
 		}
