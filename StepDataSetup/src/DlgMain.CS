@@ -65,15 +65,15 @@ namespace StepDataSetup.Dlg
         {
             if (e.PageNum == 1)
             {
-                int num = 12;
-                Font font = new Font(this.Font.FontFamily, num, GraphicsUnit.Pixel);
-                e.VirticalStartPosition = e.MarginBounds.Top + num;
-                e.Graphics.DrawString(Properties.Resources.Name ?? "", font, Brushes.Black, e.MarginBounds.Left, e.MarginBounds.Top);
+                int titleFontSize = 12;
+                Font titleFont = new Font(this.Font.FontFamily, titleFontSize, GraphicsUnit.Pixel);
+                e.VirticalStartPosition = e.MarginBounds.Top + titleFontSize;
+                e.Graphics.DrawString(Properties.Resources.Name ?? "", titleFont, Brushes.Black, e.MarginBounds.Left, e.MarginBounds.Top);
             }
-            int num2 = 12;
-            Font font2 = new Font(this.Font.FontFamily, num2, GraphicsUnit.Pixel);
-            e.VirticalEndPosition = e.MarginBounds.Bottom - num2 - 5;
-            e.Graphics.DrawString(e.PageNum.ToString(), font2, Brushes.Black, (e.MarginBounds.Left + e.MarginBounds.Right) / 2, e.VirticalEndPosition + 2);
+            int pageNumFontSize = 12;
+            Font pageNumFont = new Font(this.Font.FontFamily, pageNumFontSize, GraphicsUnit.Pixel);
+            e.VirticalEndPosition = e.MarginBounds.Bottom - pageNumFontSize - 5;
+            e.Graphics.DrawString(e.PageNum.ToString(), pageNumFont, Brushes.Black, (e.MarginBounds.Left + e.MarginBounds.Right) / 2, e.VirticalEndPosition + 2);
         }
 
         private void InitDataGridPrinter()
@@ -132,31 +132,31 @@ namespace StepDataSetup.Dlg
 
         private void VisibleBtnStrokeStudy()
         {
-            bool flag = currentSlave?.SlaveId > 0;
-            bool flag2 = (currentSlave as JxcController)?.GetProductMode().Contains(Properties.Resources.ModeLecp2Name) ?? false;
-            BtnStrokeStudy.Visible = flag && flag2;
+            bool connected = currentSlave?.SlaveId > 0;
+            bool isLecp2 = (currentSlave as JxcController)?.GetProductMode().Contains(Properties.Resources.ModeLecp2Name) ?? false;
+            BtnStrokeStudy.Visible = connected && isLecp2;
         }
 
         private void SetEnableCtrl()
         {
-            bool flag = currentSlave?.SlaveId > 0;
-            bool flag2 = DataGridStepList.IsMultipleRows;
+            bool connected = currentSlave?.SlaveId > 0;
+            bool isMultipleRows = DataGridStepList.IsMultipleRows;
             bool isSvon = currentSlave?.ReadOutData(25u, 1)[0] ?? false;
             bool isEnableWrtie = currentSlave?.ReadInData(48u, 1)[0] ?? false;
-            bool flag3 = currentSlave?.IsAlarm ?? false;
-            MenuCopy.Enabled = flag && flag2;
-            MenuPaste.Enabled = flag && flag2;
-            MenuCut.Enabled = flag && flag2;
-            MenuClear.Enabled = flag && flag2;
-            BtnCopy.Enabled = flag && flag2;
-            BtnPaste.Enabled = flag && flag2;
-            BtnCut.Enabled = flag && flag2;
-            BtnClear.Enabled = flag && flag2;
-            BtnUpload.Enabled = flag;
-            BtnDownload.Enabled = flag;
-            BtnSave.Enabled = flag;
-            BtnStrokeStudy.Enabled = BtnStrokeStudy.Visible && isEnableWrtie && isSvon && !flag3 && !isWaitExecDone;
-            DataGridStepList.ReadOnly = !flag;
+            bool isAlarm = currentSlave?.IsAlarm ?? false;
+            MenuCopy.Enabled = connected && isMultipleRows;
+            MenuPaste.Enabled = connected && isMultipleRows;
+            MenuCut.Enabled = connected && isMultipleRows;
+            MenuClear.Enabled = connected && isMultipleRows;
+            BtnCopy.Enabled = connected && isMultipleRows;
+            BtnPaste.Enabled = connected && isMultipleRows;
+            BtnCut.Enabled = connected && isMultipleRows;
+            BtnClear.Enabled = connected && isMultipleRows;
+            BtnUpload.Enabled = connected;
+            BtnDownload.Enabled = connected;
+            BtnSave.Enabled = connected;
+            BtnStrokeStudy.Enabled = BtnStrokeStudy.Visible && isEnableWrtie && isSvon && !isAlarm && !isWaitExecDone;
+            DataGridStepList.ReadOnly = !connected;
             SetEnableStackMenu();
         }
 
@@ -207,12 +207,12 @@ namespace StepDataSetup.Dlg
 
         public void UploadAll()
         {
-            bool flag = true;
+            bool isToUpload = true;
             if (isShowUpDownloadMessage)
             {
-                flag = MessageBox.Show(Properties.Resources.MsgConfirmUpload, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
+                isToUpload = MessageBox.Show(Properties.Resources.MsgConfirmUpload, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
             }
-            if (flag)
+            if (isToUpload)
             {
                 DataGridStepList.EndEditMode();
                 DataGridStepList.SetUndoStack();
@@ -254,12 +254,12 @@ namespace StepDataSetup.Dlg
                 MessageBox.Show(Properties.Resources.MsgConfirmProtect, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            bool flag = true;
+            bool isToDownload = true;
             if (isShowUpDownloadMessage)
             {
-                flag = MessageBox.Show(Properties.Resources.MsgConfirmDownload, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
+                isToDownload = MessageBox.Show(Properties.Resources.MsgConfirmDownload, Properties.Resources.MsgInfoTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
             }
-            if (flag && currentSlave?.SlaveId > 0)
+            if (isToDownload && currentSlave?.SlaveId > 0)
             {
                 Download(1024u, 1024u);
             }
@@ -294,9 +294,9 @@ namespace StepDataSetup.Dlg
                     StepDataList.ApplyEdit();
                     uint beginAddress = list.Select((StepDataItem i) => i.WordAddressDec).Min();
                     uint endAddress = list.Select((StepDataItem i) => i.WordAddressDec).Max();
-                    List<StepDataItem> list2 = list.Where((StepDataItem i) => i.WordAddressDec == endAddress).ToList();
-                    uint num2 = endAddress - beginAddress + list2[list2.Count - 1].Word;
-                    SerialProtocol.SerialErrorCode serialErrorCode = mainInterface.WriteParameter(currentSlave.SlaveId, beginAddress, num2, currentSlave.ReadBufferData(beginAddress, num2));
+                    List<StepDataItem> endItems = list.Where((StepDataItem i) => i.WordAddressDec == endAddress).ToList();
+                    uint wordLength = endAddress - beginAddress + endItems[endItems.Count - 1].Word;
+                    SerialProtocol.SerialErrorCode serialErrorCode = mainInterface.WriteParameter(currentSlave.SlaveId, beginAddress, wordLength, currentSlave.ReadBufferData(beginAddress, wordLength));
                     if (serialErrorCode == SerialProtocol.SerialErrorCode.Success)
                     {
                         serialErrorCode = mainInterface.ReadParameter(currentSlave.SlaveId, wAddress, wLength);
@@ -393,13 +393,13 @@ namespace StepDataSetup.Dlg
 
         private void SetEnableStackMenu()
         {
-            bool flag = currentSlave?.SlaveId > 0;
+            bool connected = currentSlave?.SlaveId > 0;
             bool isEnableUndo = DataGridStepList.IsEnableUndo;
             bool isEnableRedo = DataGridStepList.IsEnableRedo;
-            MenuUndo.Enabled = isEnableUndo && flag;
-            MenuRedo.Enabled = isEnableRedo && flag;
-            BtnUndo.Enabled = isEnableUndo && flag;
-            BtnRedo.Enabled = isEnableRedo && flag;
+            MenuUndo.Enabled = isEnableUndo && connected;
+            MenuRedo.Enabled = isEnableRedo && connected;
+            BtnUndo.Enabled = isEnableUndo && connected;
+            BtnRedo.Enabled = isEnableRedo && connected;
         }
 
         private void MenuGetPos_Click(object sender, EventArgs e)
@@ -466,12 +466,12 @@ namespace StepDataSetup.Dlg
 
         private void BtnSave_Click(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool isToSave = true;
             if (mainInterface.IsPluginEditingParameters())
             {
-                flag = (MessageBox.Show(Properties.Resources.MsgConfirmExport, Properties.Resources.MsgInfoTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes);
+                isToSave = (MessageBox.Show(Properties.Resources.MsgConfirmExport, Properties.Resources.MsgInfoTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes);
             }
-            if (flag)
+            if (isToSave)
             {
                 SaveFile();
             }
@@ -560,9 +560,9 @@ namespace StepDataSetup.Dlg
 
         private void SetEnableGetPosControls()
         {
-            bool flag = IsContainsAbs();
-            BtnGetPos.Enabled = flag;
-            MenuGetPos.Enabled = flag;
+            bool containsAbs = IsContainsAbs();
+            BtnGetPos.Enabled = containsAbs;
+            MenuGetPos.Enabled = containsAbs;
         }
 
         private void BtnStrokeStudy_CheckedChanged(object sender, EventArgs e)
