@@ -816,7 +816,7 @@ namespace WaveMonitor.Dlg
         public override void UpdateIoStatus(Slave controller)
         {
             // A null controller counts as the flag being clear.
-            bool tempFlag = controller?.ReadOutData(48, 1)[0] ?? false;
+            bool isPcControl = controller?.ReadOutData(48, 1)[0] ?? false;
 
             foreach (SetupTabPage page in TabSeries?.ColorTabControl.TabPages)
             {
@@ -824,7 +824,7 @@ namespace WaveMonitor.Dlg
                 // Start is enabled exactly when the flag is clear.
                 if (isMonitor == true)
                 {
-                    if (tempFlag == true)
+                    if (isPcControl == true)
                     {
                         CurrentTabPage.SetupControl.StopMonitorEvent();
 
@@ -835,7 +835,7 @@ namespace WaveMonitor.Dlg
                 else
                 {
                     //ボタンControlの有効化・無効化処理
-                    page.EnableBtnStart = !tempFlag;
+                    page.EnableBtnStart = !isPcControl;
                 }
             }
         }
@@ -846,11 +846,11 @@ namespace WaveMonitor.Dlg
         public override void UpdateUser()
         {
             // The command group is shown only for Vender or higher.
-            bool pastFlag = Protect.User >= Protect.UserType.Maker;
+            bool isMakerOrHigher = Protect.User >= Protect.UserType.Maker;
 
             foreach (SetupTabPage page in TabSeries?.ColorTabControl.TabPages)
             {
-                page.SetupControl.GroupModbusCmd.Visible = pastFlag;
+                page.SetupControl.GroupModbusCmd.Visible = isMakerOrHigher;
             }
         }
         #endregion
