@@ -141,7 +141,7 @@ namespace StepDataSetup.Dlg
         {
             bool connected = currentSlave?.SlaveId > 0;
             bool isMultipleRows = DataGridStepList.IsMultipleRows;
-            bool isSvon = currentSlave?.ReadOutData(25u, 1)[0] ?? false;
+            bool isSvon = currentSlave?.ReadOutData(Mac.DevReg.SignalOut.READY, 1)[0] ?? false;
             bool isEnableWrtie = currentSlave?.ReadInData(48u, 1)[0] ?? false;
             bool isAlarm = currentSlave?.IsAlarm ?? false;
             MenuCopy.Enabled = connected && isMultipleRows;
@@ -586,7 +586,7 @@ namespace StepDataSetup.Dlg
 
         private bool IsAlarmOrMonitorMode()
         {
-            return !currentSlave.ReadOutData(48u, 1)[0] || currentSlave.IsAlarm;
+            return !currentSlave.ReadOutData(Mac.DevReg.SignalOut.TEACHING_REQ, 1)[0] || currentSlave.IsAlarm;
         }
 
         private void ObserveStrokeStudyDone()
