@@ -128,7 +128,7 @@ namespace Teaching
             bool connected = (slave?.SlaveId ?? 0) != 0;
             // Reads one bit at address 48 of the output data; with no slave, ready is false and
             // both action entries are disabled.
-            bool ready = slave?.ReadOutData(48u, 1u)[0] ?? false;
+            bool ready = slave?.ReadOutData(Mac.DevReg.SignalOut.TEACHING_REQ, 1u)[0] ?? false;
 
             ((ToolStripDropDownItem)MenuActionInfos[(int)DialogId.Main].MenuItem).DropDownItems[0].Enabled = connected & ready;
             ((ToolStripDropDownItem)MenuActionInfos[(int)DialogId.Main].MenuItem).DropDownItems[1].Enabled = connected & ready;
