@@ -816,7 +816,7 @@ namespace WaveMonitor.Dlg
         public override void UpdateIoStatus(Slave controller)
         {
             // A null controller counts as the flag being clear.
-            bool isPcControl = controller?.ReadOutData(48, 1)[0] ?? false;
+            bool isPcControl = controller?.ReadOutData(Mac.DevReg.SignalOut.TEACHING_REQ, 1)[0] ?? false;
 
             foreach (SetupTabPage page in TabSeries?.ColorTabControl.TabPages)
             {
