@@ -1,4 +1,4 @@
-// Stands in for the controller's memory and its one axis (shared device-map.md): registers
+// Stands in for the controller's memory and its one axis: registers
 // 0x0000-0xFFFF (parameters, alarm tables, steps, status 0x9000-0x900F, command block 0x9100),
 // coils, inputs and the log memory 0x4000-0x7FFF that the raw LOGDATA frame dumps. Positions
 // are in 0.01 mm, speeds in mm/s; the axis moves at constant speed between Stroke(-) (word

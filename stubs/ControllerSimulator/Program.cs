@@ -1,5 +1,5 @@
 // Stands in for the electric-actuator controller at the far end of the serial line (Modbus RTU
-// slave, see shared device-map.md). socat makes the serial device and joins it to this program:
+// slave). socat makes the serial device and joins it to this program:
 //     socat pty,raw,echo=0,link=out/COM1 EXEC:"mono out/stubs/ControllerSimulator.exe [image]"
 // Request frames arrive on stdin and each reply leaves on stdout in one write, so the baud rate
 // the program sets on its side does not matter. A frame ends where its own length says (from the
