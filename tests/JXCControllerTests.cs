@@ -13,7 +13,7 @@ namespace Tests
 {
     public class JXCControllerTests
     {
-        /// <summary>A controller image as device-map.md describes it.</summary>
+        /// <summary>A controller image with its model name, mode and version set.</summary>
         public static JxcController MakeController(int version = 110, ushort mode = 0x1452)
         {
             ProgramFolder.Ensure();
