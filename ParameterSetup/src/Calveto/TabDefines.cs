@@ -65,9 +65,9 @@ namespace ParameterSetup.Calveto
                         tabDefines = (TabDefines)xmlSerializer.Deserialize(fs);
                     }
 
-                    foreach (ParameterTabPage _tabList in tabDefines.TabList)
+                    foreach (ParameterTabPage tab in tabDefines.TabList)
                     {
-                        foreach (ParamBase item in _tabList.ParamList.Params)
+                        foreach (ParamBase item in tab.ParamList.Params)
                         {
                             // Each edit value starts out as the default from the file.
                             item.StrEdit = item.StrDefault;
@@ -85,16 +85,16 @@ namespace ParameterSetup.Calveto
         public List<byte> ToByteList(uint wAddress, uint wLength)
         {
             List<byte> byteList = new List<byte>();
-            foreach (ParameterTabPage tabList in this.TabList)
+            foreach (ParameterTabPage tab in this.TabList)
             {
                 // Only tabs that wholly contain the requested word range contribute. A range
                 // spanning two tabs yields nothing from either.
-                if (tabList.WordAddressDec <= wAddress && wAddress + wLength <= tabList.WordAddressDec + tabList.WordLength)
+                if (tab.WordAddressDec <= wAddress && wAddress + wLength <= tab.WordAddressDec + tab.WordLength)
                 {
-                    List<ParamBase> paramBaseList = tabList.ParamList.SelectParamBaseList(wAddress, wLength, ParamBase.StatusType.Undef);
+                    List<ParamBase> paramBaseList = tab.ParamList.SelectParamBaseList(wAddress, wLength, ParamBase.StatusType.Undef);
                     // Word addresses are shifted left by one to give byte addresses, so word 0x10
                     // becomes byte 0x20.
-                    byteList.AddRange(tabList.ParamList.ToByteList(paramBaseList, wAddress << 1));
+                    byteList.AddRange(tab.ParamList.ToByteList(paramBaseList, wAddress << 1));
                 }
             }
 
@@ -104,11 +104,11 @@ namespace ParameterSetup.Calveto
         public void ClearCtrlValue(uint wAddress, uint wLength)
         {
             List<ParamBase> list = new List<ParamBase>();
-            foreach (ParameterTabPage tabList in this.TabList)
+            foreach (ParameterTabPage tab in this.TabList)
             {
-                if (tabList.WordAddressDec <= wAddress && wAddress + wLength <= tabList.WordAddressDec + tabList.WordLength)
+                if (tab.WordAddressDec <= wAddress && wAddress + wLength <= tab.WordAddressDec + tab.WordLength)
                 {
-                    list.AddRange(tabList.ParamList.SelectParamBaseList(wAddress, wLength));
+                    list.AddRange(tab.ParamList.SelectParamBaseList(wAddress, wLength));
                 }
             }
 

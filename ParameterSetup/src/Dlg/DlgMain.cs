@@ -110,9 +110,9 @@ namespace ParameterSetup.Dlg
 			base.UpdateSetup();
 			// Grid edits go to the buffer before the grids run their own setup.
 			this.SavePreviousControllerValue();
-			foreach (var tabList in this.xmlData.TabList)
+			foreach (var tab in this.xmlData.TabList)
 			{
-				tabList.TabPageControl.DataGridView.UpdateSetup();
+				tab.TabPageControl.DataGridView.UpdateSetup();
 			}
 		}
 
@@ -133,9 +133,9 @@ namespace ParameterSetup.Dlg
 		/// </summary>
 		public override void UpdateUser()
 		{
-			foreach (var tabList in this.xmlData.TabList)
+			foreach (var tab in this.xmlData.TabList)
 			{
-				tabList.TabPageControl.DataGridView.SetProtectList();
+				tab.TabPageControl.DataGridView.SetProtectList();
 			}
 		}
 
@@ -174,9 +174,9 @@ namespace ParameterSetup.Dlg
 			this.BtnDownloadAll.Enabled = isEnable;
 			this.BtnSave.Enabled = isEnable;
 
-			foreach (var tabList in this.xmlData.TabList)
+			foreach (var tab in this.xmlData.TabList)
 			{
-				tabList.TabPageControl.DataGridView.SetReadOnly(!isEnable);
+				tab.TabPageControl.DataGridView.SetReadOnly(!isEnable);
 			}
 		}
 		/// <summary>
@@ -187,12 +187,12 @@ namespace ParameterSetup.Dlg
 			// 初期化前は保存不可
 			if (this.currentSlave != null)
 			{
-				foreach (var tabList in this.xmlData.TabList)
+				foreach (var tab in this.xmlData.TabList)
 				{
 					// Copies each tab's current grid values into the controller's buffer for that
 					// tab's word range.
-					this.currentSlave.WriteBufferData(tabList.WordAddressDec, tabList.WordLength,
-						tabList.ParamList.ToByteList(tabList.WordAddressDec, tabList.WordLength));
+					this.currentSlave.WriteBufferData(tab.WordAddressDec, tab.WordLength,
+						tab.ParamList.ToByteList(tab.WordAddressDec, tab.WordLength));
 				}
 			}
 		}
@@ -224,11 +224,11 @@ namespace ParameterSetup.Dlg
 			}
 			else
 			{
-				foreach (var tabList in this.xmlData.TabList)
+				foreach (var tab in this.xmlData.TabList)
 				{
-					tabList.ParamList.SetDefaultValueToList(tabList.WordAddressDec, tabList.WordLength);
-					nextController?.WriteBufferData(tabList.WordAddressDec, tabList.WordLength,
-						tabList.ParamList.ToByteList(tabList.WordAddressDec, tabList.WordLength));
+					tab.ParamList.SetDefaultValueToList(tab.WordAddressDec, tab.WordLength);
+					nextController?.WriteBufferData(tab.WordAddressDec, tab.WordLength,
+						tab.ParamList.ToByteList(tab.WordAddressDec, tab.WordLength));
 				}
 			}
 			ResetProtect(nextController);
