@@ -268,8 +268,8 @@ namespace ParameterSetup.Dlg
 		private void ResetProtect(Slave controller)
 		{
 			// 制御器が接続していない時は保護モードフリーに設定する
-			byte now = controller?.ReadBufferData(0x0C, 1)[1] ?? 0;
-			SetProtect((Protect.ProtectCode)now);
+			byte protectCode = controller?.ReadBufferData(0x0C, 1)[1] ?? 0;
+			SetProtect((Protect.ProtectCode)protectCode);
 		}
 
 		/// <summary>
