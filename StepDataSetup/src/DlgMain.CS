@@ -572,9 +572,9 @@ namespace StepDataSetup.Dlg
             SerialProtocol.SerialErrorCode serialErrorCode = SerialProtocol.SerialErrorCode.Success;
             if (currentSlave?.ReadOutData(35u, 1)[0] ?? false)
             {
-                serialErrorCode = mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, isOn: false);
+                serialErrorCode = mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), 35, isOn: false);
             }
-            if (serialErrorCode == SerialProtocol.SerialErrorCode.Success && mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), 35, isOn: true) == SerialProtocol.SerialErrorCode.Success)
+            if (serialErrorCode == SerialProtocol.SerialErrorCode.Success && mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), 35, isOn: true) == SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave?.WriteInData(72, true);
                 Task.Run(delegate
@@ -640,7 +640,7 @@ namespace StepDataSetup.Dlg
             else if (isWaitExecDone)
             {
                 BtnStrokeStudy.Enabled = true;
-                if (mainInterface.ReadParameter((uint)(currentSlave?.SlaveId ?? 0), 1040u, 32u) == SerialProtocol.SerialErrorCode.Success)
+                if (mainInterface.ReadParameter((currentSlave?.SlaveId ?? 0), 1040u, 32u) == SerialProtocol.SerialErrorCode.Success)
                 {
                     LoadNextControllerValue(currentSlave);
                     DataGridStepList.UpdateStepRows();
