@@ -246,7 +246,7 @@ namespace Teaching.Dlg
         {
             // If the coil write fails, the request bit is cleared through the slave's output data
             // instead.
-            if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TARGET_MOVE_REQ, false) !=
+            if (mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TARGET_MOVE_REQ, false) !=
                 SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave.WriteOutData(DevReg.SignalOut.TARGET_MOVE_REQ, false);
@@ -266,7 +266,7 @@ namespace Teaching.Dlg
         /// </summary>
         private void CompletedOrig()
         {
-            if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, false) !=
+            if (mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, false) !=
                 SerialProtocol.SerialErrorCode.Success)
             {
                 currentSlave.WriteOutData(DevReg.SignalOut.ORIGIN_REQ, false);
@@ -518,7 +518,7 @@ namespace Teaching.Dlg
             // request goes out.
             isWaitExecDone = true;
             EnableControls(currentSlave);
-            if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, true) ==
+            if (mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, true) ==
                 SerialProtocol.SerialErrorCode.Success)
             {
                 // ORIGIN_DONE is cleared before the watcher starts so a done flag from an earlier
@@ -687,9 +687,9 @@ namespace Teaching.Dlg
                 if (BtnJogM.Enabled)
                 {
                     //ターゲット移動のコマンドレジスタ
-                    errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                    errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                         DevReg.ExtendCommand.LINE_COMMAND_REG,
-                        (uint)DevReg.ExtendCommand.RANGES_DEPTH,
+                        DevReg.ExtendCommand.RANGES_DEPTH,
                         GetJogCommand(MoveCommand.JogM, TrackSpeedValue));
                 }
             }
@@ -698,9 +698,9 @@ namespace Teaching.Dlg
             {
                 if (BtnJogP.Enabled)
                 {
-                    errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                    errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                         DevReg.ExtendCommand.LINE_COMMAND_REG,
-                        (uint)DevReg.ExtendCommand.RANGES_DEPTH,
+                        DevReg.ExtendCommand.RANGES_DEPTH,
                         GetJogCommand(MoveCommand.JogP, TrackSpeedValue));
                 }
             }
@@ -710,7 +710,7 @@ namespace Teaching.Dlg
             if (errorCode == SerialProtocol.SerialErrorCode.Success)
             {
                 //JOG_MOVE目標移動要求ビット 1:発令
-                mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                     DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG, 1,
                     new List<byte>()
                     {
@@ -752,7 +752,7 @@ namespace Teaching.Dlg
         private void BtnStop_Click(object sender, EventArgs e)
         {
             //原点復帰を止める
-            mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, false);
+            mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.ORIGIN_REQ, false);
             // ORIGIN_REQ is dropped first. The reset pulse then clears isWaitExecDone, which ends
             // a running watcher on its next poll.
             SendResetCommand();
@@ -773,15 +773,15 @@ namespace Teaching.Dlg
                 // The command table is written first. The allocation register is written only if
                 // the table was accepted. Any failure undoes the button state through
                 // CompletedMove.
-                SerialProtocol.SerialErrorCode errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                SerialProtocol.SerialErrorCode errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                 DevReg.ExtendCommand.LINE_COMMAND_REG,
-                (uint)DevReg.ExtendCommand.RANGES_DEPTH,
+                DevReg.ExtendCommand.RANGES_DEPTH,
                 GetInchingCommand(TrackSpeedValue, -NumMoveValue));
 
                 if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //目標移動要求ビット 1:発令
-                    errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                    errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                         DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG,
                         1,
                         new List<byte>()
@@ -820,15 +820,15 @@ namespace Teaching.Dlg
                 EnableControls(currentSlave);
 
                 // Same sequence as the minus move, with a positive distance.
-                SerialProtocol.SerialErrorCode errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                SerialProtocol.SerialErrorCode errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                     DevReg.ExtendCommand.LINE_COMMAND_REG,
-                    (uint)DevReg.ExtendCommand.RANGES_DEPTH,
+                    DevReg.ExtendCommand.RANGES_DEPTH,
                         GetInchingCommand(TrackSpeedValue, NumMoveValue));
 
                 if (errorCode == SerialProtocol.SerialErrorCode.Success)
                 {
                     //目標移動要求ビット 1:発令
-                    errorCode = mainInterface.WriteParameter((uint)(currentSlave?.SlaveId ?? 0),
+                    errorCode = mainInterface.WriteParameter((currentSlave?.SlaveId ?? 0),
                         DevReg.ExtendCommand.LINE_COMMAND_ALLOC_REG,
                         1,
                         new List<byte>()
@@ -860,11 +860,11 @@ namespace Teaching.Dlg
         {
             // RESET_REQ is pulsed high then low. It is lowered, and isWaitExecDone cleared, only
             // if raising it succeeded.
-            if (mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, true) ==
+            if (mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, true) ==
                 SerialProtocol.SerialErrorCode.Success)
             {
                 //リセット停止
-                mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, false);
+                mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.RESET_REQ, false);
 
                 isWaitExecDone = false;
             }
@@ -903,11 +903,11 @@ namespace Teaching.Dlg
             // changed it.
             if (ToggleJog.Checked)
             {
-                mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TEACHING_REQ, true);
+                mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TEACHING_REQ, true);
             }
             else
             {
-                mainInterface.WriteCoil((uint)(currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TEACHING_REQ, false);
+                mainInterface.WriteCoil((currentSlave?.SlaveId ?? 0), DevReg.SignalOut.TEACHING_REQ, false);
             }
         }
 
