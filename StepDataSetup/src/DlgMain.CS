@@ -272,8 +272,7 @@ namespace StepDataSetup.Dlg
 
         public bool IsEditingParameters()
         {
-            int count = GetUpdatedList().Count;
-            return 0 < count;
+            return 0 < GetUpdatedList().Count;
         }
 
         private void Download(uint wAddress, uint wLength)
