@@ -188,12 +188,12 @@ namespace WaveMonitor.Ctrl
         /// </summary>
         private void SetUniqueAxisYTitle(int baseRowIndex, string baseTitle, string baseAreaName)
         {
-            var sameValue = 0;
+            var distinctRows = 0;
             var count = 1;
 
             var newTitle = baseTitle;
 
-            while (sameValue < this.SeriesDataGridView.Rows.Count)
+            while (distinctRows < this.SeriesDataGridView.Rows.Count)
             {
                 foreach (DataGridViewRow row in this.SeriesDataGridView.Rows)
                 {
@@ -202,14 +202,14 @@ namespace WaveMonitor.Ctrl
                         continue;
                     }
 
-                    sameValue++;
+                    distinctRows++;
                 }
 
-                if (sameValue < this.SeriesDataGridView.Rows.Count)
+                if (distinctRows < this.SeriesDataGridView.Rows.Count)
                 {
                     newTitle = baseTitle + string.Format("_{0}", count);
                     count++;
-                    sameValue = 0;
+                    distinctRows = 0;
                 }
             }
 
