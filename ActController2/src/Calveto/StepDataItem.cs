@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using JXCController;
-using XMLAttribute = System.Xml.Serialization.XmlIgnoreAttribute;
+using System.Xml.Serialization;
 
 namespace ActController2.Calveto
 {
@@ -187,7 +187,7 @@ namespace ActController2.Calveto
         /// <summary>
         /// ワードアドレス 10進数5桁
         /// </summary>
-        [XMLAttribute()]
+        [XmlIgnore]
         [Browsable(false)]
         public uint WordAddressDec { get; private set; }
         /// <summary>
