@@ -98,7 +98,7 @@ namespace ActController2.Serial
         /// Probes every id at every baud rate (FC08); a controller that answers is read (status,
         /// parameters) and added. Progress goes to the worker as (done, (object)total).
         /// </summary>
-        public SerialErrorCode SearchControllers(List<uint> ids, List<uint> bauds, BackgroundWorker bw, int cnt, int portCount)
+        public SerialErrorCode SearchControllers(List<uint> ids, List<uint> bauds, BackgroundWorker bw, int portIndex, int portCount)
         {
             int total = ids.Count * bauds.Count;
             int done = 0;
@@ -110,7 +110,7 @@ namespace ActController2.Serial
                     {
                         return ControllerCount > 0 ? SerialErrorCode.Success : SerialErrorCode.ReplyTimeoutError;
                     }
-                    bw?.ReportProgress(cnt * total + done++, total * Math.Max(portCount, 1));
+                    bw?.ReportProgress(portIndex * total + done++, total * Math.Max(portCount, 1));
                     if (GetController(id) == null)
                     {
                         FindController(id, baud, SlaveInfos);

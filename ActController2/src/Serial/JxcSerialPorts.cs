@@ -330,7 +330,7 @@ namespace ActController2.Serial
             }
         }
 
-        public SerialErrorCode SearchControllers(JxcSerialPort port, List<uint> newSearchIdList = null, BackgroundWorker bw = null, int cnt=0, int portCount=0)
+        public SerialErrorCode SearchControllers(JxcSerialPort port, List<uint> newSearchIdList = null, BackgroundWorker bw = null, int portIndex=0, int portCount=0)
         {
             List<uint> searchIdlist = port.GetSearchSlaveIdList();
             List<uint> searchBaudlist = SearchBaudrateList;
@@ -338,7 +338,7 @@ namespace ActController2.Serial
             {
                 searchIdlist = newSearchIdList;
             }
-            SerialErrorCode result = port.SearchControllers(searchIdlist, searchBaudlist, bw, cnt, portCount);
+            SerialErrorCode result = port.SearchControllers(searchIdlist, searchBaudlist, bw, portIndex, portCount);
             return result;
         }
 
