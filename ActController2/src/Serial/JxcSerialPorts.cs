@@ -641,12 +641,12 @@ namespace ActController2.Serial
             uint portNo = 0;
             // Accepts COM1 to COM999 with no leading zero. If there is no match, or more than one,
             // the port number is 0.
-            System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@".*\(COM([1-9][0-9]?[0-9]?)\)");
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@".*\(COM([1-9][0-9]?[0-9]?)\)");
 
-            System.Text.RegularExpressions.MatchCollection mc = r.Matches(devicename);
+            System.Text.RegularExpressions.MatchCollection matches = regex.Matches(devicename);
 
-            if (mc.Count == 1)
-                portNo = uint.Parse(mc[0].Groups[1].Value);
+            if (matches.Count == 1)
+                portNo = uint.Parse(matches[0].Groups[1].Value);
 
             return portNo;
         }
