@@ -338,8 +338,7 @@ namespace ActController2.Serial
             {
                 searchIdlist = newSearchIdList;
             }
-            SerialErrorCode result = port.SearchControllers(searchIdlist, searchBaudlist, bw, portIndex, portCount);
-            return result;
+            return port.SearchControllers(searchIdlist, searchBaudlist, bw, portIndex, portCount);
         }
 
         public void ClearPorts(Form parent=null)

@@ -24,9 +24,7 @@ namespace ActController2.Serial.Protocol
                 {
                     // The CRC covers every byte except the two trailing CRC bytes, so SendDataLen
                     // must already hold the full frame length when this is read.
-                    var data = SendData.GetRange( 0, SendDataLen - 2 );
-
-                    return GetCrc16( data );
+                    return GetCrc16( SendData.GetRange( 0, SendDataLen - 2 ) );
                 }
             }
 
@@ -36,9 +34,7 @@ namespace ActController2.Serial.Protocol
                 {
                     // Same rule for the reply: the CRC covers all but the last two bytes, so
                     // RecvDataLen must equal the reply's full length.
-                    var data = RecvData.GetRange( 0, RecvDataLen - 2 );
-
-                    return GetCrc16( data );
+                    return GetCrc16( RecvData.GetRange( 0, RecvDataLen - 2 ) );
                 }
             }
 

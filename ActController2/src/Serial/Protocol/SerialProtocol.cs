@@ -377,8 +377,7 @@ namespace ActController2.Serial.Protocol
                     // 遅延調整用
                     System.Threading.Thread.Sleep(1);
 
-                    var isExpire = mmTmr.IsExpired;
-                    if (isExpire)
+                    if (mmTmr.IsExpired)
                     {
                         errorCode = SerialErrorCode.ReplyTimeoutError;
                     }
@@ -438,8 +437,7 @@ namespace ActController2.Serial.Protocol
 
                         if (len > 0)
                         {
-                            var isExpire = mmTmr.IsExpired;
-                            if (isExpire)
+                            if (mmTmr.IsExpired)
                             {
                                 resultErr = SerialErrorCode.ReplyTimeoutError;
                                 break;
