@@ -9,6 +9,7 @@ using ActController2.Serial.Protocol;
 using static ActController2.Serial.Protocol.SerialProtocol;
 using JXCController;
 using ActController2.Serial;
+using Mac;
 
 namespace ActController2.Serial
 {
@@ -373,7 +374,7 @@ namespace ActController2.Serial
                 // Output coil 48 is read to decide whether the actuator needs the safe-exit
                 // sequence. If the controller is not on the selected port, nothing is written and
                 // it is only cleared.
-                if (controller?.ReadOutData(48, 1)[0] == true)
+                if (controller?.ReadOutData(DevReg.SignalOut.TEACHING_REQ, 1)[0] == true)
                 {
                     // Called off the UI thread, the safe-exit runs through Invoke and is awaited,
                     // so the coils are written before ClearController below runs.
@@ -417,7 +418,7 @@ namespace ActController2.Serial
             SerialErrorCode error = WriteCoil(controller.SlaveId, 49, false, false);
             if (error == SerialErrorCode.Success)
             {
-                error = WriteCoil(controller.SlaveId, 48, false, false);
+                error = WriteCoil(controller.SlaveId, DevReg.SignalOut.TEACHING_REQ, false, false);
             }
             if (error == SerialErrorCode.Success)
             {
@@ -426,7 +427,7 @@ namespace ActController2.Serial
             }
             if (error == SerialErrorCode.Success)
             {
-                error = WriteCoil(controller.SlaveId, 25, false, false);
+                error = WriteCoil(controller.SlaveId, DevReg.SignalOut.READY, false, false);
             }
             return error;
         }
