@@ -51,17 +51,17 @@ namespace ActController2.Calveto
         private int ReadStepData(List<List<string>> fileDatas, JXCController.JxcController controller)
         {
             // 有効ステップ数を求めるためにデータを取得する
-            var datas = new List<List<string>>();
+            var stepRows = new List<List<string>>();
 
             // Any exception during parsing or writing shows the invalid-file message and returns
             // zero, though the buffer may already be partly written.
             try
             {
-                datas = GetStepDatas(fileDatas);
+                stepRows = GetStepDatas(fileDatas);
 
                 // GetStepDatas clears the list when its count differs from the step count, so a
                 // short or long file ends up here with Count zero.
-                if (datas.Count != stepMax)
+                if (stepRows.Count != stepMax)
                 {
                     // エラー表示
                     MessageBox.Show(Resources.MsgFileInvalid, Resources.MsgErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -72,7 +72,7 @@ namespace ActController2.Calveto
                     for (uint step = 0; step < stepMax; step++)
                     {
                         // Column 1 of the row holds the comma-separated fields indexed by Items.
-                        var items = datas[(int)step][1].Split(',').ToList();
+                        var items = stepRows[(int)step][1].Split(',').ToList();
                         var slave = (JXCController.Slave)controller;
                         // Each step takes 16 words starting at 1024; for example step 2 starts at
                         // 1024 + 32 = 1056, and 1024..1039 covers the twelve fields with positions
@@ -106,7 +106,7 @@ namespace ActController2.Calveto
             }
 
             // Returns zero whenever the file was rejected.
-            return datas.Count;
+            return stepRows.Count;
         }
 
         /// <summary>移動方式(MoveList)に変換</summary>
@@ -128,7 +128,7 @@ namespace ActController2.Calveto
         /// <param name="fileDatas">ファイルデータ</param>
         private List<List<string>> GetStepDatas(List<List<string>> fileDatas)
         {
-            var datas = new List<List<string>>();
+            var stepRows = new List<List<string>>();
 
             // ヘッダ確認
             if (fileDatas.Count > 0 && fileDatas[0][0] == HeaderTitle)
@@ -143,14 +143,14 @@ namespace ActController2.Calveto
                 // 有効行のみを抽出
                 for (int i = 4; i < fileDatas.Count; i++)
                 {
-                    if (!IsRowEmpty(fileDatas[i])) datas.Add(fileDatas[i]);
+                    if (!IsRowEmpty(fileDatas[i])) stepRows.Add(fileDatas[i]);
                 }
             }
 
             // Empties the list if the count is wrong, so callers write no partial set of steps.
-            if (datas.Count != stepMax) datas.Clear();
+            if (stepRows.Count != stepMax) stepRows.Clear();
 
-            return datas;
+            return stepRows;
         }
 
         /// <summary>項目名</summary>
