@@ -645,8 +645,8 @@ namespace ActController2.Calveto
             // FileColumn.Value (1) is used as both the row and the column index, so the version is
             // read from the value of the second line. A missing or bad value parses as 0 and fails
             // the check.
-            double.TryParse(fileDatas[(int)FileColumn.Value][(int)FileColumn.Value], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var tmpMinVersion);
-            if (fileDatas[0][0] != HeaderTitle || tmpMinVersion < MinVersion) return paramDatas;
+            double.TryParse(fileDatas[(int)FileColumn.Value][(int)FileColumn.Value], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var fileVersion);
+            if (fileDatas[0][0] != HeaderTitle || fileVersion < MinVersion) return paramDatas;
             // The third line's value must be an integer. Any nonzero value turns inch conversion
             // on, and text that is not a number throws a FormatException here, before any register
             // is written.
