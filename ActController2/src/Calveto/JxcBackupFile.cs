@@ -1015,34 +1015,34 @@ namespace ActController2.Calveto
         }
 
         // 1ワードセル取得
-        private List<byte> GetStepWord(JxcController controller, uint stepNo, uint byteShift)
+        private List<byte> GetStepWord(JxcController controller, uint stepNo, uint wordOffset)
         {
-            return GetStepNWord(controller, stepNo, byteShift, 1);
+            return GetStepNWord(controller, stepNo, wordOffset, 1);
         }
 
         // 2ワードセル取得
-        private List<byte> GetStepDWord(JxcController controller, uint stepNo, uint byteShift)
+        private List<byte> GetStepDWord(JxcController controller, uint stepNo, uint wordOffset)
         {
             List<byte> stream = new List<byte>();
-            stream.AddRange(GetStepNWord(controller, stepNo, byteShift, 2));
+            stream.AddRange(GetStepNWord(controller, stepNo, wordOffset, 2));
             // The continuation row writes offset+1 in the Name column and dashes in Value. The
             // dashes make GetValues read the previous row as 32-bit, and the Name is never "1", so
             // it is not taken for a comment row.
-            stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0}," + "--------------" + "\r\n", byteShift + 1)).ToList());
+            stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0}," + "--------------" + "\r\n", wordOffset + 1)).ToList());
             return stream;
         }
 
         // nワードセル取得
-        private List<byte> GetStepNWord(JxcController controller, uint stepNo, uint byteShift, uint wLength)
+        private List<byte> GetStepNWord(JxcController controller, uint stepNo, uint wordOffset, uint wLength)
         {
             // This is the word address of a step field. For example, step 2 at offset 5 gives
             // 0x400 + 5 + 0x20 = 0x425.
-            uint index = 0x0400 + byteShift + stepNo * 0x10;
+            uint index = 0x0400 + wordOffset + stepNo * 0x10;
             string nakami = string.Empty;
 
-            if (byteShift == 0x00)
+            if (wordOffset == 0x00)
             { nakami = stepNo.ToString(); }
-            if (byteShift == 0x01)
+            if (wordOffset == 0x01)
             {
                 List<byte> stream = new List<byte>();
 
@@ -1059,13 +1059,13 @@ namespace ActController2.Calveto
 
                 if (wLength <= 1)
                 {
-                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList());
+                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", wordOffset, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList());
                 }
                 else
                 {
                     // The DWORD is cast to int, so it is written as a signed decimal that the
                     // reader's int.TryParse accepts.
-                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", byteShift, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList());
+                    stream.AddRange(Encoding.ASCII.GetBytes(string.Format(",{0},{1}\r\n", wordOffset, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList());
                 }
 
                 return stream;
@@ -1073,11 +1073,11 @@ namespace ActController2.Calveto
 
             if (wLength <= 1)
             {
-                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, wordOffset, Required.MakeWord(controller.ReadEeprom(index, wLength)))).ToList();
             }
             else
             {
-                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, byteShift, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList();
+                return Encoding.ASCII.GetBytes(string.Format("{0},{1},{2}\r\n", nakami, wordOffset, (int)Required.MakeDWord(controller.ReadEeprom(index, wLength)))).ToList();
             }
         }
 
