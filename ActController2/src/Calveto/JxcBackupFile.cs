@@ -596,13 +596,13 @@ namespace ActController2.Calveto
             List<List<string>> textStream = new List<List<string>>();
 
             // 文字列の改行変換
-            List<string> cateStreams = stream.Replace("\r\n", "\n").Split(new char[] { '\n', '\r' }).ToList();
-            for (int idx = 0; idx < cateStreams.Count; idx++)
+            List<string> lines = stream.Replace("\r\n", "\n").Split(new char[] { '\n', '\r' }).ToList();
+            for (int idx = 0; idx < lines.Count; idx++)
             {
                 textStream.Add(new List<string>());
                 // Columns are split on every comma, so a comma inside a name or comment moves the
                 // later columns.
-                textStream[idx].AddRange(cateStreams[idx].Split(',').ToList());
+                textStream[idx].AddRange(lines[idx].Split(',').ToList());
             }
 
             return textStream;
