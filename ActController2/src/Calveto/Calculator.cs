@@ -26,8 +26,8 @@ namespace ActController2.Calveto {
     internal static double CalcRound(double shift, double value) {
       // The rounding step is a tenth of shift. For shift 0.5 the step is 0.05, so 1.234 becomes
       // Round(24.68) = 25, times 0.05, which is 1.25.
-      var c = shift / 10.0;
-      return Math.Round(value / c) * c;
+      var step = shift / 10.0;
+      return Math.Round(value / step) * step;
     }
 
     internal static string GetFormattedValue( decimal shift, string value ) {
@@ -129,12 +129,12 @@ namespace ActController2.Calveto {
       // The leading greedy .* makes the match take the last "(" whose content holds no ")", which
       // is an innermost group. Because the pattern spans the whole line, it yields at most one
       // match. The loop ends once no bracket pair remains.
-      var r = new Regex( ".*\\((?<ref>([^\\)]*))\\).*");
+      var regex = new Regex( ".*\\((?<ref>([^\\)]*))\\).*");
       var str = text;
       while (true) {
-        var m = r.Matches( str );
-        if ( m.Count == 1 ) {
-          var bracketText = m[0].Groups["ref"].Value;
+        var matches = regex.Matches( str );
+        if ( matches.Count == 1 ) {
+          var bracketText = matches[0].Groups["ref"].Value;
           // Every identical bracketed group is replaced with its computed value in a single pass.
           var bracketValue = Calculation<T>( client, editData , bracketText );
           if ( typeof( T ) != typeof( bool ) ) {
@@ -199,11 +199,11 @@ namespace ActController2.Calveto {
       // This is folded strictly left to right with no precedence. "True||False&&False" becomes
       // (True|False)&False, which is False. Pieces that are not True or False are skipped, and the
       // result starts at false.
-      var logicalOperators = str.Split(new[] { "&&", "||" }, StringSplitOptions.None);
-      for (int i = 0, j = 0; i < text.Length && j < logicalOperators.Length; i += logicalOperators[j].Length, j++ )
+      var operands = str.Split(new[] { "&&", "||" }, StringSplitOptions.None);
+      for (int i = 0, j = 0; i < text.Length && j < operands.Length; i += operands[j].Length, j++ )
       {
         bool bVal;
-        if ( bool.TryParse( logicalOperators[j], out bVal ) ) {
+        if ( bool.TryParse( operands[j], out bVal ) ) {
           if ( i == 0 ) {
             exp = bVal;
           }
@@ -233,11 +233,11 @@ namespace ActController2.Calveto {
       var pattern = "(?<ref>((?<dataOrEdit>(D|E))(?<address>[0-9a-zA-Z]{4})\\[(?<length>(" + 
                     string.Join( "|", Enum.GetNames( typeof( Length ) ) ) + "))\\]))(\\s|\\+|-|\\*|/|$)?.*";
       var regix = new Regex(pattern);
-      var mm = regix.Matches(output + "$");
+      var matches = regix.Matches(output + "$");
       // Each pass replaces every copy of a matched reference. Matching is repeated until no
       // reference remains, because the greedy tail lets only one match per pass.
-      while (0 < mm.Count) {
-        foreach (Match m in mm) {
+      while (0 < matches.Count) {
+        foreach (Match m in matches) {
           var strAddress = m.Groups["address"].ToString();
           Length length;
           if (!Enum.TryParse(m.Groups["length"].ToString(), out length)) {
@@ -252,7 +252,7 @@ namespace ActController2.Calveto {
                                      ? GetEditData( dataList, strAddress, length ).ToString()
                                      : GetRegister( client, strAddress, length ).ToString() );
         }
-        mm = regix.Matches(output + "$");
+        matches = regix.Matches(output + "$");
       }
       regix = null;
       output = EvalBoolean(output);
@@ -274,8 +274,8 @@ namespace ActController2.Calveto {
 
     private static string EvalBoolean(string text) {
       var str = text;
-      var arr = str.Split(new[] { "&&", "||" }, StringSplitOptions.None);
-      foreach (var s in arr) {
+      var operands = str.Split(new[] { "&&", "||" }, StringSplitOptions.None);
+      foreach (var s in operands) {
         // Comparisons with < or > are evaluated by DataTable. Comparisons with = or != are
         // compared as long values, after & and | have been folded, so hex masks such as
         // "0x0F&0x3C=0x0C" work.
