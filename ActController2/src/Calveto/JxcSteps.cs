@@ -39,19 +39,19 @@ namespace ActController2.Calveto
         /// <returns>全ステップ分のステップデータ</returns>
         public static JxcSteps Initialize(string fileName)
         {
-            JxcSteps step = new JxcSteps();
-            JxcStep tmp = JxcStep.Deserialize(fileName);
-            if (tmp is null == false)
+            JxcSteps steps = new JxcSteps();
+            JxcStep template = JxcStep.Deserialize(fileName);
+            if (template is null == false)
             {
                 for (int i = 0; i < stepMax; i++)
                 {
                     // Each step gets its own deep copy so edits do not leak between steps;
                     // numbering then moves each copy into its own 0x10-word block.
-                    step.StepDatas.Add((JxcStep)DeepCopyUtils.DeepCopy(tmp));
-                    step.StepDatas[i].StepNo = i;
+                    steps.StepDatas.Add((JxcStep)DeepCopyUtils.DeepCopy(template));
+                    steps.StepDatas[i].StepNo = i;
                 }
             }
-            return step;
+            return steps;
         }
 
         /// <summary>
@@ -117,19 +117,19 @@ namespace ActController2.Calveto
             List<StepBase> baseList = new List<StepBase>();
             for (int step = 0; step < stepMax; step++)
             {
-                List<StepBase> tmpList = new List<StepBase>();
+                List<StepBase> stepItems = new List<StepBase>();
                 if(status == ParamBase.StatusType.Undef)
                 {
                     // The range is half-open: wAddress counts, wAddress + wLength does not.
-                    tmpList = StepDatas[step].Items.FindAll((item) => { return wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength; });
+                    stepItems = StepDatas[step].Items.FindAll((item) => { return wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength; });
                 }
                 else
                 {
-                    tmpList = StepDatas[step].Items.FindAll((item) => { return wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength && item.EditStatus == status; });
+                    stepItems = StepDatas[step].Items.FindAll((item) => { return wAddress <= item.WordAddressDec && item.WordAddressDec < wAddress + wLength && item.EditStatus == status; });
                 }
-                if (tmpList.Count > 0)
+                if (stepItems.Count > 0)
                 {
-                    baseList.AddRange(tmpList);
+                    baseList.AddRange(stepItems);
                 }
             }
             return baseList;
@@ -202,41 +202,41 @@ namespace ActController2.Calveto
         /// <returns>更新地点と長さ</returns>
         public List<uint[]> GetUpdatedList(uint wAddress, uint wLength)
         {
-            List<uint[]> updateFlag = new List<uint[]>();
-            List<StepBase> tmpList = SelectStepBaseList(wAddress, wLength, ParamBase.StatusType.Update);
+            List<uint[]> updateBlocks = new List<uint[]>();
+            List<StepBase> updatedItems = SelectStepBaseList(wAddress, wLength, ParamBase.StatusType.Update);
 
             // ダミーデータ、番兵
-            tmpList.Add(new StepBase { No = 0, WordAddressDec = 0 });
+            updatedItems.Add(new StepBase { No = 0, WordAddressDec = 0 });
 
-            if (tmpList.Count > 1)
+            if (updatedItems.Count > 1)
             {
-                for (int i = 0; i < tmpList.Count - 1; i++)
+                for (int i = 0; i < updatedItems.Count - 1; i++)
                 {
                     // 連続して更新の必要があるアドレスを探す
                     int offset = 0;
-                    uint head = tmpList[i + offset].WordAddressDec;
-                    int tmpLength = (int)tmpList[i + offset].Byte;
+                    uint head = updatedItems[i + offset].WordAddressDec;
+                    int blockLength = (int)updatedItems[i + offset].Byte;
                     // Items that touch or overlap the previous one are joined into one block while
                     // it is at most 127 bytes, so one block can reach 127 plus the last item's
                     // size.
-                    while (tmpList[i + offset].WordAddressDec + tmpList[i + offset].Word >= tmpList[i + offset + 1].WordAddressDec
-                             && tmpList[i + offset + 1].No > 0    // ダミーデータは除く
-                             && tmpLength <= 127)
+                    while (updatedItems[i + offset].WordAddressDec + updatedItems[i + offset].Word >= updatedItems[i + offset + 1].WordAddressDec
+                             && updatedItems[i + offset + 1].No > 0    // ダミーデータは除く
+                             && blockLength <= 127)
                     {
-                        tmpLength += tmpList[i + offset + 1].Byte;
+                        blockLength += updatedItems[i + offset + 1].Byte;
                         offset++;
-                        if(i + offset >= tmpList.Count - 1)
+                        if(i + offset >= updatedItems.Count - 1)
                         {
                             break;
                         }
                     }
                     // Byte count rounded up to whole words, for example 5 bytes gives 3 words;
                     // head is cut to 16 bits and the length to 8.
-                    updateFlag.Add(new uint[] {(ushort) head, (byte)((tmpLength + 1) >> 1 & 0xFF) }); // 1 ワード（2バイト）単位へ丸める
+                    updateBlocks.Add(new uint[] {(ushort) head, (byte)((blockLength + 1) >> 1 & 0xFF) }); // 1 ワード（2バイト）単位へ丸める
                     i += offset;
                 }
             }
-            return updateFlag;
+            return updateBlocks;
         }
     }
 }
