@@ -80,24 +80,24 @@ namespace ActController2.Calveto
             // differing in protect code are handled in a single pass, so each slot is added once.
             foreach (var define in this.Select(i => new { i.WordAddress, i.Length }).Distinct())
             {
-                var item = this.FindAll(i => i.WordAddress == define.WordAddress && i.Length == define.Length);
+                var slotItems = this.FindAll(i => i.WordAddress == define.WordAddress && i.Length == define.Length);
                 { // 「必須」の項目を検索
                     // Required is evaluated from RequiredText against the current device and
                     // buffer, so the visible list must be rebuilt whenever those change.
-                    List<StepDataItem> ret = item.FindAll(i => i.Required == Requireds.Required);
-                    if (1 == ret.Count)
+                    List<StepDataItem> requiredItems = slotItems.FindAll(i => i.Required == Requireds.Required);
+                    if (1 == requiredItems.Count)
                     { // 見つけたらこの項目のみReturn
-                        VisibleList.AddRange(ret);
+                        VisibleList.AddRange(requiredItems);
                         continue;
                     }
-                    else if (1 < ret.Count)
+                    else if (1 < requiredItems.Count)
                     { // 「必須」の項目が複数見つけたら、最大RequiredProtectCodeの項目のみReturn
                         // With several required candidates only the highest RequiredProtectCode
                         // wins, and ties keep the first in list order.
-                        ret = ret.FindAll(i => i.RequiredProtectCode == ret.Max(x => x.RequiredProtectCode));
-                        if (0 < ret.Count)
+                        requiredItems = requiredItems.FindAll(i => i.RequiredProtectCode == requiredItems.Max(x => x.RequiredProtectCode));
+                        if (0 < requiredItems.Count)
                         {
-                            VisibleList.Add(ret[0]);
+                            VisibleList.Add(requiredItems[0]);
                         }
                         continue;
                     }
@@ -105,10 +105,10 @@ namespace ActController2.Calveto
                 { // 「必須」の項目が見つからなかった場合は、「必須ではない」の項目を検索
                     // Without a required item only AlwaysShow items are shown; NotRequired items
                     // are dropped, and a slot with none of either shows nothing.
-                    item.RemoveAll(i => i.Required != Requireds.AlwaysShow);
-                    if (0 < item.Count)
+                    slotItems.RemoveAll(i => i.Required != Requireds.AlwaysShow);
+                    if (0 < slotItems.Count)
                     {
-                        VisibleList.AddRange(item);
+                        VisibleList.AddRange(slotItems);
                         continue;
                     }
                 }
