@@ -24,7 +24,7 @@ namespace ActController2.Calveto
                 // The second control of the base preview dialog is taken as its toolbar, and its
                 // first item as the print button.
                 ToolStripButton btn = new ToolStripButton();
-                ToolStripSeparator seo = new ToolStripSeparator();
+                ToolStripSeparator separator = new ToolStripSeparator();
 
                 //一番目のボタンを新規作成するボタンに置き換える
                 btn.Image = toolStrip1.Items[0].Image.Clone() as Image;
@@ -34,7 +34,7 @@ namespace ActController2.Calveto
                 // first lets the user choose a printer.
                 toolStrip1.Items.RemoveAt(0);
                 toolStrip1.Items.Insert(0, btn);
-                toolStrip1.Items.Insert(1, seo);
+                toolStrip1.Items.Insert(1, separator);
                 NewLoad = false;
             }
             //ベースのOnLoadを呼び出し
