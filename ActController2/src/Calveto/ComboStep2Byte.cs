@@ -24,10 +24,10 @@ namespace ActController2.Calveto
             {
                 // Matches on the edit text; a value not in the table shows as empty, which makes
                 // the step invisible. A null table throws.
-                ComboBoxSrc tmp = ComboTable.Find((ComboBoxSrc x) => x.Value == StrEdit);
-                if (tmp != null)
+                ComboBoxSrc entry = ComboTable.Find((ComboBoxSrc x) => x.Value == StrEdit);
+                if (entry != null)
                 {
-                    return tmp.Display;
+                    return entry.Display;
                 }
                 return string.Empty;
             }
