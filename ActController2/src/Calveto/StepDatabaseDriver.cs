@@ -68,13 +68,13 @@ namespace ActController2.Calveto
             // The connection is opened read-only, so nothing in this class can write back to the
             // database file. The shipped database is a plain one, opened without a password; the
             // path goes to native code, so its separators are the platform's.
-            var sqliteConnection = new SQLiteConnectionStringBuilder()
+            var connectionStringBuilder = new SQLiteConnectionStringBuilder()
             {
                 DataSource = DataBaseFilePath.Replace('\\', System.IO.Path.DirectorySeparatorChar),
                 Version = 3,
                 ReadOnly = true,
             };
-            dataBaseConnection = new SQLiteConnection(sqliteConnection.ToString());
+            dataBaseConnection = new SQLiteConnection(connectionStringBuilder.ToString());
             dataBaseConnection.Open();
         }
 
