@@ -57,8 +57,7 @@ namespace ActController2.Calveto
         /// </summary>
         protected List<byte> WriteFileStream(JxcController controller)
         {
-            var fileStream = new List<byte>();
-            return fileStream;
+            return new List<byte>();
         }
 
         /// <summary>
@@ -90,8 +89,7 @@ namespace ActController2.Calveto
         {
             // Backup files are decoded as Shift-JIS so the half-width katakana labels that
             // GetControllerTypeList matches survive the decode.
-            string str = Encoding.GetEncoding("shift-jis").GetString(File.ReadAllBytes(filePath));
-            return FileStream(str);
+            return FileStream(Encoding.GetEncoding("shift-jis").GetString(File.ReadAllBytes(filePath)));
         }
 
         /// <summary>

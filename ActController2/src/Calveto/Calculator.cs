@@ -18,8 +18,7 @@ namespace ActController2.Calveto {
     internal static double ShiftFormat(double shift) {
       // The display digit count is the negated base-10 log of shift, rounded up and floored at zero:
       // shift 0.01 gives log -2, so 2 decimals, and any shift of 1 or more gives 0.
-      var c = Math.Log10(shift);
-      return Math.Ceiling(Math.Abs(Math.Min(0, c)));
+      return Math.Ceiling(Math.Abs(Math.Min(0, Math.Log10(shift))));
     }
 
     /// <summary>丸め処理を行います</summary>

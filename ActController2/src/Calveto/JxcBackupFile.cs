@@ -129,9 +129,7 @@ namespace ActController2.Calveto
         /// </summary>
         private List<List<string>> ConvertByteToText(List<byte> origDatas)
         {
-            string streamStr = ConvertText(utf8ConvertFlg, origDatas);
-
-            return FileStream(streamStr);
+            return FileStream(ConvertText(utf8ConvertFlg, origDatas));
         }
 
         /// <summary>

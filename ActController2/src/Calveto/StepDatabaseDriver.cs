@@ -445,17 +445,15 @@ namespace ActController2.Calveto
                 }
                 if (dataTable.Columns.Contains("Maximum"))
                 {
-                    var maximumText = ConvertStepShift(row["Maximum"].ToString(),
-                                                       group.StepNo,
-                                                       group.Byte >> 1);
-                    newParameter.MaximumText = maximumText;
+                    newParameter.MaximumText = ConvertStepShift(row["Maximum"].ToString(),
+                                                                group.StepNo,
+                                                                group.Byte >> 1);
                 }
                 if (dataTable.Columns.Contains("Minimum"))
                 {
-                    var minimumText = ConvertStepShift(row["Minimum"].ToString(),
-                                                       group.StepNo,
-                                                       group.Byte >> 1);
-                    newParameter.MinimumText = minimumText;
+                    newParameter.MinimumText = ConvertStepShift(row["Minimum"].ToString(),
+                                                                group.StepNo,
+                                                                group.Byte >> 1);
                 }
                 if (dataTable.Columns.Contains("Default"))
                 {
@@ -463,10 +461,9 @@ namespace ActController2.Calveto
                 }
                 if (dataTable.Columns.Contains("Available"))
                 {
-                    var availableText = ConvertStepShift(row["Available"].ToString(),
-                                                         group.StepNo,
-                                                         group.Byte >> 1);
-                    newParameter.AvailableText = availableText;
+                    newParameter.AvailableText = ConvertStepShift(row["Available"].ToString(),
+                                                                  group.StepNo,
+                                                                  group.Byte >> 1);
                 }
                 if (dataTable.Columns.Contains("Shift"))
                 {
