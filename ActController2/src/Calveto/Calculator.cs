@@ -118,7 +118,7 @@ namespace ActController2.Calveto {
         }
         return (0).ToString();
       }
-      str = GetCurrentRefsText( client != null ? (uint)client.SlaveId : 0, str );
+      str = GetCurrentRefsText( client != null ? client.SlaveId : 0, str );
       str = MatchBracket<T>( client, editData , str );
       str = Calculation<T>( client, editData , str );
       return str;

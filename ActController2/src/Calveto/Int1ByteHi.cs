@@ -23,7 +23,7 @@ namespace ActController2.Calveto
 		public override int ToStrCtrl(List<byte> data, uint offset)
 		{
 			// Reads one unsigned byte, range 0 to 255.
-			int value = (int)(data[(int)offset] & 0xff);
+			int value = data[(int)offset] & 0xff;
 			//表示桁数調整
 			StrCtrl = string.Format(GetDoubleFmt(Shift), value * Shift);
 			//インチ変換がある場合は、インチ用文字列を作成
@@ -37,7 +37,7 @@ namespace ActController2.Calveto
 
 		public override int ToStrEdit(List<byte> data, uint offset)
 		{
-			int value = (int)(data[(int)offset] & 0xff);
+			int value = data[(int)offset] & 0xff;
 			//表示桁数調整
 			StrEdit = string.Format(GetDoubleFmt(Shift), value * Shift);
 			return Bit;

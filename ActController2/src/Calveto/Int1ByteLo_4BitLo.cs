@@ -32,7 +32,7 @@ namespace ActController2.Calveto
 		public override int ToStrCtrl(List<byte> data, uint offset)
 		{
 			// Only the low nibble of the byte is read, so 0xA7 shows as 7.
-			int value = (int)(data[(int)offset] & 0xf);
+			int value = data[(int)offset] & 0xf;
 			//表示桁数調整
 			StrCtrl = string.Format(GetDoubleFmt(Shift), value * Shift);
 			//インチ変換がある場合は、インチ用文字列を作成
@@ -46,7 +46,7 @@ namespace ActController2.Calveto
 
 		public override int ToStrEdit(List<byte> data, uint offset)
 		{
-			int value = (int)(data[(int)offset] & 0xf);
+			int value = data[(int)offset] & 0xf;
 			//表示桁数調整
 			StrEdit = string.Format(GetDoubleFmt(Shift), value * Shift);
 			return Bit;

@@ -576,7 +576,7 @@ namespace ActController2.Calveto
         {
             // Returns true without writing when values has fewer entries than wLength. Otherwise
             // it returns WriteBufferData's result.
-            if ((uint)values.Count < (uint)wLength ||
+            if ((uint)values.Count < wLength ||
                 controller.WriteBufferData(wAddress, wLength, values))
             {
                 return true;

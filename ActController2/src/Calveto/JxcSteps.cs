@@ -155,7 +155,7 @@ namespace ActController2.Calveto
             // 指定アドレスに書き込みたい要素の範囲を抽出する
             List<StepBase> baseList = SelectStepBaseList(wAddress, wLength);
             // Word address doubled to give the byte address the offsets are measured from.
-            return ToByteList(baseList, (uint)(wAddress << 1));
+            return ToByteList(baseList, wAddress << 1);
         }
         /// <summary>
         /// 要素のリストを指定されたアドレスでバイト配列に格納する
