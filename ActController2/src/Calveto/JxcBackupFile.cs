@@ -979,7 +979,7 @@ namespace ActController2.Calveto
                 );
 
             //ステップ
-            for (uint stepNo = 0; stepNo < 64; stepNo++)
+            for (uint stepNo = 0; stepNo < JxcController.StepMax; stepNo++)
             {
                 stream.AddRange(GetStepData(controller, stepNo));
             }

@@ -57,7 +57,7 @@ namespace ActController2.Calveto
         /// </summary>
         internal EepromDatas LimitRefBuffer = new EepromDatas(74782);
 
-        public List<StepData> StepList = new List<StepData>(64);
+        public List<StepData> StepList = new List<StepData>(JxcController.StepMax);
 
         /// <summary>
         /// コンストラクタ
