@@ -168,9 +168,9 @@ namespace ActController2.Calveto
         /// </summary>
         internal bool GetIsEditable()
         {
-            if (1 < VisibleItemList.Count)
+            if ((int)StepDatabaseDriver.ParamTypes.MoveMode < VisibleItemList.Count)
             {
-                StepDataItem stepDataItem = VisibleItemList[1];
+                StepDataItem stepDataItem = VisibleItemList[(int)StepDatabaseDriver.ParamTypes.MoveMode];
                 if (stepDataItem == null)
                 {
                     return false;
@@ -200,9 +200,9 @@ namespace ActController2.Calveto
         {
             get
             {
-                if (1 < VisibleItemList.Count)
+                if ((int)StepDatabaseDriver.ParamTypes.MoveMode < VisibleItemList.Count)
                 {
-                    return VisibleItemList[1]?.StrEdit ?? string.Empty;
+                    return VisibleItemList[(int)StepDatabaseDriver.ParamTypes.MoveMode]?.StrEdit ?? string.Empty;
                 }
                 return string.Empty;
             }
@@ -210,7 +210,7 @@ namespace ActController2.Calveto
             {
                 // Ignored when the list has fewer than two entries, for example for a step that is
                 // not required.
-                if (1 < VisibleItemList.Count && VisibleItemList[1] != null)
+                if ((int)StepDatabaseDriver.ParamTypes.MoveMode < VisibleItemList.Count && VisibleItemList[(int)StepDatabaseDriver.ParamTypes.MoveMode] != null)
                 {
                     SetItems(StepDatabaseDriver.ParamTypes.MoveMode, value ?? "0");
                     // Changing the move mode can switch editability, so it is recalculated right

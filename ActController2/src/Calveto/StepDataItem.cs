@@ -943,7 +943,7 @@ namespace ActController2.Calveto
         {
             get
             {
-                if ((Parent?.IsEditable == true) || ParamType == 1)
+                if ((Parent?.IsEditable == true) || ParamType == (int)StepDatabaseDriver.ParamTypes.MoveMode)
                 {
                     return GetCurrentCultureInfo(Info);
                 }
