@@ -259,7 +259,7 @@ namespace ActController2.Serial
             List<JxcSerialPort> devicelist = GetAvailableDeviceList();
             // The port saved from the last successful search goes first, so a search that stops at
             // the first hit usually stops early.
-            GetAvailableSortedDeviceList(devicelist, (uint)Properties.Settings.Default.COMPort);
+            SortAvailableDeviceList(devicelist, (uint)Properties.Settings.Default.COMPort);
             // 検索したすべてのポート情報をクリア
             SerialPorts.Clear();
             // Progress units per port: the number of IDs times the number of baud rates. The
@@ -624,7 +624,7 @@ namespace ActController2.Serial
         }
 
         // 通信ポートのリストのソート(指定した名前のポートを先頭にする)
-        private void GetAvailableSortedDeviceList(List<JxcSerialPort> devicelist, uint defaultPortNo)
+        private void SortAvailableDeviceList(List<JxcSerialPort> devicelist, uint defaultPortNo)
         {
             SetTopDeviceNames(devicelist, "USB Serial Port");
             // Applied second, so the "SMC Serial Port" devices end up ahead of the "USB Serial
