@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using static ActController2.Serial.Protocol.SerialProtocol;
 
@@ -61,6 +62,11 @@ namespace Tests
 
                 var log = ports.SendRawData(new List<byte> { 1, 0x7E }.Concat(Encoding.ASCII.GetBytes("LOGDATA")).Concat(new byte[] { 0x0C, 0x28 }).ToList(), 16384, 5, false);
                 Assert.Equal(16384, log.RecvData.Count);
+
+                // A reply shorter than the length asked for ends at the timeout with what came.
+                var shortReply = Task.Run(() => ports.SendRawData(new List<byte> { 1, 3, 0, 0, 0, 1, 0x84, 0x0A }, 12, 5, true));
+                Assert.True(shortReply.Wait(5000));
+                Assert.Equal(7, shortReply.Result.RecvData.Count);
                 ports.ClearPorts();
             }
         }
@@ -80,6 +86,25 @@ namespace Tests
         [Fact]
         public void TimerSetAgainAsItExpiresExpiresAgain()
         {
+            // An expired timer no longer holds itself: it is collected once its user drops it.
+            WeakReference dropped = null;
+            var user = new Thread(() =>
+            {
+                var once = new MmTimer();
+                once.SetExpireMs(1);
+                while (!once.IsExpired || once.Enabled)
+                {
+                }
+                Thread.Sleep(50);
+                dropped = new WeakReference(once);
+            });
+            user.Start();
+            user.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(dropped.IsAlive);
+
             // As the protocol's reply wait and WaveMonitor's sampling do, with the shortest interval.
             using (var timer = new MmTimer())
             {

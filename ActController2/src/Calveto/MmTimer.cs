@@ -46,9 +46,10 @@ namespace ActController2.Calveto
 
 		}
 		/// <summary>
-		/// The flag is set from the timer callback thread and read by waiting code.
+		/// The flag is set from the timer callback thread and read by waiting code, so every read
+		/// sees the latest value.
 		/// </summary>
-		private bool _isExpired = false;//インスタンス初期化時のために、暫定の初期化を行います。
+		private volatile bool _isExpired = false;//インスタンス初期化時のために、暫定の初期化を行います。
 
 		/// <summary>
 		/// 指定時間経過時にTrueで返します。
@@ -196,9 +197,9 @@ namespace ActController2.Calveto
 					if (timeBeginPeriod(Resolution) == TIMERR_NOERROR)
 					{
 						uint userCtx = 0;
-						// The delegate is pinned by a GC handle so native code can still call it
-						// after this method returns.
-						hCallback = GCHandle.Alloc(new TimerEventHandler(TimerProc));
+						// The instance's delegate is held by a GC handle so native code can still
+						// call it after this method returns.
+						hCallback = GCHandle.Alloc(teHandler);
 
 						timerID = timeSetEvent(Interval, Resolution, (TimerEventHandler)hCallback.Target,
 												ref userCtx, TimePeriodic);
@@ -212,6 +213,9 @@ namespace ActController2.Calveto
 					{
 						timeKillEvent(timerID);
 						timeEndPeriod(Resolution);
+						// The stopped event's handle is released; the next start takes a new one.
+						if (hCallback.IsAllocated)
+							hCallback.Free();
 					}
 				}
 			}
@@ -287,15 +291,18 @@ namespace ActController2.Calveto
 				{
 					Interval = ms;							//ミリ秒引数のセット
 					Enabled = true;							//タイマー開始
-					// A handler that disables the timer is added on every call, so the first tick
-					// stops the periodic timer. Handlers build up over repeated calls.
-					onTimer += new OnTimerDelegate(() =>
-					{//ここで用いるメモリはスタック上に確保されるため、文脈をメソッドから抜ける際に自動的に削除されます。
-						Enabled = false;
-					});
+					// The handler that disables the timer is added once, so the first tick stops the
+					// periodic timer.
+					onTimer -= DisableOnExpire;
+					onTimer += DisableOnExpire;
 				}
 			}
 			return iErr;
+		}
+
+		private void DisableOnExpire()
+		{
+			Enabled = false;
 		}
 	}
 }

@@ -253,15 +253,17 @@ namespace ActController2.Serial.Protocol
 
         protected virtual SerialErrorCode TransceiveMessage(SerialCommand cmd, bool isLogFilter = false)
         {
+            var result = SerialErrorCode.ProtocolErrorClass;
             try
             {
                 cmd.RecvData.Clear();
                 cmd.SendDate = GetDateTime();
                 GetLogEvent?.Invoke(new Event() { IsFilter = false, Date = cmd.SendDate, Function = string.Format("Send: {0} ({1})", ListAccess.ListToHexString(cmd.SendData, 1, 1, ""), cmd.SendData.Count), Data = ListAccess.ListToHexString(cmd.SendData, " ") });
-                if (SendSeq(cmd.SendData) == SerialErrorCode.Success)
+                result = SendSeq(cmd.SendData);
+                if (result == SerialErrorCode.Success)
                 {
 
-                    RecvSeq(cmd.RecvData, cmd.RecvNgDataLen);
+                    result = RecvSeq(cmd.RecvData, cmd.RecvNgDataLen);
                 }
 
                 cmd.RecvDate = GetDateTime();
@@ -271,7 +273,7 @@ namespace ActController2.Serial.Protocol
             {
                 Console.WriteLine(ex);
             }
-            return SerialErrorCode.ProtocolErrorClass;
+            return result;
         }
 
         protected virtual SerialErrorCode SendSeq(List<byte> sendData)
@@ -413,7 +415,7 @@ namespace ActController2.Serial.Protocol
                             // bytes is not cut off by the frame timeout.
                             mmTmr.Enabled = false;
 
-                            while (recvLength >= 0 && len > 0 && resultErr == SerialErrorCode.Success)
+                            while (recvLength > 0 && len > 0 && resultErr == SerialErrorCode.Success)
                             {
 
                                 // ReadByte returns an int, and the mask keeps only the low byte
@@ -449,7 +451,7 @@ namespace ActController2.Serial.Protocol
             }
             catch
             {
-
+                resultErr = SerialErrorCode.IoError;
             }
             return resultErr;
         }
