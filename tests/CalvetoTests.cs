@@ -64,6 +64,7 @@ namespace Tests
         [InlineData("D0020[B0]>18||D0020[B1]<0", false)]
         [InlineData("D0020[W0]&0xFF=52", true)]
         [InlineData("D0020[B1]|0x01=0x35", true)]
+        [InlineData("(D0020[W0]&0xFF)=52", true)]
         public void CalculatorEvaluatesConditions(string text, bool expected)
         {
             Assert.Equal(expected, Calculator.Eval<bool>(Image(), null, text));
@@ -174,13 +175,24 @@ namespace Tests
         public void PrmFileLoadsIntoTheBuffer()
         {
             var rows = Enumerable.Range(0, 470).Select(i => "P" + i + "=0").ToList();
-            rows[0] = "Id=1"; rows[1] = "Pattern=2"; rows[4] = "Stroke=1.5"; rows[14] = "Model=MODEL-X";
+            rows[0] = "Id=1"; rows[1] = "Pattern=2"; rows[4] = "Stroke=1.5"; rows[14] = "Model=MODEL-X"; rows[113] = "P118=2.5";
             var file = Path.GetTempFileName();
             File.WriteAllText(file, "[ACT Controller Parameter]\r\nVersion=1.0\r\nINCH=1\r\nA=\r\nB=\r\n" + string.Join("\r\n", rows));
             var c = new JxcController();
-            new ActPrmFile().ReadParameterFile(file, c);
+            // On a PC whose numbers have a decimal comma, too.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                new ActPrmFile().ReadParameterFile(file, c);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal(new byte[] { 1, 2 }, c.ReadBufferData(0, 1));
             Assert.Equal(3810u, c.ReadBufferData(2, 2).MakeDWord());
+            Assert.Equal(250u, c.ReadBufferData(118, 2).MakeDWord());
             Assert.Equal("MODEL-X", Encoding.ASCII.GetString(c.ReadBufferData(14, 8).ToArray()).TrimEnd('\0'));
             File.Delete(file);
         }

@@ -84,10 +84,22 @@ namespace Tests
         [InlineData("D008E[BL]=2||D00EE[W]<1", Required.RequiredTypes.NotRequired)]
         [InlineData("D008E[W]&0xFF=1", Required.RequiredTypes.Required)]
         [InlineData("D008E[BL]|0x02=3", Required.RequiredTypes.Required)]
+        [InlineData("(D008E[W]&0xFF)=1", Required.RequiredTypes.Required)]
         [InlineData("D00EE[W]=1:D00EE[W]=0", Required.RequiredTypes.Required)]
         public void JudgeRequiredEvaluatesExpressions(string text, Required.RequiredTypes expected)
         {
             Assert.Equal(expected, MakeController().JudgeRequired(null, text));
+        }
+
+        [Fact]
+        public void ValuesAreWrittenInTheirWidth()
+        {
+            var c = MakeController();
+            Required.SetRegister(c, 0x0030, Length.SBL, -2);
+            Assert.Equal(0xFE, c.ReadBufferData(0x0030, 1)[1]);
+            var edit = new JXCController.Datas.EepromDatas(0x100);
+            Required.SetEditData(edit, 0x0010, Length.DW, 0x12345678);
+            Assert.Equal(new byte[] { 0x12, 0x34, 0x56, 0x78 }, edit.Read(0x0010, 2));
         }
 
         [Fact]

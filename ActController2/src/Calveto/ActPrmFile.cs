@@ -576,8 +576,8 @@ namespace ActController2.Calveto
 
 
             // Text that does not parse becomes 0 rather than raising an error.
-            double.TryParse(hiByte, out var hiNum);
-            double.TryParse(loByte, out var loNum);
+            double.TryParse(hiByte, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var hiNum);
+            double.TryParse(loByte, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var loNum);
 
             hiNum *= hiShift;
             loNum *= loShift;
@@ -595,8 +595,8 @@ namespace ActController2.Calveto
         /// </summary>
         protected List<byte> GetWordList(string data, int shift = 1)
         {
-            // Uses the current culture's number format. A value that does not parse becomes 0.
-            double.TryParse(data, out var num);
+            // Read with the invariant culture, as ToMm reads. A value that does not parse becomes 0.
+            double.TryParse(data, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var num);
             num *= shift;
             return GetWordList(num, shift);
         }
@@ -617,7 +617,7 @@ namespace ActController2.Calveto
         /// </summary>
         protected List<byte> GetDWordList(string data, int shift = 1)
         {
-            double.TryParse(data, out var num);
+            double.TryParse(data, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out var num);
             return GetDWordList(num, shift);
         }
 

@@ -135,10 +135,9 @@ namespace ActController2.Calveto {
         if ( matches.Count == 1 ) {
           var bracketText = matches[0].Groups["ref"].Value;
           // Every identical bracketed group is replaced with its computed value in a single pass.
-          var bracketValue = Calculation<T>( client, editData , bracketText );
-          if ( typeof( T ) != typeof( bool ) ) {
-            bracketValue = EvalBracket( bracketValue );
-          }
+          // A group without a comparison is a number, in a condition too.
+          var numberText = GetControllerValues( client, editData , bracketText );
+          var bracketValue = numberText.Contains( "True" ) || numberText.Contains( "False" ) ? Calculation<T>( client, editData , bracketText ) : EvalBracket( numberText );
           str = str.Replace( "(" + bracketText + ")", bracketValue );
         }
         else {

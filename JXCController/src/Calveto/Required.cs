@@ -215,8 +215,9 @@ namespace JXCController.Calveto
 
                 string refs = match[0].Groups["ref"].Value;
                 // Every identical copy of the same group is replaced by its computed value at
-                // once.
-                convertText = convertText.Replace("(" + refs + ")", Calculation<T>(client, editData, refs));
+                // once. A group without a comparison keeps its number for the text around it.
+                string value = GetControllerValues(client, editData, refs);
+                convertText = convertText.Replace("(" + refs + ")", value.Contains("True") || value.Contains("False") ? Calculation<T>(client, editData, refs) : value);
             }
 
             return convertText;
@@ -567,13 +568,14 @@ namespace JXCController.Calveto
         internal static void SetEditData(JXCController.Datas.EepromDatas editData, uint wordAddress, JXCController.Length length, long value)
         {
             var valueData = ValueToByteList(length, value);
-            // The word count is capped at 1, so a four-byte DW value passes a count of 1.
-            editData.Write(wordAddress, (uint)Math.Min(1, valueData.Count >> 1), valueData);
+            // One word per two bytes, so a four-byte DW value writes both words.
+            editData.Write(wordAddress, (uint)(valueData.Count >> 1), valueData);
         }
 
         /// <summary>
         /// Packs a value into bytes with the high byte first. Byte widths need a value that parses
-        /// into 0..255, otherwise byte.Parse throws. Unlisted widths return null.
+        /// into 0..255 (signed ones -128..127), otherwise the parse throws. Unlisted widths return
+        /// null.
         /// </summary>
         internal static List<byte> ValueToByteList(JXCController.Length length, long value)
         {
@@ -583,7 +585,7 @@ namespace JXCController.Calveto
                 case JXCController.Length.BL:
                 case JXCController.Length.SBH:
                 case JXCController.Length.SBL:
-                    return new List<byte>() { byte.Parse(value.ToString()) };
+                    return new List<byte>() { length == JXCController.Length.SBH || length == JXCController.Length.SBL ? unchecked((byte)sbyte.Parse(value.ToString())) : byte.Parse(value.ToString()) };
 
                 case JXCController.Length.W:
                     var wValue = ((ushort)value);
