@@ -136,6 +136,65 @@ namespace Tests
         }
 
         [Fact]
+        public void MonitoringStartedAgainAtOnceRunsOnce()
+        {
+            Run((main, wave) =>
+            {
+                var page = Page(wave);
+                Assert.False(page.Chart_KeyDown(Keys.S));
+                Ui.WaitFor(() => false, 1000);
+                Assert.False(page.Chart_KeyDown(Keys.E));
+                Assert.False(page.Chart_KeyDown(Keys.S));
+                Ui.WaitFor(() => false, 2500);
+                Assert.False(page.Chart_KeyDown(Keys.E));
+
+                // One run's rows count up in time; the last round of the run stopped may add one.
+                var times = Column(page.ChartTabPage.ChartDataGridView, 1);
+                Assert.True(times.Count > 3);
+                Assert.True(times.Where((time, i) => i > 0 && time <= times[i - 1]).Count() <= 1, string.Join(",", times));
+            });
+        }
+
+        [Fact]
+        public void AnUnnamedSeriesKeepsTheRowsWhenTheSeriesChange()
+        {
+            Run((main, wave) =>
+            {
+                var page = Page(wave);
+                // A setup whose first series has no axis name: it gets no grid column.
+                page.SetupControl.MonitorSeries.Items[0].AxisName = null;
+                Assert.False(page.SetupControl.StartMonitorEvent(page.SetupControl.MonitorSeries, 0));
+                var grid = page.ChartTabPage.ChartDataGridView;
+                Assert.Equal(1, grid.Rows.Count);
+
+                All(page.SetupControl).OfType<SeriesDataGridView>().Single().Rows[1].Cells[0].Value = false;
+                Assert.Equal(1, grid.Rows.Count);
+                var speed = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "1");
+                Assert.Equal((Wave.CurrentSpeed + "[mm/s]", false), (speed.HeaderText, speed.Visible));
+            });
+        }
+
+        [Fact]
+        public void RemoveTakesTheClickedTabAndItsSetup()
+        {
+            Run((main, wave) =>
+            {
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var tabs = All(wave).OfType<ColorTabControl>().First();
+                tabs.SelectedIndex = 0;
+                var tab = tabs.GetTabRect(1);
+                var rightClick = Message.Create(tabs.Handle, 0x0205, IntPtr.Zero, (IntPtr)((tab.Y + tab.Height / 2) << 16 | (tab.X + tab.Width / 2)));
+                typeof(ColorTabControl).GetMethod("WndProc", flags).Invoke(tabs, new object[] { rightClick });
+                ((ToolStripItem)typeof(WaveMonitor.Dlg.DlgMain).GetField("MenuRemove", flags).GetValue(wave)).PerformClick();
+                ((ContextMenuStrip)typeof(WaveMonitor.Dlg.DlgMain).GetField("TabContextMenu", flags).GetValue(wave)).Close();
+
+                var setup = (MonitorSetup)typeof(WaveMonitor.Dlg.DlgMain).GetField("setup", flags).GetValue(wave);
+                Assert.Equal(1, tabs.TabCount);
+                Assert.Equal(tabs.TabPages.Cast<TabPage>().Select(p => p.Text), setup.SetupItems.Select(i => i.Name));
+            });
+        }
+
+        [Fact]
         public void AutoCreateTestReadAndExports()
         {
             Run((main, wave) =>

@@ -78,20 +78,20 @@ namespace WaveMonitor.Ctrl
         /// <param name="monitorSeriesList">モニター設定リスト</param>
         public void UpdateUserDefine(MonitorSeriesList monitorSeriesList)
         {
-            // The 2 extra columns are # and Time. If the count differs, for example because series
-            // were added or removed, the grid is fully rebuilt instead of having its headers
-            // updated.
-            if (monitorSeriesList.Items.Count + 2 != this.Columns.Count)
+            // The 2 extra columns are # and Time, and each item with an axis name has one. If the
+            // count differs, for example because series were added or removed, the grid is fully
+            // rebuilt instead of having its headers updated.
+            if (monitorSeriesList.Items.FindAll(item => item.AxisName != null).Count + 2 != this.Columns.Count)
             {   //初期化されていない場合は初期化
                 this.InitUserDefine(monitorSeriesList);
                 return;
             }
-            // Grid column i shows series item i - 2. Only header text and visibility change here,
-            // so the bound rows are kept.
+            // Each series column is named by its item's index. Only header text and visibility
+            // change here, so the bound rows are kept.
             for (int i = 2; i < this.Columns.Count; i++)
             {
-                this.Columns[i].HeaderText = monitorSeriesList.Items[i - 2].AxisName;
-                this.Columns[i].Visible = monitorSeriesList.Items[i - 2].Enable;
+                this.Columns[i].HeaderText = monitorSeriesList.Items[int.Parse(this.Columns[i].DataPropertyName)].AxisName;
+                this.Columns[i].Visible = monitorSeriesList.Items[int.Parse(this.Columns[i].DataPropertyName)].Enable;
             }
         }
 

@@ -42,6 +42,10 @@ namespace WaveMonitor.Dlg
         private DataTable dataTable;
         private System.Windows.Forms.Timer chartUpdateTimer = new System.Windows.Forms.Timer();
         private bool isMonitor, isGetMonitorData;
+        /// <summary>
+        /// Counts the monitoring runs; the loops of an earlier run end once a new one starts.
+        /// </summary>
+        private int monitorRun;
         private bool isInit;
         private const int MinimumChartUpdateInterval = 100;
         /// <summary>
@@ -228,9 +232,10 @@ namespace WaveMonitor.Dlg
                     return;
                 }
 
-                if (setup.SetupItems.Count > TabSeries.ColorTabControl.SelectedIndex)
+                // The clicked page's item goes, which need not be the selected page's.
+                if (setup.SetupItems.Count > TabSeries.ColorTabControl.TabPages.IndexOf(clickedTabPage))
                 {
-                    setup.SetupItems.Remove(setup.SetupItems[TabSeries.ColorTabControl.SelectedIndex]);
+                    setup.SetupItems.Remove(setup.SetupItems[TabSeries.ColorTabControl.TabPages.IndexOf(clickedTabPage)]);
                 }
 
                 TabSeries.ColorTabControl.TabPages.Remove(clickedTabPage);
@@ -480,10 +485,11 @@ namespace WaveMonitor.Dlg
                 CurrentTabPage.ShowLabelMonitorWarinig(true);
             }
 
+            var run = ++monitorRun;
             // 送信
-            Task.Run(() => SendCycleData(series, interval));
+            Task.Run(() => SendCycleData(series, interval, run));
 
-            Task.Run(() => UpdateDataTable(series, interval));
+            Task.Run(() => UpdateDataTable(series, interval, run));
 
             // 表示更新
             if (!ChkStopUpdateChart.Checked)
@@ -519,10 +525,11 @@ namespace WaveMonitor.Dlg
         /// </summary>
         /// <param name="series">モニタコマンド</param>
         /// <param name="interval">モニタ周期[ms]</param>
+        /// <param name="run">The monitoring run this loop belongs to</param>
         // 周期データの送信メソッド
-        private void SendCycleData(MonitorSeriesList series, int interval)
+        private void SendCycleData(MonitorSeriesList series, int interval, int run)
         {
-            while (isMonitor)
+            while (isMonitor && run == monitorRun)
             {
                 using (MmTimer timer = new MmTimer())
                 {
@@ -562,13 +569,14 @@ namespace WaveMonitor.Dlg
         /// </summary>
         /// <param name="series">モニタコマンド</param>
         /// <param name="interval">モニタ周期[ms]</param>
+        /// <param name="run">The monitoring run this loop belongs to</param>
         // データテーブル更新メソッド
-        private void UpdateDataTable(MonitorSeriesList series, int interval)
+        private void UpdateDataTable(MonitorSeriesList series, int interval, int run)
         {
             int time = 0;
             int currentInterval = interval;                                // 基本周期
 
-            while (isMonitor)
+            while (isMonitor && run == monitorRun)
             {
                 using (MmTimer timer = new MmTimer())
                 {
