@@ -151,7 +151,7 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(false, 2.00, 200, "6.00", "mm")]
+        [InlineData(false, 0.29, 29, "0.87", "mm")]
         [InlineData(true, 0.100, 254, "0.300", "in")]
         public void InchingMovesByTheDistanceAndEndsOnInp(bool isInch, double distance, int units, string shown, string unit)
         {

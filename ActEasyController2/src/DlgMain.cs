@@ -164,7 +164,8 @@ namespace ActEasyController2.Dlg
         {
             // Converts the NumMove display value into hundredths of a millimetre for the inching
             // command, e.g. 1.25 mm gives 125. Inch mode reaches the same unit through Status.ToMm
-            // with factor 100.0. The int cast truncates toward zero.
+            // with factor 100.0. Millimetres are scaled as decimal, so 0.29 mm gives 29; the int
+            // cast truncates toward zero.
             get
             {
                 if (Unit.IsInch)
@@ -174,7 +175,7 @@ namespace ActEasyController2.Dlg
                 }
                 else
                 {
-                    return (int)((double)(NumMove.Value) * 100);
+                    return (int)(NumMove.Value * 100);
                 }
             }
         }
@@ -913,9 +914,9 @@ namespace ActEasyController2.Dlg
             WaitProcess(ref duringMonitor);
             if (InvokeRequired)
             {
-                // From a background thread the stop is only posted, so a tick can still run before
-                // the UI thread processes it.
-                BeginInvoke(new MethodInvoker(() =>
+                // From a background thread the caller waits until the UI thread has stopped the
+                // timer, so no tick runs after this returns.
+                Invoke(new MethodInvoker(() =>
                 {
                     GetStatusTimer.Stop();
                 }));

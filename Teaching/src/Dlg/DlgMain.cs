@@ -90,12 +90,12 @@ namespace Teaching.Dlg
             get
             {
                 // Converts the entered distance to 0.01 mm controller units: millimetres times
-                // 100, inches times 100 × InchCoef. The cast truncates toward zero. Example: 1.25
-                // mm gives 125.
+                // 100 (as decimal, so 0.29 mm gives 29), inches times 100 × InchCoef. The cast
+                // truncates toward zero. Example: 1.25 mm gives 125.
                 if (ActController2.Calveto.Unit.IsInch)
                     return (int)((double)NumMove.Value * (100.0 * InchCoef));
                 else
-                    return (int)((double)NumMove.Value * 100.0);
+                    return (int)(NumMove.Value * 100);
             }
         }
 
