@@ -148,10 +148,10 @@ namespace Tests
                 Ui.WaitFor(() => false, 2500);
                 Assert.False(page.Chart_KeyDown(Keys.E));
 
-                // One run's rows count up in time; the last round of the run stopped may add one.
+                // One run's rows, counting up in time.
                 var times = Column(page.ChartTabPage.ChartDataGridView, 1);
                 Assert.True(times.Count > 3);
-                Assert.True(times.Where((time, i) => i > 0 && time <= times[i - 1]).Count() <= 1, string.Join(",", times));
+                Assert.Equal(times.OrderBy(time => time).Distinct(), times);
             });
         }
 

@@ -593,10 +593,11 @@ namespace WaveMonitor.Dlg
 
                     // Lock order is lockFlgObj, then lockDataObj. OnChartUpdate and StopMonitor
                     // take only lockDataObj. Keep this nesting order in any new code so the
-                    // threads cannot wait on each other.
+                    // threads cannot wait on each other. A run started again meanwhile gets no
+                    // row from this one.
                     lock (lockFlgObj)
                     {
-                        if (isGetMonitorData)
+                        if (isGetMonitorData && run == monitorRun)
                         {
                             isGetMonitorData = false;
 
