@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
 using static ActController2.Serial.Protocol.SerialProtocol;
 
@@ -64,9 +63,11 @@ namespace Tests
                 Assert.Equal(16384, log.RecvData.Count);
 
                 // A reply shorter than the length asked for ends at the timeout with what came.
-                var shortReply = Task.Run(() => ports.SendRawData(new List<byte> { 1, 3, 0, 0, 0, 1, 0x84, 0x0A }, 12, 5, true));
-                Assert.True(shortReply.Wait(5000));
-                Assert.Equal(7, shortReply.Result.RecvData.Count);
+                SerialCommand shortReply = null;
+                var reader = new Thread(() => shortReply = ports.SendRawData(new List<byte> { 1, 3, 0, 0, 0, 1, 0x84, 0x0A }, 12, 5, true));
+                reader.Start();
+                Assert.True(reader.Join(5000));
+                Assert.Equal(7, shortReply.RecvData.Count);
                 ports.ClearPorts();
             }
         }
