@@ -137,7 +137,7 @@ namespace ActController2.Calveto {
           // Every identical bracketed group is replaced with its computed value in a single pass.
           // A group without a comparison is a number, in a condition too.
           var numberText = GetControllerValues( client, editData , bracketText );
-          var bracketValue = numberText.Contains( "True" ) || numberText.Contains( "False" ) ? Calculation<T>( client, editData , bracketText ) : EvalBracket( numberText );
+          var bracketValue = typeof( T ) == typeof( bool ) && ( numberText.Contains( "True" ) || numberText.Contains( "False" ) ) ? EvalLogicalOpetatorsText( numberText ) : EvalBracket( numberText );
           str = str.Replace( "(" + bracketText + ")", bracketValue );
         }
         else {

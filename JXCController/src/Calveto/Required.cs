@@ -217,7 +217,7 @@ namespace JXCController.Calveto
                 // Every identical copy of the same group is replaced by its computed value at
                 // once. A group without a comparison keeps its number for the text around it.
                 string value = GetControllerValues(client, editData, refs);
-                convertText = convertText.Replace("(" + refs + ")", value.Contains("True") || value.Contains("False") ? Calculation<T>(client, editData, refs) : value);
+                convertText = convertText.Replace("(" + refs + ")", typeof(T) == typeof(Boolean) && (value.Contains("True") || value.Contains("False")) ? EvalLogicalOpetatorsText(value) : value);
             }
 
             return convertText;

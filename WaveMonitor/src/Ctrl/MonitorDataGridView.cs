@@ -90,8 +90,9 @@ namespace WaveMonitor.Ctrl
             // change here, so the bound rows are kept.
             for (int i = 2; i < this.Columns.Count; i++)
             {
-                this.Columns[i].HeaderText = monitorSeriesList.Items[int.Parse(this.Columns[i].DataPropertyName)].AxisName;
-                this.Columns[i].Visible = monitorSeriesList.Items[int.Parse(this.Columns[i].DataPropertyName)].Enable;
+                var item = monitorSeriesList.Items[int.Parse(this.Columns[i].DataPropertyName)];
+                this.Columns[i].HeaderText = item.AxisName;
+                this.Columns[i].Visible = item.Enable;
             }
         }
 

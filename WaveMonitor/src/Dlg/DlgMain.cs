@@ -233,9 +233,10 @@ namespace WaveMonitor.Dlg
                 }
 
                 // The clicked page's item goes, which need not be the selected page's.
-                if (setup.SetupItems.Count > TabSeries.ColorTabControl.TabPages.IndexOf(clickedTabPage))
+                var clickedIndex = TabSeries.ColorTabControl.TabPages.IndexOf(clickedTabPage);
+                if (setup.SetupItems.Count > clickedIndex)
                 {
-                    setup.SetupItems.Remove(setup.SetupItems[TabSeries.ColorTabControl.TabPages.IndexOf(clickedTabPage)]);
+                    setup.SetupItems.Remove(setup.SetupItems[clickedIndex]);
                 }
 
                 TabSeries.ColorTabControl.TabPages.Remove(clickedTabPage);
